@@ -1,0 +1,104 @@
+using UnityEngine;
+using System.IO;
+
+/// <summary>
+/// Editor-only tool that translates each line of the source asset into seven languages and writes
+/// one line per language, in countryCode order, to a file named after the phrase.
+/// </summary>
+public class GoogleTranslaterDataMining : MonoBehaviour {
+
+    public TextAsset sourceOfAllData;
+    string start = "<div dir=\"ltr\" class=\"t0\">";
+    string start2 = "<div dir=\"rtl\" class=\"t0\">";
+    string dataSource = "Hello World";
+    void Start()
+    {
+        if (!Application.isEditor)
+            return;
+
+
+        string[] strData = sourceOfAllData.text.Split(new char[] { '\n' });
+        for (int i = 0; i < strData.Length; i++)
+        {
+            dataSource = strData[i];
+            // Skips lines of length 0 or 1, such as a lone '\r' left by CRLF text.
+            if (dataSource.Length <= 1)
+                continue;
+
+            string[] countryCode = { "es", "ar", "zh-CN", "zh-TW", "fr", "ja", "ru" };
+
+            string[] dataToPrint = new string[countryCode.Length];
+
+            for (int t = 0; t < countryCode.Length; t++)
+            {
+                // Only spaces are encoded, as '+'.
+                string URL = "http://translate.google.co.in/m?hl=en&sl=auto&tl=" + countryCode[t].ToString()
+                    + "&ie=UTF-8&prev=_m&q=" + dataSource.Replace(" ", "+");
+
+                WWW www = new WWW(URL);
+                // Busy-waits, blocking the editor until each request finishes.
+                while (!www.isDone) { }
+
+                string extractedData = ExtractTranslatedData(www.text);
+                if (t == 8)
+                {
+                    int counter = 0;
+                    string varrName = "";
+                    while (counter < extractedData.Length)
+                    {
+                        char one = extractedData[counter + 2];
+                        char seven = extractedData[counter + 3];
+                        char six = extractedData[counter + 4];
+                        char five = extractedData[counter + 5];
+                        counter += 7;
+                        int value = (int.Parse(one.ToString()) * 1000) + (int.Parse(seven.ToString()) * 100) + (int.Parse(six.ToString()) * 10) + int.Parse(five.ToString());
+                        varrName += ((char)value).ToString();
+                    }
+                    extractedData = varrName;
+                }
+
+                dataToPrint[t] = ConvertSpecialCharcters(extractedData);
+
+            }
+            if (!Directory.Exists("TranslationText"))
+                Directory.CreateDirectory("TranslationText");
+
+            string saveAtPath = "Assets/Resources/PRIDALIN/PRIDALINLocalization/";
+            saveAtPath += dataSource + ".txt";
+
+            File.WriteAllLines(saveAtPath, dataToPrint);
+
+        }
+    }
+
+    string ConvertSpecialCharcters(string data)
+    {
+        // Turns &#1; through &#19999; into their characters, so "&#233;" becomes "é"; hex forms
+        // and larger codes stay as they are.
+        for (int i = 1; i < 20000; i++)
+        {
+            data = data.Replace("&#" + i + ";", ((char)i).ToString());
+        }
+        return data;
+    }
+    string ExtractTranslatedData(string webData)
+    {
+        int startIndex = webData.IndexOf(start);
+        if (startIndex == -1)
+            startIndex = webData.IndexOf(start2); // it must be arabic! prepare for vampire-fied-letters :D
+
+        // start and start2 have the same length, so start.Length works for both.
+        string res = webData.Substring(startIndex + start.Length);
+
+        string result = "";
+        int totalMatch = 0;
+        // Copies up to, but not including, the next '<'; the first character is always taken.
+        do
+        {
+            result += res[totalMatch].ToString();
+            totalMatch++;
+        } while (res[totalMatch] != '<');
+
+        return result;
+    }
+}
