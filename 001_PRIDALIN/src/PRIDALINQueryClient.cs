@@ -13,6 +13,7 @@ using System.Threading;
 /// support server over TCP on a worker thread.
 /// </summary>
 public class PRIDALINQueryClient : MonoBehaviour {
+	public string serverAddress = "192.168.10.31";
 	string senderIp;
 	string gameid;
     string senderExtraData;
@@ -154,7 +155,7 @@ public class PRIDALINQueryClient : MonoBehaviour {
 		
 		try{
 			TcpClient client = new TcpClient();
-			client.Connect("192.168.10.31", 61000);
+			client.Connect(serverAddress, 61000);
 
 			NetworkStream stream = client.GetStream();
 

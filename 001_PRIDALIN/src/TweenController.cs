@@ -97,6 +97,7 @@ public class TweenController : MonoBehaviour
 		}
 		Vector3 zeroStart = Vector3.zero;
 		Loops = 0;
+		isAnimationGoingReverse = false;
 		switch (animationMode) 
 		{
 		case PRIDALIN.Animation2D.AnimationMode.EulerAngles:

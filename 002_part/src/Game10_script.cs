@@ -113,6 +113,7 @@ public class Game10_script : MonoBehaviour {
 	}
 	
 	void Update () {
+		this.ProcessInput(MainCamera);
 		if (!onceReady) {
 			// R1 is the screen rect of rectOriginal, computed once on enable; a tap while the hint
 			// board is open does not count.

@@ -96,6 +96,7 @@ public class Game11_script : MonoBehaviour {
 	}
 
 	void Update () {
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0,0,0.1f);
 			
 		if (!onceReady) {

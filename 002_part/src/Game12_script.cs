@@ -122,6 +122,7 @@ public class Game12_script : MonoBehaviour
 			
 	void Update () 
 	{
+		this.ProcessInput(MainCamera);
 	
 
 

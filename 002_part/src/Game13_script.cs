@@ -100,6 +100,7 @@ public class Game13_script : MonoBehaviour
 	
 	void Update () 
 	{
+		this.ProcessInput(MainCamera);
 	
 		
 		circle_animate.Rotate (0, 0, 0.1f);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PRIDALIN;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -117,6 +118,7 @@ public class Game14_script : MonoBehaviour
 
 	void Update ()
 	{
+		this.ProcessInput(MainCamera);
 		
 		
 		// The parachute offset builds up every frame, so the texture speed follows shader_speed

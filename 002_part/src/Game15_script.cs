@@ -1,4 +1,5 @@
 using UnityEngine;
+using PRIDALIN;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -97,6 +98,7 @@ public class Game15_script : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		this.ProcessInput(MainCamera);
 		// The rotation is a fixed amount per frame, not scaled by deltaTime, so the spin speed
 		// follows the frame rate.
 		Cheese_Parent.Rotate (0f, 0f, -0.8f);

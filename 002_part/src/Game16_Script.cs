@@ -1,4 +1,5 @@
 using UnityEngine;
+using PRIDALIN;
 using System.Collections;
 
 /// <summary>
@@ -82,6 +83,7 @@ public class Game16_Script : MonoBehaviour
 	}
     void Update () 
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate( 0,0,-0.1f);
 
 		// The first tap inside the ready rect starts the round. Taps are ignored while the help

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PRIDALIN;
 using System.Collections;
 
 /// <summary>
@@ -80,6 +81,7 @@ public class Game17_Script : MonoBehaviour
 	}
     void Update () 
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate( 0,0,-0.1f);
 
 		Distance_1 = Vector3.Distance(Mouse.position, Drum_R.position) ;

@@ -191,6 +191,7 @@ public class Game19_script : MonoBehaviour
 	//************************************************CODE TO INTERSECT MOUSE AND MAGNET ENDS***********************************
 	void Update ()
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate (0, 0, -0.1f);
 		// The start tap is ignored while the hint board is open so opening help never starts a
 		// run.

@@ -111,6 +111,7 @@ public class Game1_Script : MonoBehaviour
 	}
 	void Update ()
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate (0, 0, 0.1f);
 		if (!onceReady && InputX.GetMouseButtonDown(0) && !boardopen && R1.Contains(InputX.mousePosition))
 		{

@@ -142,6 +142,7 @@ public class Game20_script : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        this.ProcessInput(MainCamera);
 
         circle_animate.Rotate(0, 0, 0.1f);
 

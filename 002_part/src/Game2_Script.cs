@@ -136,6 +136,7 @@ public class Game2_Script : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        this.ProcessInput(MainCamera);
         circle_animate.Rotate(0, 0, 0.1f);
 
         // The round starts only on a press inside the start rectangle, and not while the hint

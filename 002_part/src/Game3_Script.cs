@@ -105,6 +105,7 @@ public class Game3_Script : MonoBehaviour
     }
     void Update()
     {
+        this.ProcessInput(MainCamera);
         circle_animate.Rotate(0, 0, 0.1f);
 
 

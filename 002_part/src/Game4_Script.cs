@@ -142,6 +142,7 @@ public class Game4_Script : MonoBehaviour
     }
     void Update()
     {
+        this.ProcessInput(MainCamera);
         circle_animate.Rotate(0, 0, 0.1f);
 
         if (onceReady == false && InputX.GetMouseButtonDown(0) && boardopen == false && R1.Contains(InputX.mousePosition))

@@ -108,6 +108,7 @@ public class Game5_script : MonoBehaviour {
 	}
 	
 	void Update () {
+		this.ProcessInput(MainCamera);
 		
 		circle_animate.Rotate(0,0,0.1f);
 		

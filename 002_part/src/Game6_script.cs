@@ -187,6 +187,7 @@ public class Game6_script : MonoBehaviour {
 	}
 
 	void Update () {
+		this.ProcessInput(MainCamera);
 
 		circle_animate.Rotate (0f,0f,.1f);
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PRIDALIN;
 using System.Collections;
 
 /// <summary>
@@ -142,6 +143,7 @@ public class Game7_script : MonoBehaviour {
 
 	void Update () 
 	{
+		this.ProcessInput(MainCamera);
 
 		circle_animate.Rotate(0,0,0.1f);
 

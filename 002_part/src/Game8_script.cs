@@ -104,6 +104,7 @@ public class Game8_script : MonoBehaviour
 	
 	void Update()
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0f, 0f, 0.1f);
 		// A round starts only on the first tap inside the start quad's screen rect, and only while
 		// the hint board is closed. After that, onceReady blocks this branch until delay() resets

@@ -173,6 +173,7 @@ public class Home_script : MonoBehaviour
 	}
 	void Update()
 	{
+		this.ProcessInput(maincamera);
 		if(InputX.GetMouseButtonDown(0))
 		{
 			RaycastHit hit = new RaycastHit ();

@@ -235,6 +235,7 @@ public class MenuScript : MonoBehaviour
 
     void Update()
     {
+        this.ProcessInput(maincamera);
 
 
         if (InputX.GetMouseButtonDown(0))

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PRIDALIN;
 using System.Collections;
 
 public class MiniGame18 : MonoBehaviour {
@@ -100,6 +101,7 @@ public class MiniGame18 : MonoBehaviour {
         while (!onceReady);
     }
     void Update() {
+        this.ProcessInput(MainCamera);
         circle_animate.Rotate(0, 0, 0.1f);
         // The game starts only on the first press inside R1 while the help board is closed. After
         // that, onceReady stops this branch until OnEnable clears it.

@@ -165,6 +165,7 @@ public class MiniGame21 : MonoBehaviour
 	}
   
 	void Update () {
+		this.ProcessInput(MainCamera);
 		
 		// Rotating circle...
 		circle_animate.Rotate(0.0f,0.0f,0.1f);

@@ -157,6 +157,7 @@ public class MiniGame22 : MonoBehaviour
 	}
 	private void Update()
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0f, 0f, 0.1f);
 		// OneTimeCall ensures only one of win or timeout fires. Whichever check runs first in the
 		// same frame wins, and the win check comes first.

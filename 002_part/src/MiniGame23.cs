@@ -166,6 +166,7 @@ public class MiniGame23 : MonoBehaviour
 	
 	void Update()
 	{	
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0,0,0.1f);
 		
 		// The first press inside the start area (R1) begins the round. Presses are ignored while

@@ -122,6 +122,7 @@ public class MiniGame24 : MonoBehaviour
 	
 	void Update()
 	{	
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0, 0, 0.1f);
 		if(!onceReady && PRIDALIN.InputX.GetMouseButtonDown(0) && boardopen==false  && R1.Contains(InputX.mousePosition))
 		{

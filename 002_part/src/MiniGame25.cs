@@ -114,6 +114,7 @@ public class MiniGame25 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        this.ProcessInput(MainCamera);
         circle_animate.Rotate(0, 0, .1f);
         // Only the first tap inside the Ready quad starts the clock; taps are ignored while the
         // hint board is open.

@@ -113,6 +113,7 @@ public class MiniGame26 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        this.ProcessInput(MainCamera);
         circle_animate.Rotate(0, 0, .1f);
         if (!onceReady && InputX.GetMouseButtonDown(0) && !boardopen)
         {

@@ -110,6 +110,7 @@ public class MiniGame27 : MonoBehaviour {
 
 	void Update () 
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0f, 0f, 0.1f);
 		
 		if (!onceReady)

@@ -92,6 +92,7 @@ public class MiniGame28 : MonoBehaviour {
 
 	void Update () 
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0f, 0f, 0.1f);
 		
 		if (!onceReady)

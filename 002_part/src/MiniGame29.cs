@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using PRIDALIN;
 using System.Collections;
 
 /// <summary>
@@ -126,6 +127,7 @@ public class MiniGame29 : MonoBehaviour
 
     void Update()
     {
+        this.ProcessInput(MainCamera);
 
         if (!onceReady && PRIDALIN.InputX.GetMouseButtonDown(0) && !boardopen)
         {

@@ -127,6 +127,7 @@ public class MiniGame30 : MonoBehaviour
 
     void Update()
     {
+        this.ProcessInput(MainCamera);
         circle_animate.Rotate(0f, 0f, 0.1f);
         if (!onceReady && PRIDALIN.InputX.GetMouseButtonDown(0) && !boardopen)
         {

@@ -135,6 +135,7 @@ public class MiniGame31 : MonoBehaviour
 	
 	void Update () 
 	{	
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0,0,0.1f);
 		
 		// The first tap inside the ready area starts spawning hearts at once. The timer only

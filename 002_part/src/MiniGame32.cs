@@ -148,6 +148,7 @@ public class MiniGame32 : MonoBehaviour {
 	
 	void Update ()
 	{
+		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0,0,0.1f);
 		
 		if(!onceReady)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PRIDALIN;
 using System.Collections;
 
 /// <summary>
@@ -89,6 +90,7 @@ public class Game9_script : MonoBehaviour {
 	}
 	//Update
 	void Update () {
+		this.ProcessInput(MainCamera);
 		//to start timer
 		if (!onceReady && PRIDALIN.InputX.GetMouseButtonDown(0) && !boardopen && R1.Contains (PRIDALIN.InputX.mousePosition)) {
 			onceReady = true;

@@ -1,0 +1,28 @@
+// A plain stand-in for the Unity engine: TextAsset.
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] m_bytes;
+
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+		public TextAsset(byte[] bytes) { m_bytes = bytes ?? new byte[0]; } // stand-in's own
+
+		public byte[] bytes { get { return (byte[])m_bytes.Clone(); } }
+
+		// UTF-8 (a byte-order mark is dropped).
+		public string text
+		{
+			get
+			{
+				int skip = m_bytes.Length >= 3 && m_bytes[0] == 0xEF && m_bytes[1] == 0xBB && m_bytes[2] == 0xBF ? 3 : 0;
+				return Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
+			}
+		}
+
+		public override string ToString() { return text; }
+	}
+}
