@@ -94,6 +94,7 @@ public class Host
 			sb.Append("board: ").Append(MenuScript.levelBoardNum).Append(" (marker ").Append(marker).Append(", level x ").Append(F(m.Level.localPosition.x)).Append(")\n");
 			sb.Append("locked: ").Append(string.Join(" ", new[] { m.Transparent2, m.Transparent3, m.Transparent4 }.Where(g => g.activeInHierarchy).Select(g => g.name))).Append('\n');
 			sb.Append("stars: ").Append(string.Join(" ", Enumerable.Range(0, 32).Select(i => (i + 1) + ":" + m.GameNo[i]._star_star.Count(g => g.activeSelf)))).Append('\n');
+			sb.Append("interstitials asked: ").Append(PRIDALIN.Ads.PRIDALINAdmanager.Instance.InterstitialRequests).Append('\n');
 		}
 		if (view == "Score")
 		{

@@ -156,7 +156,9 @@ public static class Scene
 			go.transform.localScale = new Vector3(Math.Min(cw * 0.8f, 2f), Math.Min(ch * 0.8f, 1.2f), 1f);
 			go.AddComponent<BoxCollider>();
 			Look(go);
-			go.AddComponent<ButtonX>();
+			// Only an Action_ handler is reached through the button component (ProcessInput); Plane_/Button_ through the screen's own raycast.
+			if (scoreButtons.Contains(names[i]) || s.GetType().GetMethod("Action_" + names[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+				go.AddComponent<ButtonX>();
 			buttons[s.GetType().Name + "." + names[i]] = go;
 		}
 	}
@@ -201,7 +203,7 @@ public static class Scene
 		if (t == typeof(Material)) return Named(new Material(Shader.Find("Diffuse")), name);
 		if (t == typeof(Texture) || t == typeof(Texture2D)) return Named(new Texture2D(4, 4), name);
 		if (t == typeof(AudioClip)) return AudioClip.Create(name, 4410, 1, 44100, false);
-		if (t == typeof(AnimationCurve)) return AnimationCurve.Linear(0f, 0f, 1f, 1f);
+		if (t == typeof(AnimationCurve)) return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
 		if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 		{
 			if (t.IsAbstract && t != typeof(Collider) && t != typeof(Renderer) || t == typeof(MonoBehaviour) || t == typeof(Behaviour) || t == typeof(Component)) return null;

@@ -6,6 +6,7 @@ public class CoinRotationTests
 	[Fact]
 	public void TurnsFiveDegreesAFrame()
 	{
+		Play.FreshPrefs();
 		Engine.Reset();
 		var coin = new GameObject("Coin").AddComponent<CoinRotation>();
 		Engine.Step(3);

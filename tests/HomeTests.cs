@@ -26,9 +26,9 @@ public class HomeTests
 	[Fact]
 	public void SoundButtonStopsAndStartsTheMusic()
 	{
-		host.Run("click SoundButton");
+		host.Run("click SoundButton"); host.Run("wait 0.5");
 		Assert.Contains("music: off", host.Show());
-		host.Run("click SoundButton");
+		host.Run("click SoundButton"); host.Run("wait 0.5");
 		Assert.Contains("music: on", host.Show());
 	}
 
@@ -37,7 +37,10 @@ public class HomeTests
 	[InlineData("key Escape")]
 	public void ShareShowsTheTotalsAndComesBack(string back)
 	{
-		ScoreMain.TotalCoin = 12; ScoreMain.TotalStar = 7;
+		PlayerPrefs.SetInt("TotalCoinPrefx", 12);
+		PlayerPrefs.SetInt("TotalStarPrefx", 7);
+		PlayerPrefs.Save();
+		host = Play.Start(out r);
 		host.Run("click Share");
 		host.Run("wait 0.3");
 		string shown = host.Show();

@@ -281,11 +281,11 @@ public class Home_script : MonoBehaviour
 		else{
 			// The click sound plays only when turning sound back on, since sound is still off when
 			// the other branch runs.
-			GetComponent<AudioSource>().PlayOneShot(BtnSound,1);
 			ps.SetActive(true);
 		     SoundCount=true;
 		    
-		CheckSound();}
+		CheckSound();
+			GetComponent<AudioSource>().PlayOneShot(BtnSound,1);}
 	}
 	public void Action_Share()
 	{
