@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Per-game scene values for games 1-10 (see SceneTable.cs): positions, array lengths, wiring.
+// Per-game scene values for games 1-5 (see SceneTable.cs): positions, array lengths, wiring.
 public static partial class SceneTable
 {
 	static partial void Game1(AllRefrence r)
@@ -27,26 +27,6 @@ public static partial class SceneTable
 	}
 
 	static partial void Game5(AllRefrence r)
-	{
-	}
-
-	static partial void Game6(AllRefrence r)
-	{
-	}
-
-	static partial void Game7(AllRefrence r)
-	{
-	}
-
-	static partial void Game8(AllRefrence r)
-	{
-	}
-
-	static partial void Game9(AllRefrence r)
-	{
-	}
-
-	static partial void Game10(AllRefrence r)
 	{
 	}
 }
