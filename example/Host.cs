@@ -145,16 +145,21 @@ public class Host
 		point = Vector3.zero;
 		Transform[] found = Object.FindObjectsOfType<Transform>().Where(t => t.name == name).ToArray();
 		if (found.Length == 0) return "no active object named " + name;
-		Transform t0 = found.FirstOrDefault(t => InView(t.position));
-		if (t0 == null) return name + " is not in view";
-		point = Camera.main.WorldToScreenPoint(t0.position);
-		point.z = 0f;
-		return null;
+		// Seen through the main camera, else through another enabled one drawn over it (Game 31's pool camera).
+		foreach (Camera cam in new[] { Camera.main }.Concat(Object.FindObjectsOfType<Camera>().Where(c => c.enabled && c != Camera.main)))
+		{
+			Transform t0 = found.FirstOrDefault(t => InView(t.position, cam));
+			if (t0 == null) continue;
+			point = cam.WorldToScreenPoint(t0.position);
+			point.z = 0f;
+			return null;
+		}
+		return name + " is not in view";
 	}
 
-	static bool InView(Vector3 p)
+	static bool InView(Vector3 p, Camera cam = null)
 	{
-		Camera cam = Camera.main;
+		if (cam == null) cam = Camera.main;
 		float h = cam.orthographicSize, w = h * cam.aspect;
 		Vector3 c = cam.transform.position;
 		return Mathf.Abs(p.x - c.x) <= w && Mathf.Abs(p.y - c.y) <= h;

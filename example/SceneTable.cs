@@ -63,10 +63,10 @@ public static partial class SceneTable
 		new float[] { 2, 4, 6, 8, 10 },                    // 10 Star2: distance of three jumps
 		new float[] { 20000, 15000, 10000, 7000, 5000 },   // 11 eight mice in order
 		new float[] { 1000, 800, 600, 450, 300 },          // 12 colour match reaction
-		new float[] { 20000, 15000, 10000, 7000, 5000 },   // 13 fifteen pumps
+		new float[] { 20000, 15000, 11000, 8000, 6000 },   // 13 fifteen pumps (29 drags of 0.2 s: 5.8 s at best)
 		new float[] { 18000, 15000, 12000, 9000, 6000 },   // 14 parachute (lands by 18 s)
 		new float[] { 20000, 15000, 10000, 7000, 5000 },   // 15 eight bites
-		new float[] { 20000, 15000, 10000, 7000, 5000 },   // 16 seven hits
+		new float[] { 20000, 15000, 11000, 9000, 7000 },   // 16 seven hits, one mouse a second (6 s at best)
 		new float[] { 40000, 30000, 20000, 15000, 10000 }, // 17 thirty drum hits
 		new float[] { 2, 4, 6, 8, 10 },                    // 18 Star2: right answers in 10 s
 		new float[] { 40000, 30000, 20000, 15000, 10000 }, // 19 five cheeses

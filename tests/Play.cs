@@ -8,7 +8,7 @@ public static class Play
 	/// <summary>Sets a fresh prefs folder; prefs written before Start are what the game finds saved.</summary>
 	public static void FreshPrefs()
 	{
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "prefs", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Application.persistentDataPath);
 		PlayerPrefs.HostForget();
 	}

@@ -32,7 +32,7 @@ public class TheHandler : MonoBehaviour
 	void AcceptClientsCrossDomain ()
 	{
 		while (connected) {
-			TcpClient client = crossDomainServer.AcceptTcpClient ();
+			TcpClient client; try { client = crossDomainServer.AcceptTcpClient (); } catch (SocketException) { return; } // Stop() in OnDisable ends the wait
 			new Thread (()=>HandleClientCrossDomain (client)).Start ();
 			Thread.Sleep (4000);
 		}
@@ -52,13 +52,13 @@ public class TheHandler : MonoBehaviour
 	{
 		connected = false;
 		print("Disabled");
-		server.Stop ();
-		crossDomainServer.Stop ();
+		if (server != null) server.Stop (); // null when Start did not listen
+		if (crossDomainServer != null) crossDomainServer.Stop ();
 	}
 	void AcceptClients ()
 	{
 		while (connected) {
-			TcpClient client = server.AcceptTcpClient ();
+			TcpClient client; try { client = server.AcceptTcpClient (); } catch (SocketException) { return; } // Stop() in OnDisable ends the wait
 			new Thread (()=>HandleClient (client)).Start ();
 			Thread.Sleep (100);
 		}

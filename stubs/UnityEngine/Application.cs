@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		static string s_persistentDataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn", "persistent");
+		static string s_persistentDataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn-" + Environment.UserName, "persistent");
 
 		public static bool isEditor { get; set; } // setter: stand-in's own
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer; // setter: stand-in's own

@@ -194,7 +194,7 @@ namespace UnityEngine
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
 			var go = new GameObject(type.ToString());
-			go.AddComponent<MeshRenderer>();
+			go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));
 			var box = go.AddComponent<BoxCollider>();
 			if (type == PrimitiveType.Quad) box.size = new Vector3(1f, 1f, 0f);
 			else if (type == PrimitiveType.Plane) box.size = new Vector3(10f, 0f, 10f);

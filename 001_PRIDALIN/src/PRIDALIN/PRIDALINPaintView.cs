@@ -25,18 +25,7 @@ namespace PRIDALIN
 		// A stroke with this brush clears the paint instead of adding colour.
 		public Texture2D EraseBrush;
 
-		Texture2D drawBrush;
-		public Texture2D DrawBrush
-		{
-			get
-			{
-				return drawBrush;
-			}
-			set
-			{
-				drawBrush = value;
-			}
-		}
+		public Texture2D DrawBrush { get; set; }
 
 		Texture2D paintViewRenderTex;
 		public Texture2D PaintViewRenderTex
@@ -56,6 +45,7 @@ namespace PRIDALIN
 			if(PaintViewColor == null)
 			{
 				PaintViewColor = new Material(Shader.Find("Unlit/Transparent"));
+				PaintViewColor.color = Color.white;
 			}
 			Clear();
 		}
@@ -74,7 +64,7 @@ namespace PRIDALIN
 
 		void Update()
 		{
-			if(!InputX.GetMouseButton(0) || drawBrush == null)
+			if(!InputX.GetMouseButton(0) || DrawBrush == null)
 			{
 				wasPainting = false;
 				return;
@@ -111,7 +101,7 @@ namespace PRIDALIN
 			int size = Mathf.CeilToInt(diameter);
 			int left = Mathf.FloorToInt(center.x - diameter * 0.5f);
 			int bottom = Mathf.FloorToInt(center.y - diameter * 0.5f);
-			bool erase = drawBrush == EraseBrush;
+			bool erase = DrawBrush == EraseBrush;
 			for(int y = 0; y < size; y++)
 			{
 				int ty = bottom + y;
@@ -122,7 +112,7 @@ namespace PRIDALIN
 					int tx = left + x;
 					if(tx < 0 || tx >= paintViewRenderTex.width)
 						continue;
-					float cover = drawBrush.GetPixelBilinear((x + 0.5f) / size, (y + 0.5f) / size).a * color.a;
+					float cover = DrawBrush.GetPixelBilinear((x + 0.5f) / size, (y + 0.5f) / size).a * color.a;
 					if(cover <= 0f)
 						continue;
 					Color old = paintViewRenderTex.GetPixel(tx, ty);

@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+
+public class Game13Tests
+{
+	AllRefrence r;
+	Host host;
+	Game13_script g;
+	const string Down = "drag Pump_handle 363.5 1.3", Up = "drag Pump_handle 363.5 2.5";
+
+	public Game13Tests()
+	{
+		Play.FreshPrefs();
+		host = Play.Start(out r);
+		g = r.ScriptOfGame13;
+		host.Run("click Play");
+		host.Run("click 13");
+		host.Run("click rectOriginal");
+	}
+
+	/// <summary>Full strokes (down, then up again), with a pause before each.</summary>
+	void Pump(int strokes, float pause = 0f)
+	{
+		for (int i = 0; i < strokes; i++) { if (pause > 0f) host.Run("wait " + pause); host.Run(Down); host.Run(Up); }
+	}
+
+	[Theory]
+	[InlineData(0f, 5)]
+	[InlineData(0.4f, 2)]
+	public void FifteenStrokesLaunchTheMouseAndScoreTheTime(float pause, int stars)
+	{
+		Vector3 scale = g.Mouse.localScale;
+		Pump(15, pause);
+		Assert.Equal(scale.x + 4.5f, g.Mouse.localScale.x, 3);
+		Assert.False(g.Pump_handle.GetComponent<Collider>().enabled);
+		float ms = (int)(g.Timer_value * 1000);
+		host.Run("wait 6");
+		string score = host.Show();
+		Assert.Contains("(Score)", score);
+		Assert.Contains("stars won: " + stars, score);
+		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game13"));
+		Assert.Equal(ms, PlayerPrefs.GetFloat("score_prefs_game13"));
+		host.Run("click ResetMainBtn");
+		Assert.Contains("(Game 13)", host.Show());
+		Assert.Equal(scale, g.Mouse.localScale);
+		Assert.Equal(0, g.Counter_pump);
+	}
+
+	[Fact]
+	public void AStrokeCountsOnlyAfterTheHandleIsLiftedAgain()
+	{
+		host.Run(Down);
+		host.Run(Down);
+		host.Run("drag Pump_handle 363.5 2.3");
+		host.Run(Down);
+		Assert.Equal(1, g.Counter_pump);
+		host.Run(Up);
+		host.Run(Down);
+		host.Run("drag Pump_handle 363.5 -3");
+		Assert.Equal(2, g.Counter_pump);
+		Assert.Equal(1.2f, g.Pump_handle.position.y, 3);
+	}
+
+	[Fact]
+	public void WithoutFifteenStrokesTheRoundNeverEnds()
+	{
+		Pump(14);
+		host.Run("wait 30");
+		Assert.Contains("(Game 13)", host.Show());
+		Assert.True(g.Timer_value > 30f);
+		host.Run("click Menu_TouchDown");
+		Assert.Contains("(Menu)", host.Show());
+		Assert.False(PlayerPrefs.HasKey("star_prefs_game13"));
+	}
+}

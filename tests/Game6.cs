@@ -1,0 +1,108 @@
+using UnityEngine;
+using Xunit;
+
+public class Game6Tests
+{
+	AllRefrence r;
+	Host host;
+	Game6_script g;
+
+	public Game6Tests()
+	{
+		Play.FreshPrefs();
+		host = Play.Start(out r);
+		g = r.ScriptOfGame6;
+		Run("click Play", "click 6", "click rectOriginal");
+	}
+
+	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }
+
+	bool Running(int n) { return n == 1 ? g.currently_running_mouse1 && !g.hit_mouse_1 : n == 2 ? g.currently_running_mouse2 && !g.hit_mouse_2 : g.currently_running_mouse3 && !g.hit_mouse_3; }
+
+	/// <summary>Taps each mouse <paramref name="late"/> s after it starts running.</summary>
+	void HitAll(float late)
+	{
+		for (int i = 0; i < 2000 && !(g.hit_mouse_1 && g.hit_mouse_2 && g.hit_mouse_3); i++)
+		{
+			host.Run("wait 0.01");
+			for (int n = 1; n <= 3; n++)
+				if (Running(n)) Run("wait " + late, "click Mice" + n + "_TouchDown");
+		}
+	}
+
+	void AssertFailed()
+	{
+		Assert.Contains("Lvl_failed_textmesh=Level failed", host.Show());
+		host.Run("wait 17");
+		Assert.False(g.currently_running_mouse1 && g.currently_running_mouse2 && g.currently_running_mouse3);
+		Assert.Contains("(Game 6)", host.Show());
+		Assert.False(PlayerPrefs.HasKey("star_prefs_game6"));
+	}
+
+	[Fact]
+	public void TappingEachMouseAsItRunsWinsOnTheSumOfReactionTimes()
+	{
+		HitAll(0f);
+		float launches = g.final_time_for_running_of_mouse_3;
+		Assert.InRange(g.Timer_value, 0.03f, 0.3f);
+		int ms = (int)(g.Timer_value * 1000);
+		host.Run("wait 5");
+		string score = host.Show();
+		Assert.Contains("(Score)", score);
+		Assert.Contains("stars won: 5", score);
+		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game6"));
+		Assert.Equal(ms, PlayerPrefs.GetFloat("score_prefs_game6"));
+		Assert.Equal(5, PlayerPrefs.GetInt("TotalCoinPrefx"));
+		host.Run("click MenuMainBtn");
+		Assert.Contains(" 6:5 ", host.Show());
+		Assert.True(launches > 2f);
+	}
+
+	[Theory]
+	[InlineData(0.5f, 4)]
+	[InlineData(1.0f, 2)]
+	public void SlowerTapsEarnFewerStars(float late, int stars)
+	{
+		HitAll(late);
+		Assert.InRange(g.Timer_value, 3 * late, 3 * late + 0.2f);
+		host.Run("wait 5");
+		Assert.Contains("stars won: " + stars, host.Show());
+		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game6"));
+	}
+
+	[Fact]
+	public void TappingAMouseBeforeItRunsFailsAndStopsTheLaunches()
+	{
+		host.Run("click Mice1_TouchDown");
+		Assert.False(g.currently_running_mouse1);
+		AssertFailed();
+		Assert.False(g.currently_running_mouse1 || g.currently_running_mouse2 || g.currently_running_mouse3);
+	}
+
+	[Fact]
+	public void AMouseReachingItsTargetFails()
+	{
+		while (!g.currently_running_mouse1 && !g.currently_running_mouse2 && !g.currently_running_mouse3) host.Run("wait 0.05");
+		host.Run("wait 2.05");
+		Assert.True(g.has_already_reached);
+		AssertFailed();
+		Run("click Replay_TouchDown");
+		Assert.DoesNotContain("Level failed", host.Show());
+		Assert.Equal(new Vector3(144f, 3.2f, 0f), g.mouse1.position);
+	}
+
+	[Fact]
+	public void HelpPausesTheClockEscapeClosesItThenLeavesForTheMenu()
+	{
+		while (!g.started_the_timer) host.Run("wait 0.05");
+		float t = g.Timer_value;
+		Run("click Help_TouchDown", "wait 3");
+		Assert.Equal(Vector3.one, g.HintBoard.transform.localScale);
+		Assert.InRange(g.Timer_value - t, 0f, 0.05f);
+		Run("key Escape", "wait 0.6");
+		Assert.Equal(Vector3.zero, g.HintBoard.transform.localScale);
+		host.Run("key Escape");
+		Assert.Contains("(Menu)", host.Show());
+		Assert.False(g.enabled || g.onceReady || g.started_the_timer);
+	}
+}
