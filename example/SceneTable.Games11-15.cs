@@ -75,9 +75,11 @@ public static partial class SceneTable
 		float x = GameSpot(15);
 		// The beam is the LineRenderer on the script's own object (OnEnable takes it from there).
 		Scene.Wire(g, "beam", g.gameObject);
-		// Eight cheese pieces on a ring of radius 2.2 that spins around the mouse; the other buttons
-		// sit in a row above it.
-		GameObject ring = Scene.Put(Scene.Obj(g, "Cheese_Parent"), x, 1.6f, 1f);
+		// Eight cheese pieces on a ring of radius 2.2 that spins around the mouse, shown with the mouse
+		// (hidden until the Ready tap: "showing the mouse makes the cheese reachable"); the other
+		// buttons sit in a row above it.
+		Scene.Put(g.Mouse, x, 1.6f, 0.5f);
+		GameObject ring = Scene.Put(Scene.Obj(g, "Cheese_Parent"), x, 1.6f, 1f, 0f, 0f, g.Mouse.transform);
 		g.Cheese_Button = Handlers(g, g.Cheese_Button, "Cheese{0}_TouchDown", 8);
 		for (int i = 0; i < 8; i++)
 		{
@@ -87,8 +89,8 @@ public static partial class SceneTable
 		string[] row = { "Replay_TouchDown", "Menu_TouchDown", "Help_TouchDown", "Close" };
 		float[] at = { -6f, -4f, 4f, 6f };
 		for (int i = 0; i < row.Length; i++) Scene.Put(Scene.Button(g, row[i]), x + at[i], 5.2f, 0f, 1.6f, 1f);
-		Scene.Put(g.Mouse, x, 1.6f, 0.5f).SetActive(false);
-		Scene.Put(g.mouth.gameObject, x, 1.9f, 0.5f);
+		Scene.Put(g.mouth.gameObject, x, 1.9f, 0.5f, 0f, 0f, g.Mouse.transform);
+		g.Mouse.SetActive(false);
 		Texts(g.Ready, g.Ready_shdw);
 	}
 

@@ -55,7 +55,8 @@ public static partial class SceneTable
 	{
 		MiniGame18 g = r.ScriptOfGame18;
 		Frame16to20(g, 18);
-		// The number buttons 1..10 stay in the grid; ten mice stand in a row at the bottom, each Rat inside its RatSet.
+		// The number buttons 1..10 in two rows under the top row; ten mice stand in a row at the bottom, each Rat inside its RatSet.
+		for (int i = 0; i < 10; i++) Scene.Put(Scene.Button(g, (i + 1).ToString()), GameSpot(18) - 5f + 2.5f * (i % 5), i < 5 ? 3.4f : 1.8f, 0f, 2f, 1.2f);
 		Scene.Resize(g, "Rat", 10);
 		Scene.Resize(g, "RatSet", 10);
 		for (int i = 0; i < 10; i++)

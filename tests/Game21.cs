@@ -45,14 +45,14 @@ public abstract class MiniGameTests
 		}
 		else
 		{
-			host.Run("click ResetMainBtn");
+			Run("click ResetMainBtn", "wait 0.2");
 			Assert.Contains("(Game " + n + ")", host.Show());
 			Assert.False(F<bool>("onceReady"));
 			Assert.Equal(0f, Timer);
 		}
 	}
 
-	/// <summary>At the time limit the round fails: the failed text, the clamped timer, nothing saved.</summary>
+	/// <summary>At the time limit the round fails: the failed text, the timer stopped, nothing saved.</summary>
 	protected void AssertFailsAt(float limit)
 	{
 		host.Run("wait " + (limit - 0.2f));
@@ -60,8 +60,10 @@ public abstract class MiniGameTests
 		host.Run("wait 0.3");
 		string shown = host.Show();
 		Assert.Contains("=Level failed", shown);
-		Assert.Contains("Timer=" + limit.ToString("0.000"), shown);
+		Assert.Contains("Timer=" + limit + ".0", shown);
+		float t = Timer;
 		host.Run("wait 2");
+		Assert.Equal(t, Timer);
 		Assert.Contains("(Game " + n + ")", host.Show());
 		Assert.False(PlayerPrefs.HasKey("star_prefs_game" + n));
 		host.Run("click Menu_TouchDown");

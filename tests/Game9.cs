@@ -1,0 +1,81 @@
+using UnityEngine;
+using Xunit;
+
+public class Game9Tests
+{
+	AllRefrence r;
+	Host host;
+	Game9_script g;
+
+	public Game9Tests()
+	{
+		Play.FreshPrefs();
+		host = Play.Start(out r);
+		g = r.ScriptOfGame9;
+		Run("click Play", "click 9", "click rectOriginal");
+	}
+
+	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }
+
+	/// <summary>Taps the car every <paramref name="gap"/> s (a click takes 2 frames) until the Score screen.</summary>
+	void Drive(float gap)
+	{
+		for (int i = 0; i < 2000 && !r.ScoreChild.activeSelf; i++) Run("click Car", "wait " + (gap - 0.035f));
+	}
+
+	[Fact]
+	public void FastTapsDriveTheCameraPastTheFinishForFiveStars()
+	{
+		Drive(0.1f);
+		int ms = (int)(g.Timer_value * 1000);
+		Assert.InRange(ms, 1000, 7000);
+		host.Run("wait 5");
+		string score = host.Show();
+		Assert.Contains("(Score)", score);
+		Assert.Contains("stars won: 5", score);
+		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game9"));
+		Assert.Equal(ms, PlayerPrefs.GetFloat("score_prefs_game9"));
+		host.Run("click MenuMainBtn");
+		Assert.Contains(" 9:5 ", host.Show());
+		Assert.Contains("board: 2", host.Show());
+		Assert.Equal(new Vector3(227f, -1f, -6f), g.Car.position);
+	}
+
+	[Theory]
+	[InlineData(0.2f, 4)]
+	[InlineData(0.5f, 2)]
+	[InlineData(0.35f, 2)]
+	[InlineData(0.3f, 2)]
+	public void SlowerTapsTakeLongerForFewerStars(float gap, int stars)
+	{
+		Drive(gap);
+		host.Run("wait 5");
+		Assert.Equal(-1f, g.Timer_value);
+		Assert.Contains("stars won: " + stars, host.Show());
+		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game9"));
+	}
+
+	[Theory]
+	[InlineData(0.1f, 15f)]    // 10 taps/s, at least 5.5: 1.5 units per tap/s
+	[InlineData(0.25f, 2.8f)]  // 4 taps/s: 0.7 units per tap/s
+	public void EachTapMovesTheCarByTheTapRate(float gap, float step)
+	{
+		Run("click Car", "wait 5", "click Car");   // a tap 5 s after the last moves it 0.7 * 0.2 units
+		float x = g.Car.position.x;
+		Run("wait " + (gap - 0.035f), "click Car", "wait 1");
+		Assert.InRange(g.Car.position.x - x, step, step + 0.15f);
+		Assert.Equal(g.Car, r.ScriptOfGame9.MainCamera.transform.parent);
+	}
+
+	[Fact]
+	public void HelpOpensAtTheCarAndPausesTheClockEscapeGoesBackToBoardTwo()
+	{
+		Run("click Help_TouchDown", "wait 3");
+		Assert.Equal(new Vector3(227f, 1f, -3.5f), g.HintBoard.transform.position);
+		Assert.InRange(g.Timer_value, 0f, 0.06f);
+		Run("key Escape", "wait 0.6", "key Escape");
+		Assert.Contains("(Menu)", host.Show());
+		Assert.Contains("board: 2", host.Show());
+		Assert.False(g.enabled || g.onceReady);
+	}
+}
