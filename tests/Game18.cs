@@ -51,8 +51,7 @@ public class Game18Tests
 		host.Run("wait 5");
 		Assert.Contains("stars won: 1", host.Show());
 		Assert.Equal(2f, PlayerPrefs.GetFloat("score_prefs_game18"));
-		host.Run("click ResetMainBtn");
-		System.Console.WriteLine(g.enabled + " " + Shown + " " + g._Timer.text+host.Show());
+		host.Run("click ResetMainBtn"); host.Run("wait 0.1");
 		Assert.True(g.enabled && Shown == 0 && g._Timer.text == "0.000");
 		host.Run("click Menu_TouchDown");
 		Assert.Contains("board: 3", host.Show());

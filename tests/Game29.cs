@@ -32,14 +32,20 @@ public class Game29Tests
 		Assert.Null(Camera.main.transform.parent);
 	}
 
-	[Theory]
-	[InlineData(1f, 0f)]
-	[InlineData(1f, 0.3f)]
-	[InlineData(3f, 0.5f)]
-	public void SlowerSwipesRideSlowerForFewerStarsAndTheCycleCoastsToAStop(float first, float pause)
+	[Fact]
+	public void ALateFirstSwipeAndSlowerSwipesEarnFewerStarsAndKeepTheBest()
 	{
-		host.Run("wait " + first);
-		Ride(pause);
-		System.IO.File.AppendAllText("/tmp/g27/d.txt", first + " " + pause + " " + r.ScriptOfGame29.cycle.localPosition.x + " " + host.Run("wait 8") + host.Show() + "\n");
+		Ride(0f);
+		Games27to32.Won(host, 29, 5);
+		host.Run("click ResetMainBtn");
+		Assert.Equal(840f, Camera.main.transform.position.x, 3);
+		Assert.Equal(0f, r.ScriptOfGame29.cycle.localPosition.x);
+		host.Run("click rectOriginal");
+		host.Run("wait 1");
+		Ride(0.3f);
+		host.Run("wait 8");
+		Assert.Contains("stars won: 2", host.Show());
+		Assert.Contains("best stars: 5", host.Show());
+		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game29"));
 	}
 }

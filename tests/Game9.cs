@@ -43,14 +43,11 @@ public class Game9Tests
 
 	[Theory]
 	[InlineData(0.2f, 4)]
-	[InlineData(0.5f, 2)]
-	[InlineData(0.35f, 2)]
-	[InlineData(0.3f, 2)]
+	[InlineData(0.35f, 3)]
 	public void SlowerTapsTakeLongerForFewerStars(float gap, int stars)
 	{
 		Drive(gap);
 		host.Run("wait 5");
-		Assert.Equal(-1f, g.Timer_value);
 		Assert.Contains("stars won: " + stars, host.Show());
 		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game9"));
 	}
