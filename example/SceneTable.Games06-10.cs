@@ -16,7 +16,7 @@ public static partial class SceneTable
 		{
 			float y = 5.4f - 2.2f * i;
 			GameObject mouse = Scene.Put(Scene.Button(g, "Mice" + i + "_TouchDown"), x - 6f, y, 0f, 2f, 2f);
-			Scene.Wire(g, "mouse" + i, mouse);
+			Wire0610(g, "mouse" + i, mouse);
 			Scene.Put(Scene.Obj(g, "mouse" + i + "_frame"), x - 6f, y, -0.1f, 0f, 0f, mouse.transform);
 			Scene.Put(Scene.Obj(g, "target" + i), x + 6f, y, 0f);
 			Renderer arrow = (Renderer)typeof(Game6_script).GetField("arrow" + i).GetValue(g);
@@ -54,8 +54,8 @@ public static partial class SceneTable
 		Game8_script g = r.ScriptOfGame8;
 		float x = GameSpot(8);
 		Start0610(g.Ready, g.Ready_shdw, g.HintBoard);
-		Scene.Wire(g, "True_button", Scene.Button(g, "True"));
-		Scene.Wire(g, "False_button", Scene.Button(g, "False"));
+		Wire0610(g, "True_button", Scene.Button(g, "True"));
+		Wire0610(g, "False_button", Scene.Button(g, "False"));
 		// The question "a + b = c" and the count of right answers, below the buttons.
 		TextMesh[] q = { g.Number1, g.Number2, g.Addition_ans }, qs = { g.Number1_shdw, g.Number2_shdw, g.Addition_ans_shdw };
 		for (int i = 0; i < 3; i++)
@@ -81,7 +81,7 @@ public static partial class SceneTable
 		Scene.Put(Scene.Obj(g, "front_tyre"), 227.6f, -1.6f, -6.1f, 0f, 0f, g.Car);
 		// The hint board opens at the car's x along the road.
 		Scene.Put(g.HintBoard, 227f, 1f, 3.5f, 0f, 0f, road.transform);
-		Scene.Wire(g, "Replay_buttom", Scene.Button(g, "Replay_TouchDown"));
+		Wire0610(g, "Replay_buttom", Scene.Button(g, "Replay_TouchDown"));
 		Scene.Put(g.rectOriginal.gameObject, 227f, -3f, 1f, 14f, 2f);
 	}
 
@@ -92,8 +92,8 @@ public static partial class SceneTable
 		Start0610(g.Ready, g.Ready_shdw, g.HintBoard);
 		// The mouse (the collider of Action_Mouse) starts at the shader's start x, below the buttons' row.
 		GameObject mouse = Scene.Put(Scene.Button(g, "Mouse"), 264.367f, 0.3f, 0f, 1f, 1f);
-		Scene.Wire(g, "Jumper_Mouse", mouse);
-		Scene.Wire(g, "replay_Button", Scene.Button(g, "Replay_TouchDown"));
+		Wire0610(g, "Jumper_Mouse", mouse);
+		Wire0610(g, "replay_Button", Scene.Button(g, "Replay_TouchDown"));
 		// The power bar goes up and down on its panel between world y 0.3 and 3.8: the jump length.
 		GameObject panel = Scene.Put(Scene.Obj(g, "complete_power_panel"), x + 7f, 0f, 1f, 0f, 0f, g.minigame);
 		Scene.Put(g.Cheese_power.gameObject, x + 7f, 0.3f, 1f, 0f, 0f, panel.transform);
@@ -113,6 +113,14 @@ public static partial class SceneTable
 		Vector3 p = board.transform.localPosition;
 		board.transform.localPosition = new Vector3(p.x, p.y, 3.5f);
 		board.transform.localScale = Vector3.zero;
+	}
+
+	/// <summary>Scene.Wire, and the blank placeholder object the field held (named after it) is removed.</summary>
+	static void Wire0610(MonoBehaviour g, string field, GameObject go)
+	{
+		GameObject old = Scene.Obj(g, field);
+		Scene.Wire(g, field, go);
+		if (old && old != go && old.name == field) Object.DestroyImmediate(old);
 	}
 
 	static void Failed0610(TextMesh failed, TextMesh shadow)

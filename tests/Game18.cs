@@ -23,7 +23,7 @@ public class Game18Tests
 	/// <summary>Counts the mice shown and presses that number, or the next one when <paramref name="wrong"/>; then waits for the next set.</summary>
 	void Answer(bool wrong = false)
 	{
-		host.Run("click " + (Shown % 10 + (wrong ? 1 : 0)));
+		host.Run("click " + (wrong ? Shown % 10 + 1 : Shown));
 		host.Run("wait 0.12");
 	}
 

@@ -24,7 +24,7 @@ public class Game32Tests
 		Assert.Contains("(Game 32)", host.Show());
 		Assert.Equal(0, g.GameCounter);
 		host.Run("key Escape");
-		Assert.Contains(" 32:5 ", host.Show());
+		Assert.Contains(" 32:5\n", host.Show());
 	}
 
 	[Theory]

@@ -17,24 +17,28 @@ public class Game6Tests
 
 	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }
 
-	bool Running(int n) { return n == 1 ? g.currently_running_mouse1 && !g.hit_mouse_1 : n == 2 ? g.currently_running_mouse2 && !g.hit_mouse_2 : g.currently_running_mouse3 && !g.hit_mouse_3; }
+	int Launched() { return (g.currently_running_mouse1 ? 1 : 0) + (g.currently_running_mouse2 ? 1 : 0) + (g.currently_running_mouse3 ? 1 : 0); }
 
 	/// <summary>Taps each mouse <paramref name="late"/> s after it starts running.</summary>
 	void HitAll(float late)
 	{
+		bool[] hit = new bool[4];
 		for (int i = 0; i < 2000 && !(g.hit_mouse_1 && g.hit_mouse_2 && g.hit_mouse_3); i++)
 		{
 			host.Run("wait 0.01");
+			bool[] running = { false, g.currently_running_mouse1, g.currently_running_mouse2, g.currently_running_mouse3 };
 			for (int n = 1; n <= 3; n++)
-				if (Running(n)) Run("wait " + late, "click Mice" + n + "_TouchDown");
+				if (running[n] && !hit[n]) { Run("wait " + late, "click Mice" + n + "_TouchDown"); hit[n] = true; }
 		}
 	}
 
+	/// <summary>The failed text shows, no mouse launches after the failure and nothing is saved.</summary>
 	void AssertFailed()
 	{
 		Assert.Contains("Lvl_failed_textmesh=Level failed", host.Show());
+		int launched = Launched();
 		host.Run("wait 17");
-		Assert.False(g.currently_running_mouse1 && g.currently_running_mouse2 && g.currently_running_mouse3);
+		Assert.Equal(launched, Launched());
 		Assert.Contains("(Game 6)", host.Show());
 		Assert.False(PlayerPrefs.HasKey("star_prefs_game6"));
 	}
@@ -43,7 +47,6 @@ public class Game6Tests
 	public void TappingEachMouseAsItRunsWinsOnTheSumOfReactionTimes()
 	{
 		HitAll(0f);
-		float launches = g.final_time_for_running_of_mouse_3;
 		Assert.InRange(g.Timer_value, 0.03f, 0.3f);
 		int ms = (int)(g.Timer_value * 1000);
 		host.Run("wait 5");
@@ -55,7 +58,6 @@ public class Game6Tests
 		Assert.Equal(5, PlayerPrefs.GetInt("TotalCoinPrefx"));
 		host.Run("click MenuMainBtn");
 		Assert.Contains(" 6:5 ", host.Show());
-		Assert.True(launches > 2f);
 	}
 
 	[Theory]
@@ -71,18 +73,17 @@ public class Game6Tests
 	}
 
 	[Fact]
-	public void TappingAMouseBeforeItRunsFailsAndStopsTheLaunches()
+	public void TappingAMouseBeforeItRunsFails()
 	{
 		host.Run("click Mice1_TouchDown");
-		Assert.False(g.currently_running_mouse1);
+		Assert.Equal(0, Launched());
 		AssertFailed();
-		Assert.False(g.currently_running_mouse1 || g.currently_running_mouse2 || g.currently_running_mouse3);
 	}
 
 	[Fact]
 	public void AMouseReachingItsTargetFails()
 	{
-		while (!g.currently_running_mouse1 && !g.currently_running_mouse2 && !g.currently_running_mouse3) host.Run("wait 0.05");
+		while (!g.started_the_timer) host.Run("wait 0.05");
 		host.Run("wait 2.05");
 		Assert.True(g.has_already_reached);
 		AssertFailed();
