@@ -24,6 +24,7 @@ public static partial class SceneTable
 		}
 		Row0610(g, x, "Help_TouchDown", "Close", "Replay_TouchDown", "Menu_TouchDown");
 		Scene.Put(g.rectOriginal.gameObject, x, -3.2f, 1f, 14f, 1.4f);
+		// Editor gizmos (the stand-in draws nothing): red marks on the targets, and on mouse 1.
 		GameObject gizmos = Scene.Put(new GameObject("Gizmos"), x, 1f, 0f, 0f, 0f, Scene.Roots[g].transform);
 		Gizzzz_game6 marks = gizmos.AddComponent<Gizzzz_game6>();
 		marks.target1 = g.target1; marks.target2 = g.target2; marks.target3 = g.target3;

@@ -59,6 +59,10 @@ public class Game16Tests
 		host.Run("click ResetMainBtn");
 		Assert.Contains("(Game 16)", host.Show());
 		Assert.True(g.enabled && !g.onceReady && g.hit_counter == 0);
+		host.Run("click rectOriginal");
+		while (g.parent_Mouse_hole.localScale.x < 3f) host.Run("wait 0.01");
+		host.Run("click Mouse_cutt_TouchDown");
+		Assert.Equal(1, g.hit_counter);   // the replayed round's first pop can be hit
 		host.Run("click Menu_TouchDown");
 		Assert.Contains("(Menu)", host.Show());
 	}

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -110,6 +111,7 @@ public class Game21Tests : MiniGameTests
 	{
 		host.Run("wait " + wait);
 		for (int k = 1; k <= 8; k++) Run(Drag(k, -4f), Drag(k + 8, 4f));
+		Assert.Contains(g.MouseT[15].localPosition, g.quadcoliderpos.Take(9));
 		AssertWon(stars);
 	}
 
