@@ -102,7 +102,7 @@ public class Game21Tests : MiniGameTests
 
 	public Game21Tests() : base(21) { g = r.ScriptOfGame21; }
 
-	string Drag(int mouse, float localX) { return "drag Mouse" + mouse + "_TouchDown " + (600f + localX) + " 2"; }
+	string Drag(int mouse, float localX) { return "drag Mouse" + mouse + "_TouchDown " + (600f + localX) + " 2.8"; }
 
 	[Theory]
 	[InlineData(0f, 5)]

@@ -265,6 +265,7 @@ public class Game16_Script : MonoBehaviour
 		parent_Mouse_hole.localPosition = new Vector3 (0f, 0f, -2f);
 		parent_Mouse_hole.localScale = Vector3.zero;
 		hammer.SetActive(false);
+		Mouse_cuttt.GetComponent<Collider>().enabled = true;
 		StartCoroutine("Random_Position_generator");
 		StartCoroutine("Auto_scale_up");
 		StartCoroutine("Blinker");

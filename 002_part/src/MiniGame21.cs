@@ -948,6 +948,7 @@ public class MiniGame21 : MonoBehaviour
 			{
 				MouseT[i].RemoveDragListener();
 				GameFinish = true;
+				DragNo = 0;
 			}
 			
 			Level_Completed();
