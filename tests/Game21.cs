@@ -71,8 +71,8 @@ public abstract class MiniGameTests
 		Assert.Contains("(Menu)", host.Show());
 	}
 
-	/// <summary>Help opens the board and pauses the timer, Escape or Close shuts it, Replay starts afresh,
-	/// Escape then goes back to the Menu on the game's board.</summary>
+	/// <summary>Help opens the board and pauses the timer, Escape or Close shuts it, Replay starts afresh
+	/// (timed from a press inside rectOriginal only), Escape then goes back to the Menu on the game's board.</summary>
 	protected void AssertHelpReplayAndBack(int board)
 	{
 		Transform hint = F<GameObject>("HintBoard").transform;
@@ -86,9 +86,11 @@ public abstract class MiniGameTests
 		Assert.True(Timer > t);
 		Run("click Help_TouchDown", "wait 0.6", "click Close", "wait 0.6");
 		Assert.Equal(Vector3.zero, hint.localScale);
-		Run("click Replay_TouchDown", "wait 0.2");
+		Run("click Replay_TouchDown", "wait 0.2", "click Close", "wait 0.5");
 		Assert.False(F<bool>("onceReady"));
 		Assert.Equal(0f, Timer);
+		Run("click rectOriginal", "wait 0.5");
+		Assert.True(Timer > 0.4f);
 		Run("key Escape");
 		Assert.Contains("(Menu)", host.Show());
 		Assert.Equal(board, MenuScript.levelBoardNum);
@@ -112,6 +114,7 @@ public class Game21Tests : MiniGameTests
 		host.Run("wait " + wait);
 		for (int k = 1; k <= 8; k++) Run(Drag(k, -4f), Drag(k + 8, 4f));
 		Assert.Contains(g.MouseT[15].localPosition, g.quadcoliderpos.Take(9));
+		Assert.DoesNotContain(Debug.HostMessages, m => m.Contains("Exception"));
 		AssertWon(stars);
 	}
 

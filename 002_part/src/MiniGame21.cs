@@ -948,7 +948,6 @@ public class MiniGame21 : MonoBehaviour
 			{
 				MouseT[i].RemoveDragListener();
 				GameFinish = true;
-				DragNo = 0;
 			}
 			
 			Level_Completed();
