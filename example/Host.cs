@@ -68,6 +68,9 @@ public class Host
 		return "waited " + F(seconds) + " s";
 	}
 
+	/// <summary>Where the colliders in view stood at the last show.</summary>
+	readonly Dictionary<Collider, Vector3> seen = new Dictionary<Collider, Vector3>();
+
 	/// <summary>What a player sees: the view, the enabled screen, the visible texts, stars, coins, sound.</summary>
 	public string Show()
 	{
@@ -78,6 +81,11 @@ public class Host
 		sb.Append("screen: ").Append(string.Join(" ", Scene.Screens.Where(s => s && s.enabled).Select(s => s.GetType().Name))).Append('\n');
 		var texts = Object.FindObjectsOfType<TextMesh>().Where(t => InView(t.transform.position) && Shown(t.gameObject));
 		sb.Append("texts: ").Append(string.Join(" | ", texts.Select(t => t.name + "=" + t.text))).Append('\n');
+		// What moved since the last show: a player sees a mouse run, a typed player shows twice.
+		var colliders = Object.FindObjectsOfType<Collider>().Where(k => k.enabled && InView(k.transform.position)).ToList();
+		sb.Append("moved: ").Append(string.Join(" ", colliders.Where(k => seen.ContainsKey(k) && seen[k] != k.transform.position).Select(k => k.name))).Append('\n');
+		seen.Clear();
+		foreach (Collider k in colliders) seen[k] = k.transform.position;
 		sb.Append("music: ").Append(Scene.Refs.ScriptOfHome.GetComponent<AudioSource>().isPlaying ? "on" : "off").Append('\n');
 		string view = SceneTable.ViewName(c.x);
 		if (view == "Home")
