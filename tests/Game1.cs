@@ -9,10 +9,9 @@ public class Game1Tests
 
 	public Game1Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(1, out r);
 		g = r.ScriptOfGame1;
-		Run("click Play", "click 1", "click rectOriginal");
+		Run("click rectOriginal");
 	}
 
 	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }

@@ -10,10 +10,9 @@ public class Game10Tests
 
 	public Game10Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(10, out r);
 		g = r.ScriptOfGame10;
-		Run("click Play", "click 10", "click rectOriginal");
+		Run("click rectOriginal");
 	}
 
 	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }

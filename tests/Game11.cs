@@ -12,11 +12,8 @@ public class Game11Tests
 
 	public Game11Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(11, out r);
 		g = r.ScriptOfGame11;
-		host.Run("click Play");
-		host.Run("click 11");
 		host.Run("click rectOriginal");
 		order = g.Unsorted_array.OrderBy(v => v).ToArray();
 	}

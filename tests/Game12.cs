@@ -9,11 +9,8 @@ public class Game12Tests
 
 	public Game12Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(12, out r);
 		g = r.ScriptOfGame12;
-		host.Run("click Play");
-		host.Run("click 12");
 		host.Run("click rectOriginal");
 	}
 

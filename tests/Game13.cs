@@ -10,11 +10,8 @@ public class Game13Tests
 
 	public Game13Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(13, out r);
 		g = r.ScriptOfGame13;
-		host.Run("click Play");
-		host.Run("click 13");
 		host.Run("click rectOriginal");
 	}
 

@@ -10,11 +10,8 @@ public class Game14Tests
 
 	public Game14Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(14, out r);
 		g = r.ScriptOfGame14;
-		host.Run("click Play");
-		host.Run("click 14");
 		host.Run("click rectOriginal");
 	}
 

@@ -9,11 +9,8 @@ public class Game15Tests
 
 	public Game15Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(15, out r);
 		g = r.ScriptOfGame15;
-		host.Run("click Play");
-		host.Run("click 15");
 	}
 
 	[Theory]

@@ -10,11 +10,8 @@ public class Game16Tests
 
 	public Game16Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(16, out r);
 		g = r.ScriptOfGame16;
-		host.Run("click Play");
-		host.Run("click 16");
 		host.Run("click rectOriginal");
 	}
 

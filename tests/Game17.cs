@@ -9,11 +9,8 @@ public class Game17Tests
 
 	public Game17Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(17, out r);
 		g = r.ScriptOfGame17;
-		host.Run("click Play");
-		host.Run("click 17");
 		host.Run("click rectOriginal");
 	}
 

@@ -10,11 +10,8 @@ public class Game18Tests
 
 	public Game18Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(18, out r);
 		g = r.ScriptOfGame18;
-		host.Run("click Play");
-		host.Run("click 18");
 		host.Run("click rectOriginal");
 	}
 

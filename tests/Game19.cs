@@ -9,11 +9,8 @@ public class Game19Tests
 
 	public Game19Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(19, out r);
 		g = r.ScriptOfGame19;
-		host.Run("click Play");
-		host.Run("click 19");
 		host.Run("click rectOriginal");
 	}
 

@@ -8,10 +8,7 @@ public class Game2Tests
 
 	public Game2Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
-		host.Run("click Play");
-		host.Run("click 2");
+		host = Play.Open(2, out r);
 	}
 
 	void Tap(int mouse, int times) { for (int i = 0; i < times; i++) host.Run("click Mice" + mouse + "_game2"); }

@@ -10,11 +10,8 @@ public class Game20Tests
 
 	public Game20Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(20, out r);
 		g = r.ScriptOfGame20;
-		host.Run("click Play");
-		host.Run("click 20");
 		host.Run("click rectOriginal");
 	}
 

@@ -14,9 +14,8 @@ public abstract class MiniGameTests
 	protected MiniGameTests(int n)
 	{
 		this.n = n;
-		Play.FreshPrefs();
-		host = Play.Start(out r);
-		Run("click Play", "click " + n, "click rectOriginal");
+		host = Play.Open(n, out r);
+		Run("click rectOriginal");
 	}
 
 	protected void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }

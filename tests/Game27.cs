@@ -7,10 +7,7 @@ public static class Games27to32
 {
 	public static Host Open(int n, out AllRefrence r)
 	{
-		Play.FreshPrefs();
-		Host host = Play.Start(out r);
-		host.Run("click Play");
-		host.Run("click " + n);
+		Host host = Play.Open(n, out r);
 		host.Run("click rectOriginal");
 		return host;
 	}

@@ -9,11 +9,8 @@ public class Game3Tests
 
 	public Game3Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(3, out r);
 		g = r.ScriptOfGame3;
-		host.Run("click Play");
-		host.Run("click 3");
 		host.Run("click rectOriginal");
 	}
 

@@ -9,11 +9,8 @@ public class Game4Tests
 
 	public Game4Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(4, out r);
 		g = r.ScriptOfGame4;
-		host.Run("click Play");
-		host.Run("click 4");
 	}
 
 	void AssertFailed()

@@ -9,11 +9,8 @@ public class Game5Tests
 
 	public Game5Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(5, out r);
 		g = r.ScriptOfGame5;
-		host.Run("click Play");
-		host.Run("click 5");
 		host.Run("click rectOriginal");
 	}
 

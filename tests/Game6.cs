@@ -9,10 +9,9 @@ public class Game6Tests
 
 	public Game6Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(6, out r);
 		g = r.ScriptOfGame6;
-		Run("click Play", "click 6", "click rectOriginal");
+		Run("click rectOriginal");
 	}
 
 	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }

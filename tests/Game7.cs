@@ -10,10 +10,9 @@ public class Game7Tests
 
 	public Game7Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(7, out r);
 		g = r.ScriptOfGame7;
-		Run("click Play", "click 7", "click rectOriginal");
+		Run("click rectOriginal");
 	}
 
 	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }

@@ -9,10 +9,9 @@ public class Game8Tests
 
 	public Game8Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(8, out r);
 		g = r.ScriptOfGame8;
-		Run("click Play", "click 8", "click rectOriginal");
+		Run("click rectOriginal");
 	}
 
 	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }

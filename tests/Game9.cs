@@ -9,10 +9,9 @@ public class Game9Tests
 
 	public Game9Tests()
 	{
-		Play.FreshPrefs();
-		host = Play.Start(out r);
+		host = Play.Open(9, out r);
 		g = r.ScriptOfGame9;
-		Run("click Play", "click 9", "click rectOriginal");
+		Run("click rectOriginal");
 	}
 
 	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }

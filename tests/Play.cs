@@ -20,6 +20,16 @@ public static class Play
 		return new Host();
 	}
 
+	/// <summary>A fresh game opened from Home on the level button of game <paramref name="n"/>.</summary>
+	public static Host Open(int n, out AllRefrence r)
+	{
+		FreshPrefs();
+		Host host = Start(out r);
+		host.Run("click Play");
+		host.Run("click " + n);
+		return host;
+	}
+
 	/// <summary>Opens Game 1 from Home and wins a round of it (a tap 0.1 s after the mouse changes colour).</summary>
 	public static void WinGame1(Host host, AllRefrence r)
 	{
