@@ -52,8 +52,8 @@ public class TheHandler : MonoBehaviour
 	{
 		connected = false;
 		print("Disabled");
-		if (server != null) server.Stop (); // null when Start did not listen
-		if (crossDomainServer != null) crossDomainServer.Stop ();
+		server.Stop ();
+		crossDomainServer.Stop ();
 	}
 	void AcceptClients ()
 	{
