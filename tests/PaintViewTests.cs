@@ -20,9 +20,20 @@ public class PaintViewTests
 		Engine.Run(0.2f);
 	}
 
-	void Click(string path)
+	/// <summary>The named object anywhere under the view.</summary>
+	Transform Named(string name, Transform under = null)
 	{
-		Input.HostMousePosition = view.cam.WorldToScreenPoint(view.transform.Find(path).position);
+		foreach (Transform child in under ?? view.transform)
+		{
+			Transform found = child.name == name ? child : Named(name, child);
+			if (found) return found;
+		}
+		return null;
+	}
+
+	void Click(string name)
+	{
+		Input.HostMousePosition = view.cam.WorldToScreenPoint(Named(name).position);
 		Input.HostSetMouseButton(0, true);
 		Engine.Step();
 		Input.HostSetMouseButton(0, false);
@@ -53,10 +64,34 @@ public class PaintViewTests
 		Click("Share_Btn");
 		Engine.Run(1.5f);
 		foreach (string button in new[] { "Btn1_Facebook", "Btn2_Twitter", "Btn3_Email", "Btn4_Save" })
-			Click("ShareBtns/" + button);
+			Click(button);
 		Assert.Equal(new[] { "Share_FB", "Share_Twitter", "Share_Mail", "Share_Save" }, SocialShareReceiver.Calls);
 		Texture2D saved = new Texture2D(1, 1);
 		saved.LoadImage(File.ReadAllBytes(SocialShareReceiver.LastSavedFile));
 		Assert.Equal(Screen.width, saved.width);
+	}
+
+	[Fact]
+	public void AStickerIsCreatedAnimatedInAndDraggedAndDeleteRemovesIt()
+	{
+		Click("ClipArt1_Btn");
+		Click("ClipArt_1_2");
+		Assert.Equal(1, view.clipArtsParent.childCount);
+		Transform sticker = view.clipArtsParent.GetChild(0);
+		Engine.Run(0.6f);
+		Assert.True(sticker.localPosition.y > 4.4f, sticker.localPosition.ToString());
+		Vector3 from = view.cam.WorldToScreenPoint(sticker.position);
+		Input.HostMousePosition = from;
+		Input.HostSetMouseButton(0, true);
+		Engine.Step();
+		Input.HostMousePosition = from + new Vector3(64f, 32f, 0f);
+		Engine.Step();
+		Input.HostSetMouseButton(0, false);
+		Engine.Step();
+		Assert.Equal(64f, view.cam.WorldToScreenPoint(sticker.position).x - from.x, 1);
+		Click("BrushColor_Btn");
+		Click("Delete_Btn");
+		Engine.Step();
+		Assert.Equal(0, view.clipArtsParent.childCount);
 	}
 }
