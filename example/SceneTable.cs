@@ -121,12 +121,23 @@ public static partial class SceneTable
 
 	static void MenuView(MenuScript m)
 	{
-		// The covers of boards 2-4 are shown until bought; each Unlock button sits on its cover.
+		// Level carries the four boards, 15 units apart (MenuScript moves it by 15 a board): games 1-8 on
+		// board 1 in view, 9-16 on board 2 to its right, and so on; two rows of four buttons each.
+		Scene.Put(m.Level.gameObject, 0f, 0f, 0f, 0f, 0f, Scene.Roots[m].transform);
+		for (int n = 1; n <= 32; n++)
+		{
+			int board = (n - 1) / 8, place = (n - 1) % 8;
+			Scene.Put(Scene.Button(m, n.ToString()), Menu + 15f * board - 4.5f + 3f * (place % 4), 3.5f - 2.3f * (place / 4), 0f, 2f, 1.2f, m.Level);
+		}
+		// The covers of boards 2-4 stand in front of their boards' buttons until bought, and take a press
+		// on them; each Unlock button sits on its cover, in front of it, between the two rows.
 		for (int n = 2; n <= 4; n++)
 		{
 			GameObject cover = Scene.Obj(m, "Transparent" + n);
 			cover.name = "Transparent" + n;
-			Scene.Button(m, "Unlock" + n).transform.parent = cover.transform;
+			Scene.Put(cover, Menu + 15f * (n - 1), 2.35f, -1f, 0f, 0f, m.Level);
+			cover.AddComponent<BoxCollider>().size = new Vector3(13f, 4.2f, 1f);
+			Scene.Put(Scene.Button(m, "Unlock" + n), Menu + 15f * (n - 1), 2.35f, -2f, 0f, 0f, cover.transform);
 		}
 		for (int i = 0; i < 4; i++) Scene.Put(m.cheese[i], Menu - 1.5f + i, -4.5f + 0.2f, 1f);
 	}

@@ -62,6 +62,7 @@ public class MenuTests
 		PlayerPrefs.SetInt("TotalCoinPrefx", coins);
 		PlayerPrefs.Save();
 		Open();
+		Play.ToBoard(host, board);
 		host.Run("click Unlock" + board);
 		Assert.Equal(bought ? coins - 500 : coins, ScoreMain.TotalCoin);
 		Assert.Equal(bought, host.Show().Contains("locked: " + string.Join(" ", new[] { 2, 3, 4 }.Where(n => n != board).Select(n => "Transparent" + n)) + "\n"));
@@ -70,14 +71,31 @@ public class MenuTests
 		Assert.Equal(bought ? coins - 500 : coins, ScoreMain.TotalCoin);
 	}
 
+	[Fact]
+	public void ALockedBoardTakesTheLevelPressUntilUnlockedWithCoins()
+	{
+		// The unlock goes through the game's own Action_Unlock2, with the coins saved here.
+		PlayerPrefs.SetInt("TotalCoinPrefx", 500);
+		PlayerPrefs.Save();
+		Open();
+		Assert.Equal("9 is not in view", host.Run("click 9"));
+		Play.ToBoard(host, 2);
+		host.Run("click 9");
+		Assert.Contains("(Menu)", host.Show());
+		Assert.True(r.ScriptOfMenu.enabled);
+		host.Run("click Unlock2");
+		host.Run("click 9");
+		Assert.Equal(SceneTable.GameSpot(9), Camera.main.transform.position.x);
+		Assert.True(r.ScriptOfGame9.enabled);
+	}
+
 	public static IEnumerable<object[]> Games { get { return Enumerable.Range(1, 32).Select(n => new object[] { n }); } }
 
 	[Theory]
 	[MemberData(nameof(Games))]
 	public void LevelButtonOpensItsGame(int n)
 	{
-		Open();
-		host.Run("click " + n);
+		host = Play.Open(n, out r);
 		Assert.Equal(SceneTable.GameSpot(n), Camera.main.transform.position.x);
 		Assert.True(Scene.Screens[n + 2].enabled);
 		Assert.True(((GameObject)typeof(AllRefrence).GetField("MiniGame_" + n + "_Child").GetValue(r)).activeSelf);

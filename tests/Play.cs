@@ -20,14 +20,30 @@ public static class Play
 		return new Host();
 	}
 
-	/// <summary>A fresh game opened from Home on the level button of game <paramref name="n"/>.</summary>
+	/// <summary>A fresh game opened from Home on the level button of game <paramref name="n"/>, as a player reaches it:
+	/// swiped to its board, which (boards 2-4) this call unlocked beforehand by saving the value Action_UnlockN saves.</summary>
 	public static Host Open(int n, out AllRefrence r)
 	{
 		FreshPrefs();
+		int board = (n - 1) / 8 + 1;
+		if (board > 1) PlayerPrefs.SetInt("Transparent" + board, board * 111);
+		PlayerPrefs.Save();
 		Host host = Start(out r);
 		host.Run("click Play");
+		ToBoard(host, board);
 		host.Run("click " + n);
 		return host;
+	}
+
+	/// <summary>Swipes the open Menu from board 1 to <paramref name="board"/>, once its first 2 s have passed.</summary>
+	public static void ToBoard(Host host, int board)
+	{
+		host.Run("wait 2.1");
+		for (int b = 1; b < board; b++)
+		{
+			host.Run("drag rectorg -110 -2.5");
+			host.Run("wait 0.7");
+		}
 	}
 
 	/// <summary>Opens Game 1 from Home and wins a round of it (a tap 0.1 s after the mouse changes colour).</summary>
