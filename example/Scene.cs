@@ -114,9 +114,9 @@ public static class Scene
 	{
 		FieldInfo f = script.GetType().GetField(field);
 		var old = f.GetValue(script) as Object;
+		Object oldObject = old is Component ? ((Component)old).gameObject : old;
 		f.SetValue(script, Value(f.FieldType, go));
-		if (old && placeholders.Contains(old) && Obj(script, field) != (old is Component ? ((Component)old).gameObject : old))
-			Object.DestroyImmediate(old is Component ? ((Component)old).gameObject : old);
+		if (oldObject && placeholders.Contains(oldObject) && Obj(script, field) != oldObject) Object.DestroyImmediate(oldObject);
 	}
 
 	/// <summary>Gives an array field a new length; kept elements stay, new ones get placeholders.</summary>

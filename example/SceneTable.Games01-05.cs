@@ -9,12 +9,9 @@ public static partial class SceneTable
 		// The mouse (field Mice_game1) is the collider of Action_Mice_Game1; mousecollider is its collider.
 		Scene.Wire(g, "mousecollider", Scene.Button(g, "Mice_Game1"));
 		Scene.Resize(g, "Lips_Text", 4);
-		g.Ready.text = g.ReadyShadow.text = "Ready";
-		g.Lvl_failed_textmesh.text = g.Lvl_failed_textmesh_Shdw.text = "Level failed";
-		g.Lvl_failed_textmesh.GetComponent<Renderer>().enabled = g.Lvl_failed_textmesh_Shdw.GetComponent<Renderer>().enabled = false;
+		BeforeRound(g.Ready, g.ReadyShadow, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_Shdw, g.HintBoard);
 		g._Timer.text = g._TimerShadow.text = "0.000";
 		g.Mice_game1.GetComponent<Renderer>().material.mainTexture = g.mice_default_color;
-		HideBoard(g.HintBoard);
 	}
 
 	static partial void Game2(AllRefrence r)
@@ -24,11 +21,10 @@ public static partial class SceneTable
 		Scene.Wire(g, "Mice1", Scene.Button(g, "Mice1_game2"));
 		Scene.Wire(g, "Mice2", Scene.Button(g, "Mice2_game2"));
 		Scene.Wire(g, "Mice3", Scene.Button(g, "Mice3_game2"));
-		g.Ready.text = g.ReadySdw.text = "Ready";
+		BeforeRound(g.Ready, g.ReadySdw, null, null, g.HintBoard);
 		g._Timer.text = g._TimerSdw.text = "0.000";
 		foreach (TextMesh t in new[] { g.Counter_OnHead_Mice1, g.Counter_OnHead_Mice1Sdw, g.Counter_OnHead_Mice2, g.Counter_OnHead_Mice2Sdw, g.Counter_OnHead_Mice3, g.Counter_OnHead_Mice3Sdw })
 			t.text = "0";
-		HideBoard(g.HintBoard);
 	}
 
 	static partial void Game3(AllRefrence r)
@@ -36,12 +32,10 @@ public static partial class SceneTable
 		Game3_Script g = r.ScriptOfGame3;
 		Scene.Wire(g, "mice1", Scene.Button(g, "Game3_Mice1"));
 		Scene.Wire(g, "mice2", Scene.Button(g, "Game3_Mice2"));
-		g.Ready.text = g.Ready_shdw.text = "Ready";
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw, g.HintBoard);
 		g._Timer.text = g._Timer_shdw.text = "0.000";
 		g.Counter_OnHead_Mice1.text = g.Counter_OnHead_Mice1_shdw.text = g.Counter_OnHead_Mice2.text = g.Counter_OnHead_Mice2_shdw.text = "0";
 		g.Counter_OnHead_Mice1.color = g.Counter_OnHead_Mice2.color = Color.black;
-		Failed(g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw);
-		HideBoard(g.HintBoard);
 	}
 
 	static partial void Game4(AllRefrence r)
@@ -58,11 +52,9 @@ public static partial class SceneTable
 		Scene.Put(Scene.Obj(g, "mouse_1_frame"), x, -1.2f, -6f);
 		Scene.Put(g.left_eye.gameObject, 89.7112f, -1.20607f, -6.15516f);
 		Scene.Put(g.right_eye.gameObject, 90.15838f, -1.064888f, -6.159846f);
-		g.Ready.text = g.Ready_shdw.text = "Ready";
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed, g.Lvl_failed_shdw, g.HintBoard);
 		g._Timer.text = g._Timer_shdw.text = "0.000";
 		g._Timer.color = Color.black;
-		Failed(g.Lvl_failed, g.Lvl_failed_shdw);
-		HideBoard(g.HintBoard);
 	}
 
 	static partial void Game5(AllRefrence r)
@@ -77,24 +69,8 @@ public static partial class SceneTable
 			g.random_number_textmesh_array[i].color = Color.red;
 			Scene.Put(g.random_number_textmesh_array[i].gameObject, GameSpot(5) - 3f + i, -0.9f, 0f);
 		}
-		g.Ready.text = g.Ready_shdw.text = "Ready";
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw, g.HintBoard);
 		g._Timer.text = g._Timer_shdw.text = "0.000";
 		g._Timer.color = Color.black;
-		Failed(g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw);
-		HideBoard(g.HintBoard);
-	}
-
-	/// <summary>The failed text and its shadow, hidden until a round fails.</summary>
-	static void Failed(TextMesh t, TextMesh shadow)
-	{
-		t.text = shadow.text = "Level failed";
-		t.GetComponent<Renderer>().enabled = shadow.GetComponent<Renderer>().enabled = false;
-	}
-
-	/// <summary>The hint board waits behind the view (local z 3.5) at scale 0, as Close leaves it.</summary>
-	static void HideBoard(GameObject board)
-	{
-		board.transform.localPosition = new Vector3(board.transform.localPosition.x, board.transform.localPosition.y, 3.5f);
-		board.transform.localScale = Vector3.zero;
 	}
 }

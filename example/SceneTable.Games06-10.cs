@@ -8,15 +8,14 @@ public static partial class SceneTable
 	{
 		Game6_script g = r.ScriptOfGame6;
 		float x = GameSpot(6);
-		Start0610(g.Ready, g.Ready_shdw, g.HintBoard);
-		Failed0610(g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw);
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw, g.HintBoard);
 		// Three lanes: each mouse (the collider of its Action_MiceN_TouchDown) waits on the left and runs
 		// 12 units right to its target in 2 s; the other buttons sit in a row above the lanes.
 		for (int i = 1; i <= 3; i++)
 		{
 			float y = 5.4f - 2.2f * i;
 			GameObject mouse = Scene.Put(Scene.Button(g, "Mice" + i + "_TouchDown"), x - 6f, y, 0f, 2f, 2f);
-			Wire0610(g, "mouse" + i, mouse);
+			Scene.Wire(g, "mouse" + i, mouse);
 			Scene.Put(Scene.Obj(g, "mouse" + i + "_frame"), x - 6f, y, -0.1f, 0f, 0f, mouse.transform);
 			Scene.Put(Scene.Obj(g, "target" + i), x + 6f, y, 0f);
 			Renderer arrow = (Renderer)typeof(Game6_script).GetField("arrow" + i).GetValue(g);
@@ -35,7 +34,7 @@ public static partial class SceneTable
 	static partial void Game7(AllRefrence r)
 	{
 		Game7_script g = r.ScriptOfGame7;
-		Start0610(g.Ready, g.Ready_shdw, g.HintBoard);
+		BeforeRound(g.Ready, g.Ready_shdw, null, null, g.HintBoard);
 		// The 27 mice are the colliders of Action_Mouse1..27_TouchDown (laid out in the view's grid); each
 		// one's body is recoloured (to_change_color) and carries its blinking eyes (mouse_eye_anime).
 		foreach (GameObject old in g.Mouses) Object.DestroyImmediate(old);
@@ -54,9 +53,9 @@ public static partial class SceneTable
 	{
 		Game8_script g = r.ScriptOfGame8;
 		float x = GameSpot(8);
-		Start0610(g.Ready, g.Ready_shdw, g.HintBoard);
-		Wire0610(g, "True_button", Scene.Button(g, "True"));
-		Wire0610(g, "False_button", Scene.Button(g, "False"));
+		BeforeRound(g.Ready, g.Ready_shdw, null, null, g.HintBoard);
+		Scene.Wire(g, "True_button", Scene.Button(g, "True"));
+		Scene.Wire(g, "False_button", Scene.Button(g, "False"));
 		// The question "a + b = c" and the count of right answers, below the buttons.
 		TextMesh[] q = { g.Number1, g.Number2, g.Addition_ans }, qs = { g.Number1_shdw, g.Number2_shdw, g.Addition_ans_shdw };
 		for (int i = 0; i < 3; i++)
@@ -73,7 +72,7 @@ public static partial class SceneTable
 	static partial void Game9(AllRefrence r)
 	{
 		Game9_script g = r.ScriptOfGame9;
-		Start0610(g.Ready, g.Ready_shdw, g.HintBoard);
+		BeforeRound(g.Ready, g.Ready_shdw, null, null, g.HintBoard);
 		// The road (Child_) lies to the right: the car (the collider of Action_Car) starts at x 227, 15 units
 		// left of it, and the camera rides on the car once it is 13.5 units left of it (1.5 units driven).
 		GameObject road = Scene.Put(Scene.Obj(g, "Child_"), 242f, 1f, 0f);
@@ -82,7 +81,7 @@ public static partial class SceneTable
 		Scene.Put(Scene.Obj(g, "front_tyre"), 227.6f, -1.6f, -6.1f, 0f, 0f, g.Car);
 		// The hint board opens at the car's x along the road.
 		Scene.Put(g.HintBoard, 227f, 1f, 3.5f, 0f, 0f, road.transform);
-		Wire0610(g, "Replay_buttom", Scene.Button(g, "Replay_TouchDown"));
+		Scene.Wire(g, "Replay_buttom", Scene.Button(g, "Replay_TouchDown"));
 		Scene.Put(g.rectOriginal.gameObject, 227f, -3f, 1f, 14f, 2f);
 	}
 
@@ -90,11 +89,11 @@ public static partial class SceneTable
 	{
 		Game10_script g = r.ScriptOfGame10;
 		float x = GameSpot(10);
-		Start0610(g.Ready, g.Ready_shdw, g.HintBoard);
+		BeforeRound(g.Ready, g.Ready_shdw, null, null, g.HintBoard);
 		// The mouse (the collider of Action_Mouse) starts at the shader's start x, below the buttons' row.
 		GameObject mouse = Scene.Put(Scene.Button(g, "Mouse"), 264.367f, 0.3f, 0f, 1f, 1f);
-		Wire0610(g, "Jumper_Mouse", mouse);
-		Wire0610(g, "replay_Button", Scene.Button(g, "Replay_TouchDown"));
+		Scene.Wire(g, "Jumper_Mouse", mouse);
+		Scene.Wire(g, "replay_Button", Scene.Button(g, "Replay_TouchDown"));
 		// The power bar goes up and down on its panel between world y 0.3 and 3.8: the jump length.
 		GameObject panel = Scene.Put(Scene.Obj(g, "complete_power_panel"), x + 7f, 0f, 1f, 0f, 0f, g.minigame);
 		Scene.Put(g.Cheese_power.gameObject, x + 7f, 0.3f, 1f, 0f, 0f, panel.transform);
@@ -105,29 +104,6 @@ public static partial class SceneTable
 		g.Distance.text = g.Distance_shdw.text = "0.0";
 		Gizzzz_Gmae10 mark = Scene.Put(new GameObject("Gizmos"), x, 1f, 0f, 0f, 0f, Scene.Roots[g].transform).AddComponent<Gizzzz_Gmae10>();
 		mark.target1 = g.Target_cheese_power;
-	}
-
-	/// <summary>The Ready text, and the hint board closed (scale 0, behind the view) until Help.</summary>
-	static void Start0610(TextMesh ready, TextMesh shadow, GameObject board)
-	{
-		ready.text = shadow.text = "Ready";
-		Vector3 p = board.transform.localPosition;
-		board.transform.localPosition = new Vector3(p.x, p.y, 3.5f);
-		board.transform.localScale = Vector3.zero;
-	}
-
-	/// <summary>Scene.Wire, and the blank placeholder object the field held (named after it) is removed.</summary>
-	static void Wire0610(MonoBehaviour g, string field, GameObject go)
-	{
-		GameObject old = Scene.Obj(g, field);
-		Scene.Wire(g, field, go);
-		if (old && old != go && old.name == field) Object.DestroyImmediate(old);
-	}
-
-	static void Failed0610(TextMesh failed, TextMesh shadow)
-	{
-		failed.text = shadow.text = "Level failed";
-		failed.GetComponent<Renderer>().enabled = shadow.GetComponent<Renderer>().enabled = false;
 	}
 
 	/// <summary>Buttons in a row along the top of the view, clear of the play area.</summary>

@@ -17,7 +17,7 @@ public static partial class SceneTable
 			Scene.Put(g.Numbers_TextMeshes[i].gameObject, p.x, p.y + 0.9f, 0f);
 			Scene.Put(g.Numbers_TextMeshes_Shdw[i].gameObject, p.x, p.y + 0.9f, 0.1f);
 		}
-		Texts(g.Ready, g.Ready_shdw, g.lvl_failed, g.lvl_failed_shdw);
+		BeforeRound(g.Ready, g.Ready_shdw, g.lvl_failed, g.lvl_failed_shdw, null);
 	}
 
 	static partial void Game12(AllRefrence r)
@@ -33,7 +33,7 @@ public static partial class SceneTable
 		Scene.Put(g._Color_text.gameObject, x, 1.3f, 0f);
 		Scene.Put(g._Color_text_shdw.gameObject, x, 1.3f, 0.1f);
 		g._Timer.color = Color.black;
-		Texts(g.Ready, g.Ready_shdw, g.lvl_failed, g.lvl_failed_shdw);
+		BeforeRound(g.Ready, g.Ready_shdw, g.lvl_failed, g.lvl_failed_shdw, null);
 	}
 
 	static partial void Game13(AllRefrence r)
@@ -52,7 +52,7 @@ public static partial class SceneTable
 		// The mouse swells beside the pump and flies up out of view.
 		Scene.Put(Scene.Obj(g, "Mouse"), x - 3f, 0f, 1f);
 		Scene.Put(Scene.Obj(g, "target_Mouse_anime"), x - 3f, 9f, 1f);
-		Texts(g.Ready, g.Ready_shdw);
+		BeforeRound(g.Ready, g.Ready_shdw, null, null, null);
 	}
 
 	static partial void Game14(AllRefrence r)
@@ -66,7 +66,7 @@ public static partial class SceneTable
 		Scene.Put(g.Parachute.gameObject, x, 1.4f, 1f, 0f, 0f, mouse.transform);
 		Scene.Put(Scene.Obj(g, "Landing_Target"), x, -0.6f, 1f);
 		Scene.Put(g.Landing_Pad, x, -0.9f, 1f).SetActive(false);
-		Texts(g.Ready, g.Ready_shdw);
+		BeforeRound(g.Ready, g.Ready_shdw, null, null, null);
 	}
 
 	static partial void Game15(AllRefrence r)
@@ -91,7 +91,7 @@ public static partial class SceneTable
 		for (int i = 0; i < row.Length; i++) Scene.Put(Scene.Button(g, row[i]), x + at[i], 5.2f, 0f, 1.6f, 1f);
 		Scene.Put(g.mouth.gameObject, x, 1.9f, 0.5f, 0f, 0f, g.Mouse.transform);
 		g.Mouse.SetActive(false);
-		Texts(g.Ready, g.Ready_shdw);
+		BeforeRound(g.Ready, g.Ready_shdw, null, null, null);
 	}
 
 	/// <summary>The colliders of handlers format(1..n) in place of an array's blank placeholders.</summary>
@@ -101,14 +101,5 @@ public static partial class SceneTable
 		for (int i = 0; i < n; i++) a[i] = Scene.Button(g, string.Format(format, i + 1));
 		foreach (GameObject o in old) if (o && System.Array.IndexOf(a, o) < 0) Object.DestroyImmediate(o);
 		return a;
-	}
-
-	/// <summary>The Ready text (and shadow), then the failed text (and shadow), hidden until a round fails.</summary>
-	static void Texts(TextMesh ready, TextMesh readyShadow, TextMesh failed = null, TextMesh failedShadow = null)
-	{
-		ready.text = readyShadow.text = "Ready";
-		if (failed == null) return;
-		failed.text = failedShadow.text = "Level failed";
-		failed.GetComponent<Renderer>().enabled = failedShadow.GetComponent<Renderer>().enabled = false;
 	}
 }

@@ -3,14 +3,13 @@ using UnityEngine;
 // Per-game scene values for games 16-20 (see SceneTable.cs): positions, array lengths, wiring.
 public static partial class SceneTable
 {
-	/// <summary>Games 16-20: Ready texts, the closed hint board (z 3.5, scale 0), and the Replay, Menu, Help and
-	/// Close buttons in the top row (y 5.2) so the play area below stays free for the game's own colliders.</summary>
+	/// <summary>Games 16-20: Ready (and failed) texts, the closed hint board (z 3.5, scale 0), and the Replay, Menu,
+	/// Help and Close buttons in the top row (y 5.2) so the play area below stays free for the game's own colliders.</summary>
 	static void Frame16to20(MonoBehaviour g, int n)
 	{
 		float x = GameSpot(n);
-		foreach (string f in new[] { "Ready", "Ready_shdw" }) ((TextMesh)g.GetType().GetField(f).GetValue(g)).text = "Ready";
 		GameObject board = Scene.Put(Scene.Obj(g, "HintBoard"), x, 1f, 3.5f);
-		board.transform.localScale = Vector3.zero;
+		BeforeRound(TextField(g, "Ready"), TextField(g, "Ready_shdw"), TextField(g, "lvl_failed"), TextField(g, "lvl_failed_shdw"), board);
 		string[] buttons = { "Replay_TouchDown", "Menu_TouchDown", "Help_TouchDown", "Close" };
 		for (int i = 0; i < buttons.Length; i++) Scene.Put(Scene.Button(g, buttons[i]), x - 5.25f + 3.5f * i, 5.2f, 0f, 2f, 0.8f);
 	}
@@ -98,7 +97,5 @@ public static partial class SceneTable
 		}
 		Scene.Put(g.Color_name_Textmesh.gameObject, GameSpot(20), 3f, 0f);
 		g.Color_name_Textmesh.text = g.Color_name_Textmesh_shdw.text = "?";
-		g.lvl_failed.text = g.lvl_failed_shdw.text = "Level failed";
-		g.lvl_failed.GetComponent<Renderer>().enabled = g.lvl_failed_shdw.GetComponent<Renderer>().enabled = false;
 	}
 }

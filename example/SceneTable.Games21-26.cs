@@ -3,12 +3,6 @@ using UnityEngine;
 // Per-game scene values for games 21-26 (see SceneTable.cs): positions, array lengths, wiring.
 public static partial class SceneTable
 {
-	/// <summary>Sets a TextMesh field and its "_shdw" twin to a text.</summary>
-	static void Say(object g, string field, string text)
-	{
-		foreach (string f in new[] { field, field + "_shdw" }) ((TextMesh)g.GetType().GetField(f).GetValue(g)).text = text;
-	}
-
 	/// <summary>A board at the middle of a game's view, whose children's local positions the game's rules read.</summary>
 	static Transform Board(MonoBehaviour g, float y)
 	{
@@ -25,8 +19,7 @@ public static partial class SceneTable
 	static partial void Game21(AllRefrence r)
 	{
 		MiniGame21 g = r.ScriptOfGame21;
-		Say(g, "Ready", "Ready");
-		Say(g, "LevelFailed", "Level failed");
+		BeforeRound(g.Ready, g.Ready_shdw, g.LevelFailed, g.LevelFailed_shdw, null);
 		foreach (string f in new[] { "oldpos", "MouseTempPos", "MouseT" }) Scene.Resize(g, f, 16);
 		foreach (string f in new[] { "quadcoliderpos", "quadcolider", "PosEmpty" }) Scene.Resize(g, f, 18);
 		// 18 slots in two 3x3 blocks: 0-8 on the right (x > 0.5), 9-17 on the left (x < -0.5), local to a
@@ -58,8 +51,7 @@ public static partial class SceneTable
 	static partial void Game22(AllRefrence r)
 	{
 		MiniGame22 g = r.ScriptOfGame22;
-		Say(g, "Ready", "Ready");
-		Say(g, "Lvl_failed_textmesh", "Level failed");
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw, null);
 		TopRow(g);
 		// The rat sits on a stack of five blocks (0 on top), 0.689156 apart, local to a board; with all
 		// five gone it is below -2.18, with four it is not. Removed blocks slide to the targets, at the sides.
@@ -79,8 +71,7 @@ public static partial class SceneTable
 	static partial void Game23(AllRefrence r)
 	{
 		MiniGame23 g = r.ScriptOfGame23;
-		Say(g, "Ready", "Ready");
-		Say(g, "Lvl_failed_textmesh", "Level failed");
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw, null);
 		Scene.Resize(g, "Stack", 7);
 		g.gameObject.AddComponent<LineRenderer>();
 		// The seven fruits are the colliders their Button_ handlers are named after (in the view's grid).
@@ -91,8 +82,7 @@ public static partial class SceneTable
 	static partial void Game24(AllRefrence r)
 	{
 		MiniGame24 g = r.ScriptOfGame24;
-		Say(g, "Ready", "Ready");
-		Say(g, "Lvl_failed_textmesh", "Level failed");
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw, null);
 		TopRow(g);
 		// The soap starts at local (3.5, -0.56) of a board in the middle of the view; three dirt patches above it.
 		Scene.Wire(g, "Soap", Scene.Button(g, "Soap_TouchDown"));
@@ -103,8 +93,7 @@ public static partial class SceneTable
 	static partial void Game25(AllRefrence r)
 	{
 		MiniGame25 g = r.ScriptOfGame25;
-		Say(g, "Ready", "Ready");
-		Say(g, "Lvl_failed_textmesh", "Level failed");
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw, null);
 		TopRow(g);
 		// Logs 1, 2, 3 at local x 3, 0, -3 of a board, where the rat hops (local y -1.256); each log under its spot.
 		Transform board = Board(g, 1f);
@@ -116,8 +105,7 @@ public static partial class SceneTable
 	static partial void Game26(AllRefrence r)
 	{
 		MiniGame26 g = r.ScriptOfGame26;
-		Say(g, "Ready", "Ready");
-		Say(g, "Lvl_failed_textmesh", "Level failed");
+		BeforeRound(g.Ready, g.Ready_shdw, g.Lvl_failed_textmesh, g.Lvl_failed_textmesh_shdw, null);
 		// The rats are the colliders of their handlers (in the view's grid, with the five colour buttons).
 		Scene.Wire(g, "Rat1", Scene.Button(g, "Rat1_TouchDown"));
 		Scene.Wire(g, "Rat2", Scene.Button(g, "Rat2_TouchDown"));

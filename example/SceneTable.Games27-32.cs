@@ -17,12 +17,12 @@ public static partial class SceneTable
 		for (int i = 0; i < 3; i++) Scene.Put(Scene.Button(g, top[i]), x - 6f + 2f * i, 5.3f, 0f, 1.6f, 1f, parent);
 		foreach (string f in new[] { "Ready", "Ready_shdw", "Lvl_failed_textmesh", "Lvl_failed_textmesh_shdw", "_Timer", "_Timer_shdw" })
 			if (g.GetType().GetField(f) != null)
-				Scene.Put(Scene.Obj(g, f), x + (f.StartsWith("_T") ? 5f : 0f), f.StartsWith("L") ? 2f : 4f, 0f, 0f, 0f, parent).GetComponent<TextMesh>().text = f.StartsWith("R") ? "Ready" : f.StartsWith("L") ? "Level failed" : "";
+				Scene.Put(Scene.Obj(g, f), x + (f.StartsWith("_T") ? 5f : 0f), f.StartsWith("L") ? 2f : 4f, 0f, 0f, 0f, parent);
 		Scene.Put(Scene.Obj(g, "rectOriginal"), x, Scene.StripY, 1f, 14f, Scene.StripH, parent);
 		GameObject hint = Scene.Put(Scene.Obj(g, "HintBoard"), x, 1.3f, 3.5f, 10f, 6f, parent);
 		hint.transform.localScale = Vector3.one;
 		Scene.Put(Scene.Button(g, "Close"), x + 4f, 3.3f, 3.4f, 1.5f, 1f, hint.transform);
-		hint.transform.localScale = Vector3.zero;
+		BeforeRound(TextField(g, "Ready"), TextField(g, "Ready_shdw"), TextField(g, "Lvl_failed_textmesh"), TextField(g, "Lvl_failed_textmesh_shdw"), hint);
 		return board;
 	}
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -146,6 +147,30 @@ public static partial class SceneTable
 			Scene.Put(s.TextBelowStar[i].gameObject, Score - 3f + 1.5f * i, 1f, 1f);
 		}
 		Scene.Put(s.CoinTarget.gameObject, Score + 5f, 4f, 2.76f, 0f, 0f, coins.transform);
+	}
+
+	/// <summary>What a game's view holds before a round: "Ready" on the Ready text and its shadow; "Level failed" on
+	/// the failed text and its shadow (where the game has one), hidden until a round fails; the hint board (where
+	/// given) closed as Close leaves it: behind the view (local z 3.5), at scale 0.</summary>
+	static void BeforeRound(TextMesh ready, TextMesh readyShadow, TextMesh failed, TextMesh failedShadow, GameObject hintBoard)
+	{
+		ready.text = readyShadow.text = "Ready";
+		if (failed != null)
+		{
+			failed.text = failedShadow.text = "Level failed";
+			failed.GetComponent<Renderer>().enabled = failedShadow.GetComponent<Renderer>().enabled = false;
+		}
+		if (hintBoard == null) return;
+		Vector3 p = hintBoard.transform.localPosition;
+		hintBoard.transform.localPosition = new Vector3(p.x, p.y, 3.5f);
+		hintBoard.transform.localScale = Vector3.zero;
+	}
+
+	/// <summary>A TextMesh field of a game script, or null where the script has no such field.</summary>
+	static TextMesh TextField(MonoBehaviour g, string field)
+	{
+		FieldInfo f = g.GetType().GetField(field);
+		return f == null ? null : (TextMesh)f.GetValue(g);
 	}
 
 	// ---- Per-game values: one method per game, filled in SceneTable.Games01-10.cs, 11-20.cs, 21-32.cs ----
