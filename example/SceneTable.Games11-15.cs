@@ -76,15 +76,15 @@ public static partial class SceneTable
 		// The beam is the LineRenderer on the script's own object (OnEnable takes it from there).
 		Scene.Wire(g, "beam", g.gameObject);
 		// Eight cheese pieces on a ring of radius 2.2 that spins around the mouse, shown with the mouse
-		// (hidden until the Ready tap: "showing the mouse makes the cheese reachable"); the other
-		// buttons sit in a row above it.
+		// (hidden until the Ready tap: "showing the mouse makes the cheese reachable"); each piece keeps
+		// the rotation it has when first shown while the ring turns. The other buttons sit in a row above it.
 		Scene.Put(g.Mouse, x, 1.6f, 0.5f);
 		GameObject ring = Scene.Put(Scene.Obj(g, "Cheese_Parent"), x, 1.6f, 1f, 0f, 0f, g.Mouse.transform);
 		g.Cheese_Button = Handlers(g, g.Cheese_Button, "Cheese{0}_TouchDown", 8);
 		for (int i = 0; i < 8; i++)
 		{
 			float a = i * Mathf.PI / 4f;
-			Scene.Put(g.Cheese_Button[i], x + 2.2f * Mathf.Sin(a), 1.6f + 2.2f * Mathf.Cos(a), 0f, 1f, 1f, ring.transform);
+			Scene.Put(g.Cheese_Button[i], x + 2.2f * Mathf.Sin(a), 1.6f + 2.2f * Mathf.Cos(a), 0f, 1f, 1f, ring.transform).AddComponent<chesse_rotation_zero>();
 		}
 		string[] row = { "Replay_TouchDown", "Menu_TouchDown", "Help_TouchDown", "Close" };
 		float[] at = { -6f, -4f, 4f, 6f };

@@ -54,13 +54,14 @@ public static partial class SceneTable
 	{
 		MiniGame18 g = r.ScriptOfGame18;
 		Frame16to20(g, 18);
-		// The number buttons 1..10 in two rows under the top row; ten mice stand in a row at the bottom, each Rat inside its RatSet.
+		// The number buttons 1..10 in two rows under the top row; ten mice stand in a row at the bottom, each Rat inside its
+		// RatSet, which breathes (scale_mouse_parent) while the mouse rises and sinks inside it.
 		for (int i = 0; i < 10; i++) Scene.Put(Scene.Button(g, (i + 1).ToString()), GameSpot(18) - 5f + 2.5f * (i % 5), i < 5 ? 3.4f : 1.8f, 0f, 2f, 1.2f);
 		Scene.Resize(g, "Rat", 10);
 		Scene.Resize(g, "RatSet", 10);
 		for (int i = 0; i < 10; i++)
 		{
-			Scene.Put(g.RatSet[i], GameSpot(18) - 6.3f + 1.4f * i, -3f, 0f);
+			Scene.Put(g.RatSet[i], GameSpot(18) - 6.3f + 1.4f * i, -3f, 0f).AddComponent<scale_mouse_parent>().breathing = new PRIDALIN.PRIDALINAnimationCurve();
 			Scene.Put(g.Rat[i], GameSpot(18) - 6.3f + 1.4f * i, -3f + 1.131391f, 3.97667f, 0f, 0f, g.RatSet[i].transform);
 			g.Rat[i].AddComponent<TextMesh>().text = "mouse"; // what a player counts; `show` lists it
 			g.RatSet[i].SetActive(false);

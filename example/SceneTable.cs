@@ -135,12 +135,12 @@ public static partial class SceneTable
 	static void ScoreView(ScoreMain s)
 	{
 		for (int i = 0; i < 32; i++) s.GameNo[i].Timer_array = (float[])Limits[i].Clone();
-		// The coins' start spots and target are local to a board in the middle of the Score view.
+		// The coins' start spots and target are local to a board in the middle of the Score view; each coin spins.
 		var coins = new GameObject("CoinBoard");
 		Scene.Put(coins, Score, 1f, 0f, 0f, 0f, Scene.Roots[s].transform);
 		for (int i = 0; i < 5; i++)
 		{
-			Scene.Put(s.Coins[i], Score - 3f + 1.5f * i, -2.2f, 2.76f, 0f, 0f, coins.transform);
+			Scene.Put(s.Coins[i], Score - 3f + 1.5f * i, -2.2f, 2.76f, 0f, 0f, coins.transform).AddComponent<CoinRotation>();
 			Scene.Put(s.StarPosition[i].gameObject, Score - 3f + 1.5f * i, 2f, 1f);
 			Scene.Put(s.bigstar[i], Score - 3f + 1.5f * i, 2f, 1f);
 			Scene.Put(s.smallstar[i], Score - 1f + 0.5f * i, 4f, 1f);

@@ -4,12 +4,18 @@ using Xunit;
 public class CoinRotationTests
 {
 	[Fact]
-	public void TurnsFiveDegreesAFrame()
+	public void TheScoreScreensCoinsTurnFiveDegreesAFrame()
 	{
 		Play.FreshPrefs();
-		Engine.Reset();
-		var coin = new GameObject("Coin").AddComponent<CoinRotation>();
-		Engine.Step(3);
-		Assert.Equal(15f, coin.transform.eulerAngles.y, 3);
+		AllRefrence r;
+		Host host = Play.Start(out r);
+		Play.WinGame1(host, r);
+		Assert.Contains("(Score)", host.Show());
+		foreach (GameObject coin in r.ScriptOfScore.Coins)
+		{
+			float before = coin.transform.localEulerAngles.y;
+			Engine.Step(3);
+			Assert.Equal(15f, (coin.transform.localEulerAngles.y - before + 360f) % 360f, 2);
+		}
 	}
 }
