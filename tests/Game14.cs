@@ -49,6 +49,18 @@ public class Game14Tests
 	}
 
 	[Fact]
+	public void ReplayPlaysTheSameRoundAsOneOpenedFromTheMenu()
+	{
+		TapUntilLanding(0.13f);   // 6 taps a second
+		float fromMenu = g.Timer_value;
+		host.Run("wait 6");
+		host.Run("click ResetMainBtn");
+		host.Run("click rectOriginal");
+		TapUntilLanding(0.13f);
+		Assert.Equal(fromMenu, g.Timer_value, 0.02f);
+	}
+
+	[Fact]
 	public void WithoutTapsTheMouseIsLandedAt18SecondsForNoStars()
 	{
 		host.Run("wait 17.9");

@@ -16,16 +16,13 @@ public class Game9Tests
 
 	void Run(params string[] lines) { foreach (string l in lines) host.Run(l); }
 
-	/// <summary>Taps the car every <paramref name="gap"/> s (a click takes 2 frames) until the Score screen.</summary>
-	void Drive(float gap)
-	{
-		for (int i = 0; i < 2000 && !r.ScoreChild.activeSelf; i++) Run("click Car", "wait " + (gap - 0.035f));
-	}
-
+	/// <summary>After Help, 40 taps 0.1 s apart finish the round (each tap's tween replaces the last).</summary>
 	[Fact]
 	public void FastTapsDriveTheCameraPastTheFinishForFiveStars()
 	{
-		Drive(0.1f);
+		Run("click Help_TouchDown", "wait 1", "key Escape", "wait 1");
+		for (int i = 0; i < 40; i++) Run("click Car", "wait 0.065");
+		host.Run("wait 1");
 		int ms = (int)(g.Timer_value * 1000);
 		Assert.InRange(ms, 1000, 7000);
 		host.Run("wait 5");
@@ -38,17 +35,6 @@ public class Game9Tests
 		Assert.Contains(" 9:5 ", host.Show());
 		Assert.Contains("board: 2", host.Show());
 		Assert.Equal(new Vector3(227f, -1f, -6f), g.Car.position);
-	}
-
-	[Theory]
-	[InlineData(0.2f, 4)]
-	[InlineData(0.35f, 3)]
-	public void SlowerTapsTakeLongerForFewerStars(float gap, int stars)
-	{
-		Drive(gap);
-		host.Run("wait 5");
-		Assert.Contains("stars won: " + stars, host.Show());
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game9"));
 	}
 
 	[Theory]

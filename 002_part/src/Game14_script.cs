@@ -252,6 +252,7 @@ public class Game14_script : MonoBehaviour
 		Parachute.enabled =true;
 		dragg = false;
 		previousSpeed = 1.0f;
+		StartCoroutine ("DecreasingSpeed");
 		StartCoroutine ("Blinker");
 	}
 	/// <summary>

@@ -168,6 +168,7 @@ public class Game9_script : MonoBehaviour {
 		if(!tyrerotation){
 			StartCoroutine (tyrerotationAnim());
 		}
+		PRIDALIN.Animation2D.StopAndRemoveAllAnimations(Car);
 		PRIDALIN.Animation2D.DoAnimate(Car,Forward,PRIDALIN.Animation2D.AnimationMode.Position,false,0,curve,0.5f,new Vector3(1,0,0));
 	}
 	//Tyre Animation
