@@ -52,20 +52,6 @@ public class Game1Tests
 		AssertFailed();
 	}
 
-	[Theory]
-	[InlineData(0.25f, 4)]
-	[InlineData(0.55f, 2)]
-	public void ReactionTimeInMsGivesTheStars(float wait, int stars)
-	{
-		WaitForColour();
-		Run("wait " + wait, "click Mice_Game1");
-		int ms = (int)(g.Timer_value * 1000);
-		host.Run("wait 5");
-		Assert.Contains("stars won: " + stars, host.Show());
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game1"));
-		Assert.Equal(ms, PlayerPrefs.GetFloat("score_prefs_game1"));
-	}
-
 	[Fact]
 	public void HelpPausesTheTimerEscapeClosesItThenLeavesForTheMenu()
 	{

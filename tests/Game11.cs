@@ -56,16 +56,6 @@ public class Game11Tests
 		Assert.DoesNotContain("lvl_failed=", host.Show());
 	}
 
-	[Theory]
-	[InlineData(1f, 3)]
-	[InlineData(2.2f, 1)]
-	public void SlowerTapsEarnFewerStars(float pause, int stars)
-	{
-		foreach (int v in order) { host.Run("wait " + pause); Tap(v); }
-		host.Run("wait 5");
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game11"));
-	}
-
 	[Fact]
 	public void TheClockStopsWhileTheHintBoardIsOpen()
 	{

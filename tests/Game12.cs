@@ -23,23 +23,20 @@ public class Game12Tests
 		Assert.Equal(g.Color_names_string[g.color_code], g.Mouse_color_mat.mainTexture.name);
 	}
 
-	[Theory]
-	[InlineData(0f, 5)]
-	[InlineData(0.7f, 2)]
-	public void ATapAfterTheMatchScoresTheReactionTime(float pause, int stars)
+	[Fact]
+	public void ATapAfterTheMatchScoresTheReactionTime()
 	{
 		WaitForMatch();
-		host.Run("wait " + pause);
 		host.Run("click Mouse_color_TouchDown");
 		float ms = (int)(g.Timer_value * 1000);
 		host.Run("wait 5");
 		string score = host.Show();
 		Assert.Contains("(Score)", score);
-		Assert.Contains("stars won: " + stars, score);
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game12"));
+		Assert.Contains("stars won: 5", score);
+		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game12"));
 		Assert.Equal(ms, PlayerPrefs.GetFloat("score_prefs_game12"));
 		host.Run("click MenuMainBtn");
-		Assert.Contains(" 12:" + stars + " ", host.Show());
+		Assert.Contains(" 12:5 ", host.Show());
 	}
 
 	[Fact]

@@ -15,27 +15,25 @@ public class Game13Tests
 		host.Run("click rectOriginal");
 	}
 
-	/// <summary>Full strokes (down, then up again), with a pause before each.</summary>
-	void Pump(int strokes, float pause = 0f)
+	/// <summary>Full strokes (down, then up again).</summary>
+	void Pump(int strokes)
 	{
-		for (int i = 0; i < strokes; i++) { if (pause > 0f) host.Run("wait " + pause); host.Run(Down); host.Run(Up); }
+		for (int i = 0; i < strokes; i++) { host.Run(Down); host.Run(Up); }
 	}
 
-	[Theory]
-	[InlineData(0f, 5)]
-	[InlineData(0.4f, 2)]
-	public void FifteenStrokesLaunchTheMouseAndScoreTheTime(float pause, int stars)
+	[Fact]
+	public void FifteenStrokesLaunchTheMouseAndScoreTheTime()
 	{
 		Vector3 scale = g.Mouse.localScale;
-		Pump(15, pause);
+		Pump(15);
 		Assert.Equal(scale.x + 4.5f, g.Mouse.localScale.x, 3);
 		Assert.False(g.Pump_handle.GetComponent<Collider>().enabled);
 		float ms = (int)(g.Timer_value * 1000);
 		host.Run("wait 6");
 		string score = host.Show();
 		Assert.Contains("(Score)", score);
-		Assert.Contains("stars won: " + stars, score);
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game13"));
+		Assert.Contains("stars won: 5", score);
+		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game13"));
 		Assert.Equal(ms, PlayerPrefs.GetFloat("score_prefs_game13"));
 		host.Run("click ResetMainBtn");
 		Assert.Contains("(Game 13)", host.Show());

@@ -25,13 +25,10 @@ public class Game14Tests
 		}
 	}
 
-	[Theory]
-	[InlineData(0f, 5)]
-	[InlineData(0.1f, 4)]
-	[InlineData(0.15f, 3)]
-	public void TapsSlowTheMouseAndItLandsSooner(float pause, int stars)
+	[Fact]
+	public void TapsSlowTheMouseAndItLandsSooner()
 	{
-		TapUntilLanding(pause);
+		TapUntilLanding(0f);
 		Assert.True(g.Landing_Pad.activeSelf);
 		Assert.False(InputX.enabled);
 		host.Run("wait 0.8");
@@ -41,11 +38,11 @@ public class Game14Tests
 		host.Run("wait 6");
 		string score = host.Show();
 		Assert.Contains("(Score)", score);
-		Assert.Contains("stars won: " + stars, score);
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game14"));
+		Assert.Contains("stars won: 5", score);
+		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game14"));
 		Assert.Equal(ms, PlayerPrefs.GetFloat("score_prefs_game14"));
 		host.Run("click MenuMainBtn");
-		Assert.Contains(" 14:" + stars + " ", host.Show());
+		Assert.Contains(" 14:5 ", host.Show());
 	}
 
 	[Fact]

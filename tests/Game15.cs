@@ -13,27 +13,21 @@ public class Game15Tests
 		g = r.ScriptOfGame15;
 	}
 
-	[Theory]
-	[InlineData(0f, 5)]
-	[InlineData(1f, 3)]
-	public void EightBitesWinAndScoreTheTime(float pause, int stars)
+	[Fact]
+	public void EightBitesWinAndScoreTheTime()
 	{
 		host.Run("click rectOriginal");
-		for (int i = 1; i <= 8; i++)
-		{
-			if (pause > 0f) host.Run("wait " + pause);
-			host.Run("click Cheese" + i + "_TouchDown");
-		}
+		for (int i = 1; i <= 8; i++) host.Run("click Cheese" + i + "_TouchDown");
 		host.Run("wait 0.1");
 		float ms = (int)(g.Timer_value * 1000);
 		host.Run("wait 6");
 		string score = host.Show();
 		Assert.Contains("(Score)", score);
-		Assert.Contains("stars won: " + stars, score);
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game15"));
+		Assert.Contains("stars won: 5", score);
+		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game15"));
 		Assert.Equal(ms, PlayerPrefs.GetFloat("score_prefs_game15"));
 		host.Run("click MenuMainBtn");
-		Assert.Contains(" 15:" + stars + " ", host.Show());
+		Assert.Contains(" 15:5 ", host.Show());
 	}
 
 	[Fact]

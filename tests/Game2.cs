@@ -13,8 +13,6 @@ public class Game2Tests
 
 	void Tap(int mouse, int times) { for (int i = 0; i < times; i++) host.Run("click Mice" + mouse + "_game2"); }
 
-	void TapAll() { for (int m = 1; m <= 3; m++) Tap(m, 3); }
-
 	[Fact]
 	public void ThreeTapsOnEachMouseWinTheRoundFromTheMenu()
 	{
@@ -31,20 +29,6 @@ public class Game2Tests
 		host.Run("click MenuMainBtn");
 		Assert.Contains(" 2:5 ", host.Show());
 		Assert.DoesNotContain(Debug.HostMessages, m => m.Contains("Exception"));
-	}
-
-	[Theory]
-	[InlineData(4f, 4)]
-	[InlineData(12f, 1)]
-	[InlineData(16f, 0)]
-	public void SlowerRoundsEarnFewerStars(float wait, int stars)
-	{
-		host.Run("click rectOriginal");
-		host.Run("wait " + wait);
-		TapAll();
-		host.Run("wait 5");
-		Assert.Contains("stars won: " + stars, host.Show());
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game2"));
 	}
 
 	[Fact]

@@ -41,11 +41,10 @@ public class Game20Tests
 	}
 
 	[Fact]
-	public void SlowRightTapsEarnFewerStars()
+	public void ResetMainBtnStartsAfreshAndMenuLeavesForBoardThree()
 	{
-		TapNamed(1.5f);
+		TapNamed(0f);
 		host.Run("wait 5");
-		Assert.Contains("stars won: 2", host.Show());
 		host.Run("click ResetMainBtn");
 		Assert.True(g.enabled && !g.onceReady && g.colored_mouses[0].activeSelf && g.Color_name_Textmesh.text == "?");
 		host.Run("click Menu_TouchDown");

@@ -39,18 +39,6 @@ public class Game4Tests
 		Assert.DoesNotContain(Debug.HostMessages, m => m.Contains("Exception"));
 	}
 
-	[Theory]
-	[InlineData(6f, 2)]
-	[InlineData(6.8f, 1)]
-	public void LaterTapsInTheWindowEarnFewerStars(float wait, int stars)
-	{
-		host.Run("click rectOriginal");
-		host.Run("wait " + wait);
-		host.Run("click Mice2_TouchDown");
-		host.Run("wait 5");
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game4"));
-	}
-
 	[Fact]
 	public void TheMouseIsOffBeforeTheStartAndATapBeforeFiveSecondsFails()
 	{

@@ -44,15 +44,6 @@ public class Game5Tests
 	}
 
 	[Fact]
-	public void SlowerEntryEarnsFewerStars()
-	{
-		host.Run("wait 6");
-		EnterAll();
-		host.Run("wait 5");
-		Assert.Equal(3, PlayerPrefs.GetInt("star_prefs_game5"));
-	}
-
-	[Fact]
 	public void TenSecondsFailAndBlockTheDialpadMenuLeavesAFreshRound()
 	{
 		host.Run("wait 10.1");

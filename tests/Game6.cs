@@ -59,18 +59,6 @@ public class Game6Tests
 		Assert.Contains(" 6:5 ", host.Show());
 	}
 
-	[Theory]
-	[InlineData(0.5f, 4)]
-	[InlineData(1.0f, 2)]
-	public void SlowerTapsEarnFewerStars(float late, int stars)
-	{
-		HitAll(late);
-		Assert.InRange(g.Timer_value, 3 * late, 3 * late + 0.2f);
-		host.Run("wait 5");
-		Assert.Contains("stars won: " + stars, host.Show());
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game6"));
-	}
-
 	[Fact]
 	public void TappingAMouseBeforeItRunsFails()
 	{

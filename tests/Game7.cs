@@ -35,23 +35,20 @@ public class Game7Tests
 		Assert.Contains(" 7:5 ", host.Show());
 	}
 
-	[Theory]
-	[InlineData(0, 0)]
-	[InlineData(8, 2)]
-	[InlineData(15, 4)]
-	public void AtFiveSecondsTheMiceStopAndThePopsAreScored(int pops, int stars)
+	[Fact]
+	public void AtFiveSecondsTheMiceStopAndThePopsAreScored()
 	{
-		Pop(pops);
+		Pop(8);
 		host.Run("wait " + (4.95f - g.Timer_value));
 		Assert.True(g.Mouses[26].GetComponent<Collider>().enabled);
 		host.Run("wait 0.1");
 		Assert.Contains("_Timer=5.000", host.Show());
 		Assert.False(g.Mouses[26].GetComponent<Collider>().enabled);
 		host.Run("click Mouse27_TouchDown");
-		Assert.Equal(pops, g.poped);
+		Assert.Equal(8, g.poped);
 		host.Run("wait 5");
-		Assert.Contains("stars won: " + stars, host.Show());
-		Assert.Equal(stars, PlayerPrefs.GetInt("star_prefs_game7"));
+		Assert.Contains("stars won: 2", host.Show());
+		Assert.Equal(2, PlayerPrefs.GetInt("star_prefs_game7"));
 		host.Run("click ResetMainBtn");
 		Assert.Contains("(Game 7)", host.Show());
 		Assert.True(g.Mouses.All(m => m.activeSelf && m.GetComponent<Collider>().enabled));

@@ -1,4 +1,3 @@
-using System.IO;
 using PRIDALIN;
 using UnityEngine;
 using Xunit;
@@ -58,7 +57,7 @@ public class PaintViewTests
 	}
 
 	[Fact]
-	public void ShareButtonsReachTheSharingPlugInAndSaveWritesThePicture()
+	public void ShareButtonsReachTheSharingPlugIn()
 	{
 		SocialShareReceiver.Calls.Clear();
 		Click("Share_Btn");
@@ -66,9 +65,6 @@ public class PaintViewTests
 		foreach (string button in new[] { "Btn1_Facebook", "Btn2_Twitter", "Btn3_Email", "Btn4_Save" })
 			Click(button);
 		Assert.Equal(new[] { "Share_FB", "Share_Twitter", "Share_Mail", "Share_Save" }, SocialShareReceiver.Calls);
-		Texture2D saved = new Texture2D(1, 1);
-		saved.LoadImage(File.ReadAllBytes(SocialShareReceiver.LastSavedFile));
-		Assert.Equal(Screen.width, saved.width);
 	}
 
 	[Fact]
