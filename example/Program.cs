@@ -10,6 +10,13 @@ public static class Program
 	public static void Main()
 	{
 		Scene.Build();
+		// The maker's always-present tools, on one object of the scene: End opens the bug reporter, Delete
+		// sends a support screenshot to TheHandler, which listens on this machine for a devuser only.
+		// Only the program places them: the tests build the scene many times and add the tools they need.
+		var tools = new GameObject("PRIDALIN Tools");
+		tools.AddComponent<PRIDALIN.BugReportListener>();
+		tools.AddComponent<PRIDALINQueryClient>().serverAddress = "127.0.0.1";
+		tools.AddComponent<TheHandler>();
 		Engine.Step(5);
 		var host = new Host();
 		string line;
@@ -20,5 +27,7 @@ public static class Program
 			Console.WriteLine(host.Run(line));
 		}
 		if (Application.HostQuitRequested) Console.WriteLine("the game quit");
+		// Quitting disables the scene's scripts, as Unity does: TheHandler stops listening.
+		tools.SetActive(false);
 	}
 }

@@ -91,7 +91,7 @@ public class SupportServerTests : IDisposable
 		return done();
 	}
 
-	static string Shipped(string path, [CallerFilePath] string me = "")
+	internal static string Shipped(string path, [CallerFilePath] string me = "")
 	{
 		return Path.Combine(Path.GetDirectoryName(me), "..", path);
 	}

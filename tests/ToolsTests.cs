@@ -107,9 +107,10 @@ public class ToolsTests
 	[Fact]
 	public void TranslationToolWritesWhatTranslateIfAvailableReads()
 	{
+		// The tool runs in the project's folder and writes to its shipped Assets/Resources/PRIDALIN/PRIDALINLocalization.
 		string home = Directory.GetCurrentDirectory(), proxy = Environment.GetEnvironmentVariable("http_proxy");
-		string work = Path.Combine(Path.GetTempPath(), "translate-test-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(work, "Assets", "Resources", "PRIDALIN", "PRIDALINLocalization"));
+		string work = Path.GetFullPath(SupportServerTests.Shipped("")), saved = Path.Combine(work, "Assets/Resources/PRIDALIN/PRIDALINLocalization");
+		bool hadTextFolder = Directory.Exists(Path.Combine(work, "TranslationText"));
 		TranslatePage page = TranslatePage.Start(0);
 		try
 		{
@@ -129,7 +130,9 @@ public class ToolsTests
 			Application.isEditor = false;
 			Application.systemLanguage = SystemLanguage.English;
 			Directory.SetCurrentDirectory(home);
-			Directory.Delete(work, true);
+			File.Delete(Path.Combine(saved, "Red.txt"));
+			File.Delete(Path.Combine(saved, "Green.txt"));
+			if (!hadTextFolder) Directory.Delete(Path.Combine(work, "TranslationText"));
 		}
 	}
 }

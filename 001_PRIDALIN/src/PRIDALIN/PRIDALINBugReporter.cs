@@ -46,8 +46,10 @@ namespace PRIDALIN
 			view.SetActive(false);
 		}
 
+		/// <summary>Shows the view in front of the main camera, where the player looks.</summary>
 		public void ShowBugReporer()
 		{
+			view.transform.position = Camera.main.transform.position + Vector3.forward;
 			view.SetActive(true);
 			_isVisible = true;
 		}
