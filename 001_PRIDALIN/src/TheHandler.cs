@@ -32,7 +32,12 @@ public class TheHandler : MonoBehaviour
 	void AcceptClientsCrossDomain ()
 	{
 		while (connected) {
-			TcpClient client; try { client = crossDomainServer.AcceptTcpClient (); } catch (SocketException) { return; } // Stop() in OnDisable ends the wait
+			TcpClient client;
+			try {
+				client = crossDomainServer.AcceptTcpClient ();
+			} catch (SocketException) {
+				return;
+			}
 			new Thread (()=>HandleClientCrossDomain (client)).Start ();
 			Thread.Sleep (4000);
 		}
@@ -58,7 +63,12 @@ public class TheHandler : MonoBehaviour
 	void AcceptClients ()
 	{
 		while (connected) {
-			TcpClient client; try { client = server.AcceptTcpClient (); } catch (SocketException) { return; } // Stop() in OnDisable ends the wait
+			TcpClient client;
+			try {
+				client = server.AcceptTcpClient ();
+			} catch (SocketException) {
+				return;
+			}
 			new Thread (()=>HandleClient (client)).Start ();
 			Thread.Sleep (100);
 		}
