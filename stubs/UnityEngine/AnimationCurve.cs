@@ -7,19 +7,17 @@ namespace UnityEngine
 	public struct Keyframe
 	{
 		float m_time, m_value, m_in, m_out;
-		int m_mode;
 
-		public Keyframe(float time, float value) { m_time = time; m_value = value; m_in = 0f; m_out = 0f; m_mode = 0; }
+		public Keyframe(float time, float value) { m_time = time; m_value = value; m_in = 0f; m_out = 0f; }
 		public Keyframe(float time, float value, float inTangent, float outTangent)
 		{
-			m_time = time; m_value = value; m_in = inTangent; m_out = outTangent; m_mode = 0;
+			m_time = time; m_value = value; m_in = inTangent; m_out = outTangent;
 		}
 
 		public float time { get { return m_time; } set { m_time = value; } }
 		public float value { get { return m_value; } set { m_value = value; } }
 		public float inTangent { get { return m_in; } set { m_in = value; } }
 		public float outTangent { get { return m_out; } set { m_out = value; } }
-		public int tangentMode { get { return m_mode; } set { m_mode = value; } }
 	}
 
 	[Serializable]
@@ -45,38 +43,6 @@ namespace UnityEngine
 
 		public int length { get { return m_keys.Count; } }
 		public Keyframe this[int index] { get { return m_keys[index]; } }
-
-		// Returns the new key's index, or -1 when a key already sits at that time.
-		public int AddKey(Keyframe key)
-		{
-			int i = 0;
-			while (i < m_keys.Count && m_keys[i].time < key.time) i++;
-			if (i < m_keys.Count && m_keys[i].time == key.time) return -1;
-			m_keys.Insert(i, key);
-			return i;
-		}
-
-		// Unity gives a key added by time and value smooth tangents.
-		public int AddKey(float time, float value)
-		{
-			int i = AddKey(new Keyframe(time, value));
-			if (i >= 0) SmoothTangents(i);
-			return i;
-		}
-
-		void SmoothTangents(int index)
-		{
-			Keyframe k = m_keys[index];
-			float t = 0f;
-			if (index > 0 && index < m_keys.Count - 1)
-			{
-				Keyframe a = m_keys[index - 1], b = m_keys[index + 1];
-				float s0 = (k.value - a.value) / (k.time - a.time), s1 = (b.value - k.value) / (b.time - k.time);
-				t = (s0 + s1) * 0.5f;
-			}
-			k.inTangent = t; k.outTangent = t;
-			m_keys[index] = k;
-		}
 
 		public float Evaluate(float time)
 		{

@@ -6,13 +6,12 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public int samples { get; private set; }
-		public int channels { get; private set; }
 		public int frequency { get; private set; }
 		public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 		}
 	}
 
@@ -27,7 +26,6 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
-		public bool mute { get; set; }
 
 		// The clip started by Play runs until Stop; one-shots end after their length.
 		public bool isPlaying { get { return m_playing || Time.time < m_oneShotsEnd; } }
@@ -47,7 +45,6 @@ namespace UnityEngine
 		}
 
 		public void Stop() { m_playing = false; m_oneShotsEnd = float.NegativeInfinity; }
-		public void Pause() { m_playing = false; }
 
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 		public void PlayOneShot(AudioClip clip, float volumeScale)

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
+	public enum PrimitiveType { Capsule = 1, Cylinder = 2, Plane = 4, Quad = 5 }
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
 	public sealed class GameObject : Object
@@ -23,11 +23,8 @@ namespace UnityEngine
 			s_all.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return m_transform; } }
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		// ---- Activation ----
 		public bool activeSelf { get { return m_activeSelf; } }
@@ -49,7 +46,6 @@ namespace UnityEngine
 		}
 
 		// Unity 4.
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		[Obsolete] public void SetActiveRecursively(bool state)
 		{
 			foreach (GameObject g in m_transform.SubtreeObjects()) g.m_activeSelf = state;
@@ -76,42 +72,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components) if (c.GetType().Name == type) return c;
-			return null;
-		}
-
-		public T[] GetComponents<T>()
-		{
-			var list = new List<T>();
-			foreach (Component c in m_components) if (c is T) list.Add((T)(object)c);
-			return list.ToArray();
-		}
-
-		// Depth first, this object included; only active objects unless includeInactive.
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			foreach (GameObject g in m_transform.SubtreeObjects())
-				if (includeInactive || g.activeInHierarchy)
-					foreach (Component c in g.m_components) if (c is T) list.Add((T)(object)c);
-			return list.ToArray();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			var all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (need != null && GetComponent(need) == null) AddComponent(need);
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			return AddComponentInternal(type, true);
 		}
 
@@ -129,7 +95,6 @@ namespace UnityEngine
 		// ---- Messages ----
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		// Every script of the object, enabled or not; nothing reaches an inactive object.
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -138,9 +103,7 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
 			bool got = false;
@@ -183,13 +146,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject g in s_all)
-				if (!g.m_destroyed && g.tag == tag && g.activeInHierarchy) return g;
-			return null;
-		}
-
 		// A renderer and a box collider shaped as Unity's mesh (a Quad is 1 x 1 and flat).
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
@@ -204,9 +160,5 @@ namespace UnityEngine
 
 		// ---- Unity 4 shortcuts ----
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 	}
 }

@@ -145,17 +145,6 @@ namespace UnityEngine
 				if (co.m_owner == this && co.m_methodName == methodName) co.Stop();
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine co in Coroutine.s_running.ToArray())
-				if (co.m_owner == this && co.m_routine == routine) co.Stop();
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine.m_owner == this) routine.Stop();
-		}
-
 		public void StopAllCoroutines()
 		{
 			if (Coroutine.s_running.Count == 0) return;
@@ -206,14 +195,6 @@ namespace UnityEngine
 				Invocation v = s_invokes[i];
 				if (ReferenceEquals(v.owner, this) && (methodName == null || v.name == methodName)) { v.cancelled = true; s_invokes.RemoveAt(i); }
 			}
-		}
-
-		public bool IsInvoking() { return IsInvoking(null); }
-		public bool IsInvoking(string methodName)
-		{
-			foreach (Invocation v in s_invokes)
-				if (ReferenceEquals(v.owner, this) && (methodName == null || v.name == methodName)) return true;
-			return false;
 		}
 
 		// Engine.Step: each due invocation fires at most once per frame, earliest first.

@@ -10,8 +10,7 @@ namespace UnityEngine
 	[Flags]
 	public enum HideFlags
 	{
-		None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-		DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
+		None = 0, HideInHierarchy = 1, HideInInspector = 2, NotEditable = 8
 	}
 
 	public class Object
@@ -30,7 +29,6 @@ namespace UnityEngine
 			set { var c = this as Component; if (c != null && c.m_gameObject != null) c.m_gameObject.name = value; else m_name = value; }
 		}
 
-		public int GetInstanceID() { return m_id; }
 		public override int GetHashCode() { return m_id; }
 		public override bool Equals(object other) { return (other == null || other is Object) && (Object)other == this; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -104,8 +102,6 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : null;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
 		// Objects on active GameObjects only, as Unity (no assets).
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -125,16 +121,6 @@ namespace UnityEngine
 		// ---- Instantiate ----
 		public static Object Instantiate(Object original)
 		{
-			return Clone(original, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Clone(original, true, position, rotation);
-		}
-
-		static Object Clone(Object original, bool placed, Vector3 position, Quaternion rotation)
-		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			var go = original as GameObject;
 			var comp = original as Component;
@@ -149,8 +135,7 @@ namespace UnityEngine
 			foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
 			Transform t = copy.transform;
 			t.localScale = go.transform.localScale;
-			if (placed) { t.localPosition = position; t.localRotation = rotation; }
-			else { t.localPosition = go.transform.position; t.localRotation = go.transform.rotation; }
+			t.localPosition = go.transform.position; t.localRotation = go.transform.rotation;
 			copy.SyncTree();
 			return comp != null ? map[comp] : copy;
 		}
@@ -158,7 +143,7 @@ namespace UnityEngine
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
 		{
 			var dst = new GameObject(src.name);
-			dst.tag = src.tag; dst.layer = src.layer; dst.hideFlags = src.hideFlags;
+			dst.tag = src.tag; dst.hideFlags = src.hideFlags;
 			dst.m_activeSelf = src.m_activeSelf;
 			map[src] = dst;
 			map[src.transform] = dst.transform;

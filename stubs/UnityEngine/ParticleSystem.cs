@@ -12,7 +12,6 @@ namespace UnityEngine
 		public void Play(bool withChildren) { Each(withChildren, p => p.m_playing = true); }
 		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren) { Each(withChildren, p => p.m_playing = false); }
-		public void Clear() { }
 
 		void Each(bool withChildren, System.Action<ParticleSystem> act)
 		{

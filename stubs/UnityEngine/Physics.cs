@@ -22,26 +22,20 @@ namespace UnityEngine
 		public Collider collider { get { return m_collider; } }
 		public Transform transform { get { return m_collider != null ? m_collider.transform : null; } }
 		public Vector3 point { get; set; }
-		public float distance { get; set; }
 	}
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~4;
-
-		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float maxDistance) { RaycastHit h; return Raycast(ray, out h, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
 
 		// Every enabled collider on an active object; the nearest hit wins.
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
 			float best = float.PositiveInfinity;
 			foreach (GameObject g in GameObject.s_all)
 			{
-				if (g.m_destroyed || (layerMask & (1 << g.layer)) == 0 || !g.activeInHierarchy) continue;
+				if (g.m_destroyed || !g.activeInHierarchy) continue;
 				foreach (Component c in g.m_components)
 				{
 					var col = c as Collider;
@@ -49,7 +43,6 @@ namespace UnityEngine
 					if (col == null || !col.enabled || !col.Hit(ray, out d) || d > maxDistance || d >= best) continue;
 					best = d;
 					hitInfo.m_collider = col;
-					hitInfo.distance = d;
 					hitInfo.point = ray.GetPoint(d);
 				}
 			}
@@ -114,7 +107,4 @@ namespace UnityEngine
 		internal override Vector3 BoxCenter { get { return center; } }
 		internal override Vector3 BoxSize { get { return size; } }
 	}
-
-	// Treated as a unit box (no meshes exist).
-	public class MeshCollider : Collider { }
 }

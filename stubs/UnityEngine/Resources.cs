@@ -5,11 +5,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class Resources
 	{
@@ -17,7 +13,6 @@ namespace UnityEngine
 
 		public static void HostRegister(string path, Object obj) { s_registered[path] = obj; } // stand-in's own
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		// A registered object as it is (nothing is instantiated), else <path>.txt or .bytes under

@@ -7,8 +7,8 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
-	public enum NPOTSupport { None = 0, Restricted = 1, Full = 2 }
+	public enum DeviceType { Desktop = 3 }
+	public enum NPOTSupport { Full = 2 }
 
 	public static class SystemInfo
 	{

@@ -11,8 +11,6 @@ namespace UnityEngine
 		public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 		public TextAsset(byte[] bytes) { m_bytes = bytes ?? new byte[0]; } // stand-in's own
 
-		public byte[] bytes { get { return (byte[])m_bytes.Clone(); } }
-
 		// UTF-8 (a byte-order mark is dropped).
 		public string text
 		{

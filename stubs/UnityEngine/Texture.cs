@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, BGRA32 = 14 }
+	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
 
 	public class Texture : Object
 	{
@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		public override int width { get { return m_w; } }
 		public override int height { get { return m_h; } }
-		public TextureFormat format { get { return m_format; } }
 
 		void Allocate(int w, int h)
 		{
@@ -59,14 +58,6 @@ namespace UnityEngine
 			if (m_format == TextureFormat.Alpha8) { m_data[i] = m_data[i + 1] = m_data[i + 2] = 255; }
 		}
 
-		public Color[] GetPixels()
-		{
-			var r = new Color[m_w * m_h];
-			for (int y = 0; y < m_h; y++)
-				for (int x = 0; x < m_w; x++) r[y * m_w + x] = GetPixel(x, y);
-			return r;
-		}
-
 		public void SetPixels(Color[] colors)
 		{
 			if (colors == null || colors.Length != m_w * m_h) throw new ArgumentException("Array size must be at least width*height");
@@ -87,8 +78,6 @@ namespace UnityEngine
 
 		// Pixels live in memory only, so there is nothing to upload.
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
 		// Reads the "screen": Screen-sized, all of Camera.main's background colour (black without a camera).
 		public void ReadPixels(Rect source, int destX, int destY)

@@ -7,7 +7,6 @@ namespace UnityEngine
 
 		public static float time { get { return (float)s_time; } }
 		public static float deltaTime { get; internal set; }
-		public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 		// Game time: no wall clock is read.
@@ -27,7 +26,6 @@ namespace UnityEngine
 			deltaTime = 0f;
 			frameCount = 0;
 			timeScale = 1f;
-			fixedDeltaTime = Engine.FrameTime;
 		}
 	}
 }

@@ -68,7 +68,6 @@ namespace UnityEngine
 			m_parent = null;
 		}
 
-		public Transform root { get { Transform t = this; while (!ReferenceEquals(t.m_parent, null)) t = t.m_parent; return t; } }
 		public int childCount { get { return m_children.Count; } }
 		public Transform GetChild(int index) { return m_children[index]; }
 
