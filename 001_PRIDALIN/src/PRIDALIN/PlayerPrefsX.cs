@@ -26,12 +26,6 @@ namespace PRIDALIN{
 			return PlayerPrefs.HasKey(key);
 		}
 
-		public static bool GetString(string key, out string value)
-		{
-			value = PlayerPrefs.GetString(key, string.Empty);
-			return PlayerPrefs.HasKey(key);
-		}
-
 		public static void SetInt(string key, int value)
 		{
 			PlayerPrefs.SetInt(key, value);
@@ -40,11 +34,6 @@ namespace PRIDALIN{
 		public static void SetFloat(string key, float value)
 		{
 			PlayerPrefs.SetFloat(key, value);
-		}
-
-		public static void SetString(string key, string value)
-		{
-			PlayerPrefs.SetString(key, value);
 		}
 
 		public static void Save()
