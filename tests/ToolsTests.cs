@@ -24,13 +24,16 @@ public class ToolsTests
 	{
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		new GameObject("BugReportListener").AddComponent<BugReportListener>();
+		cam.transform.position = new Vector3(600f, 1f, -10f);
 		Engine.Step(2);
 		Assert.False(PRIDALINBugReporter.Instance.isVisible);
 		Input.HostSetKey(KeyCode.End, true);
 		Engine.Step();
 		Input.HostSetKey(KeyCode.End, false);
 		Assert.True(PRIDALINBugReporter.Instance.isVisible);
-		Assert.True(PRIDALINBugReporter.Instance.transform.GetChild(0).gameObject.activeInHierarchy);
+		Transform view = PRIDALINBugReporter.Instance.transform.GetChild(0);
+		Assert.True(view.gameObject.activeInHierarchy);
+		Assert.Equal(new Vector3(600f, 1f, -9f), view.position);
 	}
 
 	// A palette quad 4 units wide of four texels (red, green, a transparent one, blue), the pointer held over texel 'first'.
