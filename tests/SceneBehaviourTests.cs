@@ -33,7 +33,7 @@ public class SceneBehaviourTests
 	}
 
 	[Fact]
-	public void JumpingEffectSwingsAlongXAroundItsRestPosition()
+	public void JumpingEffectBobsAlongYAroundItsRestPosition()
 	{
 		var jumper = On<Jumping_Effect>("Jumper");
 		jumper.transform.position = new Vector3(3f, 2f, 0f);
@@ -41,12 +41,12 @@ public class SceneBehaviourTests
 		for (int i = 0; i < 120; i++)
 		{
 			Engine.Step();
-			min = Mathf.Min(min, jumper.transform.position.x);
-			max = Mathf.Max(max, jumper.transform.position.x);
-			Assert.Equal(2f, jumper.transform.position.y);
+			min = Mathf.Min(min, jumper.transform.position.y);
+			max = Mathf.Max(max, jumper.transform.position.y);
+			Assert.Equal(3f, jumper.transform.position.x);
 		}
-		Assert.Equal(2f, min, 1);
-		Assert.Equal(4f, max, 1);
+		Assert.Equal(1f, min, 1);
+		Assert.Equal(3f, max, 1);
 	}
 
 	[Fact]
@@ -88,6 +88,24 @@ public class SceneBehaviourTests
 		Engine.Step();
 		Assert.False(Application.HostQuitRequested);
 		new Host().Key("Escape");
+		Assert.True(Application.HostQuitRequested);
+	}
+
+	[Fact]
+	public void QuitOrAfterAPauseQuitsUnlessATapComesWithinItsFrames()
+	{
+		var quit = On<Quit_or>("Quit");
+		Engine.Step();
+		quit.SendMessage("OnApplicationPause");
+		Engine.Step(200);
+		Assert.False(Application.HostQuitRequested);
+		Input.HostSetMouseButton(0, true);
+		Engine.Step();
+		Input.HostSetMouseButton(0, false);
+		quit.SendMessage("OnApplicationPause");
+		Engine.Step(200);
+		Assert.False(Application.HostQuitRequested);
+		Engine.Step(100);
 		Assert.True(Application.HostQuitRequested);
 	}
 

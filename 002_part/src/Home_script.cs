@@ -160,7 +160,6 @@ public class Home_script : MonoBehaviour
 			break;
 		}
 	}
-		waitForTitle = false;
 		
 		eye_animation.StartAnimation();
 		Share_back=0;

@@ -17,11 +17,11 @@ public class Jumping_Effect : MonoBehaviour {
 	}
 	
 	void Update () {
-		// This moves along x between -Height and +Height. With Speed 2 and Height 1, one sweep of
+		// This moves along y between -Height and +Height. With Speed 2 and Height 1, one sweep of
 		// 2 units takes 1 s.
 		float Pos =  Mathf.PingPong( Time.time * Speed, 2 * Height) - Height;
 		Vector3 TPos = IdealPos;
-		TPos.x -= Pos;
+		TPos.y -= Pos;
 		Trans.position = TPos;
 	}
 }

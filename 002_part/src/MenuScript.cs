@@ -305,6 +305,8 @@ public class MenuScript : MonoBehaviour
         // before the position is set.
         StopCoroutine("Cor1");
         StopCoroutine("Cor2");
+        // The stopped move can no longer clear the input block it set, so it is cleared here.
+        inputDisable = false;
 
         if (levelBoardNum == 1)
         {

@@ -61,7 +61,7 @@ public class PRIDALINMultiplayerSocialManager : MonoBehaviour
     public OnLoginFailed onLoginFailed;
 
 
-    private string WebServiceURL = "http://multiplayer-service.example/Multiplayer.asmx";
+    private string WebServiceURL = "https://multiplayer-service.example/Multiplayer.asmx";
     public string UserID;
     public Account accountType;
     private string enteredUserID;
@@ -89,6 +89,10 @@ public class PRIDALINMultiplayerSocialManager : MonoBehaviour
                     if (result == "1")
                     {
                         onGroupCreated("Group created", true);
+                    }
+                    else
+                    {
+                        onGroupCreated("Group could not be created", false);
                     }
                 }
                 catch
@@ -509,7 +513,7 @@ public class PRIDALINMultiplayerSocialManager : MonoBehaviour
                     {
                         if (_www.error == null && _www.bytes.Length > 2)
                         {
-                            Texture2D thumbnail = new Texture2D(_www.texture.width, _www.texture.height, TextureFormat.ARGB32, false);
+                            Texture2D thumbnail = new Texture2D(1, 1, TextureFormat.ARGB32, false);
                             thumbnail.LoadImage(_www.bytes);
                             thumbnail.Apply();
                             _www.Dispose();
@@ -616,6 +620,7 @@ public class PRIDALINMultiplayerSocialManager : MonoBehaviour
         httpClient.SendData(requestBuilder.EncodeToBytes());
 
         bool newLookUpFailed = false;
+        bool lookUpDone = false;
 
         httpClient.GetResponse((www, success) =>
         {
@@ -677,13 +682,16 @@ public class PRIDALINMultiplayerSocialManager : MonoBehaviour
                             wwwForGameIndex.Dispose();
 
                             _isInitDone = true;
+                            lookUpDone = true;
                             httpClientForGameIndex = null;
                             requestBuilderForGameIndex = null;
                         });
                     }
                     else
                     {
+                        _GameIndexID = PlayerPrefs.GetInt("GameIndexID");
                         _isInitDone = true;
+                        lookUpDone = true;
                         onInitDone(ServerLookUpMode.New);
                         if (onServerDataChanged != null)
                         {
@@ -701,6 +709,11 @@ public class PRIDALINMultiplayerSocialManager : MonoBehaviour
                 newLookUpFailed = true;
             }
         });
+
+        while (!lookUpDone && !newLookUpFailed)
+        {
+            yield return null;
+        }
 
         if (newLookUpFailed)
         {
@@ -735,6 +748,7 @@ public class PRIDALINMultiplayerSocialManager : MonoBehaviour
             {
                 _MasterServerAddress = "203.0.113.10:23466";
                 _FacilitatorAddress = "203.0.113.10:50005";
+                _isInitDone = true;
                 onInitDone(ServerLookUpMode.HardCoded);
                 if (onServerDataChanged != null)
                 {
@@ -820,7 +834,7 @@ public class PRIDALINMultiplayerSocialManager : MonoBehaviour
                     }
                     else
                     {
-                        onRegistrationComplete("Username or email already in use.", true);
+                        onRegistrationComplete("Username or email already in use.", false);
                     }
                 }
                 else

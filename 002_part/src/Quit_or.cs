@@ -4,7 +4,7 @@ public class Quit_or : MonoBehaviour {
 
 
 private bool AppClose = false;
-private int TApptime; // 变量开始的时间把他设置为
+private int TApptime = 300; // 变量开始的时间把他设置为
 private int TEndTime; // 离开游戏的时候一直不退出 设定的时间
 
 
@@ -40,5 +40,6 @@ Application.Quit();
 void OnApplicationPause()
 {
 AppClose = true;
+TEndTime = 0;
 }
 }
