@@ -160,6 +160,7 @@ public class Home_script : MonoBehaviour
 			break;
 		}
 	}
+		waitForTitle = false;
 		
 		eye_animation.StartAnimation();
 		Share_back=0;
