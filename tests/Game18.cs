@@ -55,6 +55,18 @@ public class Game18Tests
 	}
 
 	[Fact]
+	public void ANumberPressedBeforeTheReadyTapCountsNothing()
+	{
+		int shown = Shown;
+		host.Run("click Replay_TouchDown");
+		host.Run("click " + shown); host.Run("wait 0.12");
+		Assert.Equal(0, Shown);
+		Assert.Equal("0.000", g._Timer.text);
+		host.Run("click rectOriginal");
+		Assert.Equal("0", g.CorrectAnswer.text);
+	}
+
+	[Fact]
 	public void HelpPausesReplayResetsEscapeLeaves()
 	{
 		Games16to20.HelpReplayEscape(host, g._Timer, 3);

@@ -38,6 +38,15 @@ public class Game22Tests : MiniGameTests
 	}
 
 	[Fact]
+	public void NoBlockSlidesOutBeforeTheReadyTap()
+	{
+		Vector3 rat = g.Rat.localPosition;
+		Run("click Replay_TouchDown", "wait 0.2", Drag(5, 4f), "wait 0.6");
+		Assert.Equal(rat, g.Rat.localPosition);
+		Assert.Equal(g.oldposCheese[4], g.Cheese[4].localPosition);
+	}
+
+	[Fact]
 	public void FailsAtFiftySeconds() { AssertFailsAt(50f); }
 
 	[Fact]

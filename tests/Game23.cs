@@ -34,6 +34,15 @@ public class Game23Tests : MiniGameTests
 	}
 
 	[Fact]
+	public void AfterReplayTheLastHintedFruitWaitsForTheReadyTap()
+	{
+		string first = g.Hint.text.ToLowerInvariant();
+		Run("click Replay_TouchDown", "click " + first);
+		Assert.Equal(0, F<int>("GameCounter"));
+		Assert.True(Scene.Button(g, first).activeSelf);
+	}
+
+	[Fact]
 	public void FailsAtFiftySeconds() { AssertFailsAt(50f); }
 
 	[Fact]

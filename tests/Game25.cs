@@ -34,6 +34,14 @@ public class Game25Tests : MiniGameTests
 	}
 
 	[Fact]
+	public void NoHopCountsBeforeTheReadyTap()
+	{
+		Run("click Replay_TouchDown");
+		Hop(2, 3);
+		Assert.Equal(new[] { 0, 0, 3f }, new[] { g.count_Wood2, g.count_Wood3, g.Rat.localPosition.x });
+	}
+
+	[Fact]
 	public void FailsAtFiftySeconds() { AssertFailsAt(50f); }
 
 	[Fact]

@@ -38,6 +38,14 @@ public class Game26Tests : MiniGameTests
 	}
 
 	[Fact]
+	public void APinkRatTappedBeforeTheReadyTapNeitherCountsNorFails()
+	{
+		Run("click Replay_TouchDown", "click pink_TouchDown", "click Rat1_TouchDown");
+		Assert.DoesNotContain("=Level failed", host.Show());
+		Assert.Equal(g.RatOriginalImg, g.Rat1.GetComponent<Renderer>().material.mainTexture);
+	}
+
+	[Fact]
 	public void FailsAtFiftySeconds() { AssertFailsAt(50f); }
 
 	[Fact]

@@ -79,6 +79,15 @@ public class Game27Tests
 	}
 
 	[Fact]
+	public void AfterAReplayNoMouseMovesBeforeTheReadyTap()
+	{
+		Vector3 start = r.ScriptOfGame27.Rat[0].transform.position;
+		host.Run("click Replay_TouchDown");
+		ToFloor(1, 1);
+		Assert.Equal(start, r.ScriptOfGame27.Rat[0].transform.position);
+	}
+
+	[Fact]
 	public void AtFiftySecondsTheRoundFailsAndTheMiceNoLongerMove()
 	{
 		ToFloor(1, 4);

@@ -210,7 +210,7 @@ public class MiniGame18 : MonoBehaviour {
         // Every number button follows the same rule: the press counts only while the game is
         // running and no set change is pending. A match with op adds a point and any other number
         // takes one away.
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 1) {
                 TrueAnswer();
             } else {
@@ -221,7 +221,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 2
     public void Action_2() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 2) {
                 TrueAnswer();
             } else {
@@ -232,7 +232,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 3
     public void Action_3() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 3) {
                 TrueAnswer();
             } else {
@@ -243,7 +243,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 4 
     public void Action_4() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 4) {
                 TrueAnswer();
             } else {
@@ -254,7 +254,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 5
     public void Action_5() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 5) {
                 TrueAnswer();
             } else {
@@ -265,7 +265,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 6
     public void Action_6() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 6) {
                 TrueAnswer();
             } else {
@@ -276,7 +276,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 7 
     public void Action_7() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 7) {
                 TrueAnswer();
             } else {
@@ -287,7 +287,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 8
     public void Action_8() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 8) {
                 TrueAnswer();
             } else {
@@ -298,7 +298,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 9 
     public void Action_9() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 9) {
                 TrueAnswer();
             } else {
@@ -309,7 +309,7 @@ public class MiniGame18 : MonoBehaviour {
 
     //Click Number 10
     public void Action_10() {
-        if (!GameFinish && !StopInput) {
+        if (onceReady && !GameFinish && !StopInput) {
             if (op == 10) {
                 TrueAnswer();
             } else {

@@ -561,6 +561,7 @@ public class MiniGame21 : MonoBehaviour
 	
 	public void Action_Mouse3_TouchDown()
 	{
+		if(GameFinish == false)
 		{
 			Mouse3Drag = true;
 			DragNo = 3;
@@ -593,6 +594,7 @@ public class MiniGame21 : MonoBehaviour
 	
 	public void Action_Mouse6_TouchDown()
 	{
+		if(GameFinish == false)
 		{
 			Mouse6Drag = true;
 			DragNo = 6;

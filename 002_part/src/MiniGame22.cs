@@ -131,7 +131,7 @@ public class MiniGame22 : MonoBehaviour
 		}
 		while (!onceReady);
 	}
-	private void FixedUpdate()
+	private void ReadTap()
 	{
 		if (InputX.GetMouseButtonDown(0))
 		{
@@ -157,6 +157,7 @@ public class MiniGame22 : MonoBehaviour
 	}
 	private void Update()
 	{
+		ReadTap();
 		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0f, 0f, 0.1f);
 		// OneTimeCall ensures only one of win or timeout fires. Whichever check runs first in the
@@ -463,7 +464,7 @@ public class MiniGame22 : MonoBehaviour
 	}
 	private void Button_Cheese1()
 	{
-		if (!GameFinisih && !Cheese1Exit)
+		if (onceReady && !GameFinisih && !Cheese1Exit)
 		{
 			Cheese1Drag = true;
 			DragNo = 1;
@@ -475,7 +476,7 @@ public class MiniGame22 : MonoBehaviour
 	}
 	private void Button_Cheese2()
 	{
-		if (!GameFinisih && !Cheese2Exit)
+		if (onceReady && !GameFinisih && !Cheese2Exit)
 		{
 			Cheese2Drag = true;
 			DragNo = 2;
@@ -487,7 +488,7 @@ public class MiniGame22 : MonoBehaviour
 	}
 	private void Button_Cheese3()
 	{
-		if (!GameFinisih && !Cheese3Exit)
+		if (onceReady && !GameFinisih && !Cheese3Exit)
 		{
 			Cheese3Drag = true;
 			DragNo = 3;
@@ -499,7 +500,7 @@ public class MiniGame22 : MonoBehaviour
 	}
 	private void Button_Cheese4()
 	{
-		if (!GameFinisih && !Cheese4Exit)
+		if (onceReady && !GameFinisih && !Cheese4Exit)
 		{
 			Cheese4Drag = true;
 			DragNo = 4;
@@ -511,7 +512,7 @@ public class MiniGame22 : MonoBehaviour
 	}
 	private void Button_Cheese5()
 	{
-		if (!GameFinisih && !Cheese5Exit)
+		if (onceReady && !GameFinisih && !Cheese5Exit)
 		{
 			Cheese5Drag = true;
 			DragNo = 5;

@@ -94,6 +94,7 @@ public class MiniGame23 : MonoBehaviour
 		// before GetFruitRandom runs again, or no unused value would remain.
 		ClearArray();
 		temp=0;
+		op=0;
 		GameCounter = 0;
 		onceReady = false;
 		boardopen=false;
@@ -142,11 +143,11 @@ public class MiniGame23 : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Fruit taps are handled here, not in Update. The hit object's name is joined to "Button_" and
+	/// Fruit taps are handled here, called from Update. The hit object's name is joined to "Button_" and
 	/// invoked by reflection, so a collider named "apple" reaches Button_apple. Renaming a fruit
 	/// object or a method breaks the link without any error.
 	/// </summary>
-	void FixedUpdate()
+	void ReadTap()
 	{
 		if (InputX.GetMouseButtonDown(0))
 		{
@@ -166,6 +167,7 @@ public class MiniGame23 : MonoBehaviour
 	
 	void Update()
 	{	
+		ReadTap();
 		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0,0,0.1f);
 		

@@ -203,7 +203,7 @@ public class MiniGame25 : MonoBehaviour
         // position, so a tap on the log it is leaving still counts.
         if (Rat.localPosition != new Vector3(3f, -1.256348f, -0.358654f))
         {
-            if (!gamefinish)
+            if (onceReady && !gamefinish)
             {
 
                 // Counters stop at 3, so further hops onto a full log only move the rat and add
@@ -246,7 +246,7 @@ public class MiniGame25 : MonoBehaviour
 
         if (Rat.localPosition != new Vector3(0, -1.256348f, -0.358654f))
         {
-            if (!gamefinish)
+            if (onceReady && !gamefinish)
             {
 
                 if (count_Wood2 < 3)
@@ -283,7 +283,7 @@ public class MiniGame25 : MonoBehaviour
 
         if (Rat.localPosition != new Vector3(-3f, -1.256348f, -0.358654f))
         {
-            if (!gamefinish)
+            if (onceReady && !gamefinish)
             {
                 if (count_Wood3 < 3)
                 {

@@ -181,13 +181,13 @@ public class MiniGame26 : MonoBehaviour
 
     }
     /// <summary>
-    /// Zeroes both slots, so Stack must hold at least 2 entries.
+    /// Empties both slots with -1, no colour, so Stack must hold at least 2 entries.
     /// </summary>
     void ClearArray()
     {
         for (int i = 0; i < 2; i++)
         {
-            Stack[i] = 0;
+            Stack[i] = -1;
         }
     }
     public void Action_Replay_TouchDown()
@@ -255,7 +255,7 @@ public class MiniGame26 : MonoBehaviour
 
     public void Action_Rat1_TouchDown()
     {
-        if (OnceGameStart && !GameFinish)
+        if (onceReady && OnceGameStart && !GameFinish)
         {
             // A wrong colour fails the level at once; a right one paints this rat and counts
             // toward the two needed.
@@ -265,7 +265,7 @@ public class MiniGame26 : MonoBehaviour
                 // .material makes a per-renderer copy, so painting one rat leaves the other and
                 // the shared original alone.
                 Rat1.GetComponent<Renderer>().material.mainTexture = RatImg[colorNumber];
-                Gamecounter++;
+                Gamecounter |= 1;
                 // This runs before the sound, so on the second rat the level is completed before
                 // the tap sound plays.
                 CheckGameStatus();
@@ -290,12 +290,12 @@ public class MiniGame26 : MonoBehaviour
 
     public void Action_Rat2_TouchDown()
     {
-        if (OnceGameStart && !GameFinish)
+        if (onceReady && OnceGameStart && !GameFinish)
         {
             if (colorNumber == Stack[1])
             {
                 Rat2.GetComponent<Renderer>().material.mainTexture = RatImg[colorNumber];
-                Gamecounter++;
+                Gamecounter |= 2;
 
                 CheckGameStatus();
 
@@ -322,9 +322,9 @@ public class MiniGame26 : MonoBehaviour
     {
         for (; ; )
         {
-            // Reseeded from the clock on every try. Stack is cleared to zeros, so colour 0 (Pink)
-            // is rejected for both rats, and the loop ends only once a colour is drawn that is not
-            // already in Stack.
+            // Reseeded from the clock on every try. Stack is cleared to -1, so any colour may be
+            // drawn for Rat1, and the loop ends only once a colour is drawn that is not already in
+            // Stack.
             UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;
             op = UnityEngine.Random.Range(0, 5);
 
@@ -342,9 +342,8 @@ public class MiniGame26 : MonoBehaviour
     }
     void CheckGameStatus()
     {
-        // Tapping the same rat again with its colour raises the counter too, so the count alone
-        // reaches 2.
-        if (Gamecounter == 2)
+        // Rat1 sets the 1 bit and Rat2 the 2 bit, so a rat tapped again counts only once.
+        if (Gamecounter == 3)
         {
             started_the_timer = false;
             GameFinish = true;

@@ -351,6 +351,7 @@ public class MiniGame27 : MonoBehaviour {
 		{
 				Animation2D.StopAndRemoveAllAnimations(Rat[i].transform);
 				Rat[i].transform.localPosition = InitialPos[i];
+				Rat[i].transform.RemoveDragListener();
 		}
 	}
 	public void Action_Replay_TouchDown()

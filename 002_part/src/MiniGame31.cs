@@ -89,6 +89,7 @@ public class MiniGame31 : MonoBehaviour
 		
 		Timer_value = 0;
 		timer_string = "0.000";
+		CancelInvoke("countdown");
 		
 		// The pool's hit count is the win condition, so it must start at zero before any tap can
 		// be counted.

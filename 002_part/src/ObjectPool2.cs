@@ -35,7 +35,7 @@ public class ObjectPool2 : MonoBehaviour
 	/// </summary>
 	float tempX,tempY,tempZ;
 	
-	float tx,tz,txx,tzz;
+	float tx,tz;
 	public GameObject[] Ary;
 	public int counter;
 	public bool toggle,disable;
@@ -106,7 +106,7 @@ public class ObjectPool2 : MonoBehaviour
 		}
 	}
 	
-	void FixedUpdate()
+	void ReadTap()
 	{
 		// A click raycasts through poolcam. Any hit except Rat1 or Rat2 counts as a heart tap and
 		// hides that heart.
@@ -144,6 +144,7 @@ public class ObjectPool2 : MonoBehaviour
 	
 	void Update()
 	{
+		ReadTap();
 		for (int i = 0; i < 70; i++)
 		{
 			// A heart above y 10010 has gone off the top and is sent back to the bottom. The
@@ -167,7 +168,6 @@ public class ObjectPool2 : MonoBehaviour
 			UnityEngine.Random.seed = (int)DateTime.Now.Ticks;	
 			tx = UnityEngine.Random.Range(9990,10008);
 			
-			UnityEngine.Random.seed = (int)DateTime.Now.Ticks;	
 			tz = UnityEngine.Random.Range(9993,10010);
 			yield return new WaitForSeconds (.3f);
 			Animation2D.StopAndRemoveAllAnimations(Ary[i].transform);
@@ -188,10 +188,9 @@ public class ObjectPool2 : MonoBehaviour
 		if(!disable)
 		{
 			UnityEngine.Random.seed = (int)DateTime.Now.Ticks;	
-			txx = UnityEngine.Random.Range(9990,10008);
+			float txx = UnityEngine.Random.Range(9990,10008);
 			
-			UnityEngine.Random.seed = (int)DateTime.Now.Ticks;	
-			tzz = UnityEngine.Random.Range(9993,10010);
+			float tzz = UnityEngine.Random.Range(9993,10010);
 			yield return new WaitForSeconds (.2f);
 			Animation2D.StopAndRemoveAllAnimations(Ary[i].transform);
 			Ary[i].transform.position = new Vector3(10000,10000,10000);
