@@ -49,4 +49,14 @@ public class Game2Tests
 		Assert.True(r.ScriptOfGame2.Mice1.activeSelf);
 		Assert.Contains("_Timer=0.000", host.Show());
 	}
+
+	[Fact]
+	public void TapsBeforeTheStartTapCountNothing()
+	{
+		Tap(1, 3); Tap(2, 3); Tap(3, 3);
+		host.Run("wait 1");
+		Assert.True(r.ScriptOfGame2.Mice1.activeSelf);
+		Assert.Contains("Counter_OnHead_Mice1=0", host.Show());
+		Assert.False(PlayerPrefs.HasKey("star_prefs_game2"));
+	}
 }

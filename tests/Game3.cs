@@ -67,4 +67,15 @@ public class Game3Tests
 		Assert.Contains("best stars: 5", shown);
 		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game3"));
 	}
+
+	[Fact]
+	public void TapsBeforeTheStartTapCountNothing()
+	{
+		host.Run("click Replay_TouchDown");
+		Tap(1, 5); Tap(2, 5);
+		host.Run("wait 1");
+		Assert.Equal(0, g.count_mice1 + g.count_mice2);
+		Assert.DoesNotContain("Level failed", host.Show());
+		Assert.False(PlayerPrefs.HasKey("star_prefs_game3"));
+	}
 }

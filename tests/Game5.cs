@@ -60,4 +60,14 @@ public class Game5Tests
 		Assert.Contains("random_number_textmesh_array[0]=?", shown);
 		Assert.DoesNotContain("Level failed", shown);
 	}
+
+	[Fact]
+	public void PressesBeforeTheStartTapCountNothing()
+	{
+		host.Run("click Replay_TouchDown");
+		for (int a = 0; a < 7; a++) Press(0);
+		host.Run("wait 1");
+		Assert.Equal(0, g.global_dialpad);
+		Assert.False(PlayerPrefs.HasKey("star_prefs_game5"));
+	}
 }

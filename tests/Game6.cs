@@ -93,4 +93,31 @@ public class Game6Tests
 		Assert.Contains("(Menu)", host.Show());
 		Assert.False(g.enabled || g.onceReady || g.started_the_timer);
 	}
+
+	[Fact]
+	public void TapsAfterTheLastMouseReachedItsTargetDoNotWin()
+	{
+		bool[] hit = new bool[4];
+		for (int i = 0; i < 2000 && !g.has_already_reached; i++)
+		{
+			host.Run("wait 0.01");
+			bool[] running = { false, g.currently_running_mouse1, g.currently_running_mouse2, g.currently_running_mouse3 };
+			for (int n = 1; n <= 3; n++)
+				if (running[n] && !hit[n] && Launched() < 3) { host.Run("click Mice" + n + "_TouchDown"); hit[n] = true; }
+		}
+		Assert.Equal(3, Launched());
+		Run("click Mice1_TouchDown", "click Mice2_TouchDown", "click Mice3_TouchDown");
+		AssertFailed();
+	}
+
+	[Fact]
+	public void AFailureWhileTheHintBoardOpensLeavesItsButtonsWorking()
+	{
+		Run("click Help_TouchDown", "click Mice1_TouchDown", "wait 1");
+		Assert.Contains("Lvl_failed_textmesh=Level failed", host.Show());
+		Run("key Escape", "wait 0.6");
+		Assert.Equal(Vector3.zero, g.HintBoard.transform.localScale);
+		host.Run("click Replay_TouchDown");
+		Assert.DoesNotContain("Level failed", host.Show());
+	}
 }

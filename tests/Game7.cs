@@ -54,4 +54,13 @@ public class Game7Tests
 		Assert.True(g.Mouses.All(m => m.activeSelf && m.GetComponent<Collider>().enabled));
 		Assert.Equal(0, g.poped);
 	}
+
+	[Fact]
+	public void TapsBeforeTheStartTapPopNothing()
+	{
+		host.Run("click Replay_TouchDown");
+		Pop(27);
+		Assert.Equal(0, g.poped);
+		Assert.True(g.Mouses.All(m => m.activeSelf));
+	}
 }

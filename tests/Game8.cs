@@ -71,4 +71,13 @@ public class Game8Tests
 		Assert.Equal("?", g.Number1.text);
 		Assert.Equal(0f, g.Timer_value);
 	}
+
+	[Fact]
+	public void JudgementsBeforeTheStartTapCountNothing()
+	{
+		host.Run("click Replay_TouchDown");
+		Run("click False", "click False", "click True");
+		Assert.Equal(0, g.correct_ans_counter_inc_dec);
+		Assert.Equal("?", g.Number1.text);
+	}
 }

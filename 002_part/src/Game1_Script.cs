@@ -218,6 +218,8 @@ public class Game1_Script : MonoBehaviour
 			else 
 			{
 				started_the_timer = false;
+				// As on a failure, the collider goes off so a second tap cannot complete the level again.
+				mousecollider.enabled = false;
 				// Timer is frozen at the moment of the tap; this value becomes the score.
 				timer_string = Timer_value.ToString ("f3");
 				Level_Completed ();
@@ -268,6 +270,7 @@ public class Game1_Script : MonoBehaviour
 		mousecollider.enabled = true;
 		Timer_value = 0;
 		timer_string = "0.000";
+		StopCoroutine ("Blinker");
 		StartCoroutine ("Blinker");
 	}
 	void OnDisable()

@@ -197,11 +197,11 @@ public class Game2_Script : MonoBehaviour
 
 
     /// <summary>
-    /// Tap handlers count taps even before the start tap, because nothing here checks onceReady or
-    /// started_the_timer.
+    /// Tap handlers count taps only after the start tap has set onceReady.
     /// </summary>
     public void Action_Mice1_game2()
     {
+        if (onceReady == false) return;
         if (Home_script.SoundCount)
         {
             GetComponent<AudioSource>().PlayOneShot(RattyTap, 1.0f);
@@ -229,6 +229,7 @@ public class Game2_Script : MonoBehaviour
 
     public void Action_Mice2_game2()
     {
+        if (onceReady == false) return;
         if (Home_script.SoundCount)
         {
             GetComponent<AudioSource>().PlayOneShot(RattyTap, 1.0f);
@@ -253,6 +254,7 @@ public class Game2_Script : MonoBehaviour
 
     public void Action_Mice3_game2()
     {
+        if (onceReady == false) return;
         if (Home_script.SoundCount)
         {
             GetComponent<AudioSource>().PlayOneShot(RattyTap, 1.0f);
@@ -340,6 +342,7 @@ public class Game2_Script : MonoBehaviour
         Counter_OnHead_Mice3.GetComponent<Renderer>().enabled = true;
         Counter_OnHead_Mice3Sdw.GetComponent<Renderer>().enabled = true;
 
+        StopCoroutine("Blinker");
         StartCoroutine("Blinker");
     }
 

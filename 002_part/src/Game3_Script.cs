@@ -162,6 +162,8 @@ public class Game3_Script : MonoBehaviour
 
     public void Action_Game3_Mice1()
     {
+        // Taps before the start tap do nothing, as the clock is not running yet.
+        if (onceReady == false) return;
         count_mice1++;
         Counter_onHead_strng_mice1 = count_mice1.ToString(); ;
         Counter_OnHead_Mice1.text = Counter_onHead_strng_mice1;
@@ -208,6 +210,7 @@ public class Game3_Script : MonoBehaviour
 
     public void Action_Game3_Mice2()
     {
+        if (onceReady == false) return;
         if (tap_on_second_mouse_allowable == true)
         {
             count_mice2++;
@@ -313,6 +316,7 @@ public class Game3_Script : MonoBehaviour
         // ENDS HERE
         Counter_OnHead_Mice2.color = Color.black;
 
+        StopCoroutine("Blinker");
         StartCoroutine("Blinker");
 
     }

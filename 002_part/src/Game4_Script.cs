@@ -353,6 +353,10 @@ public class Game4_Script : MonoBehaviour
 
         Animation2D.StopAndRemoveAllAnimations(right_eye);
         right_eye.position = intial_pos_right_eye;
+
+        // The replay above ran OnEnable, which restarted the frame animation and the blinker.
+        mouse_1_frame.StopAnimation();
+        StopCoroutine("Blinker");
     }
     public void Action_Menu_TouchDown()
     {

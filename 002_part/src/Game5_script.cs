@@ -185,11 +185,11 @@ public class Game5_script : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each dialpad button is blocked once OneTimeCalled is set, which also keeps global_dialpad
-	/// from indexing past the seven-element arrays after a win.
+	/// Each dialpad button is blocked before the start tap sets onceReady and once OneTimeCalled is
+	/// set, which also keeps global_dialpad from indexing past the seven-element arrays after a win.
 	/// </summary>
 	public void Action_Numbr_0_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -198,7 +198,7 @@ public class Game5_script : MonoBehaviour {
 	}
 	
 	public void Action_Numbr_1_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -207,7 +207,7 @@ public class Game5_script : MonoBehaviour {
 	}
 	
 	public void Action_Numbr_2_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -216,7 +216,7 @@ public class Game5_script : MonoBehaviour {
 	}
 	
 	public void Action_Numbr_3_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -224,7 +224,7 @@ public class Game5_script : MonoBehaviour {
 		}
 	}
 	public void Action_Numbr_4_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -232,7 +232,7 @@ public class Game5_script : MonoBehaviour {
 		}
 	}
 	public void Action_Numbr_5_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -240,7 +240,7 @@ public class Game5_script : MonoBehaviour {
 		}
 	}
 	public void Action_Numbr_6_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -248,7 +248,7 @@ public class Game5_script : MonoBehaviour {
 		}
 	}
 	public void Action_Numbr_7_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -256,7 +256,7 @@ public class Game5_script : MonoBehaviour {
 		}
 	}
 	public void Action_Numbr_8_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -264,7 +264,7 @@ public class Game5_script : MonoBehaviour {
 		}
 	}
 	public void Action_Numbr_9_TouchDown () {
-		if(!OneTimeCalled){
+		if(onceReady && !OneTimeCalled){
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);	
 			}
@@ -320,6 +320,7 @@ public class Game5_script : MonoBehaviour {
 		}
 		// Blinker exits once onceReady is true, so it has to be restarted here after onceReady is
 		// reset.
+		StopCoroutine("Blinker");
 		StartCoroutine("Blinker");
 	}
 	

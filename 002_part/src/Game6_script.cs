@@ -227,6 +227,7 @@ public class Game6_script : MonoBehaviour {
 		if (mouse1.position == target1.position || mouse2.position == target2.position || mouse3.position == target3.position) {
 
 				has_already_reached = true;
+				OneTimeCalled = true;
 				started_the_timer = false;
 				_Timer.color = Color.red;
 
@@ -242,6 +243,8 @@ public class Game6_script : MonoBehaviour {
 					this.GetComponent<AudioSource> ().PlayOneShot (LevelFailedSound, 1f);	
 				}
 				CancelInvoke ();
+				// CancelInvoke also dropped a pending board stop, which alone clears InputDisable.
+				if (InputDisable) Invoke ("stopboard", 0.55f);
 
 			}
 		}
@@ -383,7 +386,7 @@ public class Game6_script : MonoBehaviour {
 				hit_mouse_1 = true;
 				mouse1.StopAndRemoveAllAnimations ();
 				arrow1.enabled = true;
-				started_the_timer = false;
+				started_the_timer = (currently_running_mouse2 && !hit_mouse_2) || (currently_running_mouse3 && !hit_mouse_3);
 				mouse1_frame.StopAnimation ();
 				mouse1_frame.GetComponent<Renderer> ().material.mainTexture = mouse1_frame.textureArray [3];
 				lips_1.mainTexture = lips [1];
@@ -393,8 +396,9 @@ public class Game6_script : MonoBehaviour {
 
 			}  else {
 				// Drops all pending launches and wiggle repeats, so no mouse starts after the
-				// failure.
+				// failure. A pending board stop is set again, as only it clears InputDisable.
 				CancelInvoke ();
+				if (InputDisable) Invoke ("stopboard", 0.55f);
 
 				_Timer.color = Color.red;
 
@@ -423,7 +427,7 @@ public class Game6_script : MonoBehaviour {
 				hit_mouse_2 = true;
 				mouse2.StopAndRemoveAllAnimations ();
 				arrow2.enabled = true;
-				started_the_timer = false;
+				started_the_timer = (currently_running_mouse1 && !hit_mouse_1) || (currently_running_mouse3 && !hit_mouse_3);
 				if (Home_script.SoundCount) {
 					this.GetComponent<AudioSource> ().PlayOneShot (RattyTap, 1f);	
 				}
@@ -433,6 +437,7 @@ public class Game6_script : MonoBehaviour {
 
 			} else {
 				CancelInvoke ();
+				if (InputDisable) Invoke ("stopboard", 0.55f);
 
 				_Timer.color = Color.red;
 
@@ -462,7 +467,7 @@ public class Game6_script : MonoBehaviour {
 				hit_mouse_3 = true;
 				mouse3.StopAndRemoveAllAnimations ();
 				arrow3.enabled = true;
-				started_the_timer = false;
+				started_the_timer = (currently_running_mouse1 && !hit_mouse_1) || (currently_running_mouse2 && !hit_mouse_2);
 				if (Home_script.SoundCount) {
 					this.GetComponent<AudioSource> ().PlayOneShot (RattyTap, 1f);	
 				}
@@ -472,6 +477,7 @@ public class Game6_script : MonoBehaviour {
 
 			} else {
 				CancelInvoke ();
+				if (InputDisable) Invoke ("stopboard", 0.55f);
 
 				_Timer.color = Color.red;
 

@@ -206,11 +206,12 @@ public class Game7_script : MonoBehaviour {
 	
 	/// <summary>
 	/// Each handler pops one fixed mouse index (handler N uses Mouses[N-1]). Hiding the object
-	/// prevents a second tap on the same mouse, and the colliders are switched off at 5 s so a pop
-	/// counts only within the round.
+	/// prevents a second tap on the same mouse. A tap before the start tap does nothing, and the
+	/// colliders are switched off at 5 s, so a pop counts only within the round.
 	/// </summary>
 	public void Action_Mouse1_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -225,6 +226,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse2_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -238,6 +240,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse3_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -251,6 +254,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse4_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -264,6 +268,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse5_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -277,6 +282,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse6_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -290,6 +296,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse7_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -303,6 +310,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse8_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -316,6 +324,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse9_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -329,6 +338,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse10_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -342,6 +352,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse11_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -355,6 +366,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse12_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -368,6 +380,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse13_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -381,6 +394,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse14_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -394,6 +408,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse15_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -407,6 +422,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse16_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -420,6 +436,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse17_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -434,6 +451,7 @@ public class Game7_script : MonoBehaviour {
 
 	public void Action_Mouse18_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -447,6 +465,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse19_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -460,6 +479,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse20_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -473,6 +493,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse21_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -486,6 +507,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse22_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -499,6 +521,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse23_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -512,6 +535,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse24_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -525,6 +549,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse25_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -538,6 +563,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse26_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -551,6 +577,7 @@ public class Game7_script : MonoBehaviour {
 	}
 	public void Action_Mouse27_TouchDown()
 	{
+		if(!onceReady) return;
 		if (Home_script.SoundCount)
 		{
 			GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
@@ -643,6 +670,7 @@ public class Game7_script : MonoBehaviour {
 			Mouses[i].GetComponent<Collider>().enabled = true;
 		}
 		// The blink loop restarts because onceReady was set back to false above.
+		StopCoroutine("Blinker");
 		StartCoroutine("Blinker");
 	}
 	
@@ -724,6 +752,8 @@ public class Game7_script : MonoBehaviour {
 	{
 		
 		InputDisable=true;
+		// A board stop still pending from a close just before 5 s would clear the lock above.
+		CancelInvoke("stopboard");
 		// Delays the sound and the camera move to the score view by 0.5 s, while the score child
 		// is shown at once.
 		Invoke("levelcompletesounds",0.5f);

@@ -113,20 +113,21 @@ public class Game8_script : MonoBehaviour
 		{
 			onceReady=true;		
 			started_the_timer = true;			
-			// The generator is reseeded from the clock before each draw. Range(1, 11) uses an
-			// exclusive upper bound for ints, so each operand is 1 to 10 and the true sum is 2 to
+			// The generator is reseeded from the clock before each draw; the later reseeds add the
+			// clock to the last seed, so draws within one clock tick still differ. Range(1, 11) uses
+			// an exclusive upper bound for ints, so each operand is 1 to 10 and the true sum is 2 to
 			// 20.
 			UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;			
 			random_number_1_int = UnityEngine.Random.Range(1, 11);	
 			number1_string =random_number_1_int.ToString();
 			Number1.text = number1_string;
 			Number1_shdw.text = number1_string;			
-			UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;			
+			UnityEngine.Random.seed += (int)System.DateTime.Now.Ticks;			
 			random_number_2_int = UnityEngine.Random.Range(1, 11);	
 			number2_string =random_number_2_int.ToString();
 			Number2.text = number2_string;
 			Number2_shdw.text = number2_string;			
-			UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;			
+			UnityEngine.Random.seed += (int)System.DateTime.Now.Ticks;			
 			// An even or odd draw over the full positive int range chooses between a true sum and
 			// a false sum with roughly equal odds.
 			selector = UnityEngine.Random.Range(0, Int32.MaxValue);			
@@ -232,6 +233,7 @@ public class Game8_script : MonoBehaviour
 	/// </summary>
 	public void Action_True() 
 	{
+		if(onceReady==false) return;
 		if(correct_ans_generated==true)
 		{
 			correct_ans_counter_inc_dec++;
@@ -265,12 +267,12 @@ public class Game8_script : MonoBehaviour
 		number1_string =random_number_1_int.ToString();
 		Number1.text = number1_string;
 		Number1_shdw.text = number1_string;			
-		UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;			
+		UnityEngine.Random.seed += (int)System.DateTime.Now.Ticks;			
 		random_number_2_int = UnityEngine.Random.Range(1, 11);	
 		number2_string =random_number_2_int.ToString();
 		Number2.text = number2_string;
 		Number2_shdw.text = number2_string;
-		UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;			
+		UnityEngine.Random.seed += (int)System.DateTime.Now.Ticks;			
 		selector = UnityEngine.Random.Range(0, Int32.MaxValue);			
 		if (selector % 2 == 0)
 		{
@@ -291,6 +293,7 @@ public class Game8_script : MonoBehaviour
 	/// </summary>
 	public void Action_False() 
 	{		
+		if(onceReady==false) return;
 		if(correct_ans_generated==true)
 		{			
 			if(correct_ans_counter_inc_dec>0)
@@ -327,12 +330,12 @@ public class Game8_script : MonoBehaviour
 		number1_string =random_number_1_int.ToString();
 		Number1.text = number1_string;
 		Number1_shdw.text = number1_string;			
-		UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;			
+		UnityEngine.Random.seed += (int)System.DateTime.Now.Ticks;			
 		random_number_2_int = UnityEngine.Random.Range(1, 11);	
 		number2_string =random_number_2_int.ToString();
 		Number2.text = number2_string;
 		Number2_shdw.text = number2_string;
-		UnityEngine.Random.seed = (int)System.DateTime.Now.Ticks;			
+		UnityEngine.Random.seed += (int)System.DateTime.Now.Ticks;			
 		selector = UnityEngine.Random.Range(0, Int32.MaxValue);			
 		if (selector % 2 == 0)
 		{
@@ -405,6 +408,7 @@ public class Game8_script : MonoBehaviour
 		selector= 0;
 		correct_ans_counter_inc_dec=0;
 		to_add_or_to_sub=0;	
+		StopCoroutine("Blinker");
 		StartCoroutine("Blinker");	
 	}
 	
@@ -496,6 +500,8 @@ public class Game8_script : MonoBehaviour
 	void Level_Completed()
 	{
 	InputDisable=true;
+	// A board stop still pending from a close just before 10 s would clear the lock above.
+	CancelInvoke("stopboard");
 	Invoke("levelcompletesounds",0.5f);
 	
 	RefScript.ScoreChild.SetActive(true);
