@@ -168,6 +168,7 @@ public class ObjectPool2 : MonoBehaviour
 			UnityEngine.Random.seed = (int)DateTime.Now.Ticks;	
 			tx = UnityEngine.Random.Range(9990,10008);
 			
+			UnityEngine.Random.seed += (int)DateTime.Now.Ticks;	
 			tz = UnityEngine.Random.Range(9993,10010);
 			yield return new WaitForSeconds (.3f);
 			Animation2D.StopAndRemoveAllAnimations(Ary[i].transform);
@@ -190,6 +191,7 @@ public class ObjectPool2 : MonoBehaviour
 			UnityEngine.Random.seed = (int)DateTime.Now.Ticks;	
 			float txx = UnityEngine.Random.Range(9990,10008);
 			
+			UnityEngine.Random.seed += (int)DateTime.Now.Ticks;	
 			float tzz = UnityEngine.Random.Range(9993,10010);
 			yield return new WaitForSeconds (.2f);
 			Animation2D.StopAndRemoveAllAnimations(Ary[i].transform);
