@@ -103,6 +103,8 @@ public class SupportServerTests : IDisposable
 			return;
 		Serve();
 		Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", 61000));
+		handler.enabled = false;
+		Assert.DoesNotContain(Debug.HostMessages, m => m.Contains("Exception"));
 	}
 
 	[Fact]
@@ -132,6 +134,18 @@ public class SupportServerTests : IDisposable
 	}
 
 	[Fact]
+	public void DeleteRightAtLaunchLeavesTheGameRunning()
+	{
+		new GameObject("Client").AddComponent<PRIDALINQueryClient>().serverAddress = "127.0.0.1";
+		Input.HostSetKey(KeyCode.Delete, true);
+		Engine.Step();
+		Input.HostSetKey(KeyCode.Delete, false);
+		Engine.Step();
+		Thread.Sleep(500);
+		Assert.DoesNotContain(Debug.HostMessages, m => m.Contains("Exception"));
+	}
+
+	[Fact]
 	public void DataEnvelopRoundTripsEveryField()
 	{
 		var sent = new DataEnvelop { data = new byte[] { 0, 255, 7 }, type = "ScreenShot", gameID = "G", senderAddress = "1.2.3.4 [PC ]", time = "1-2-2024 [3-4-5-6]", senderExtraData = "a\nb é" };
@@ -151,6 +165,54 @@ public class SupportServerTests : IDisposable
 		File.WriteAllLines("ExtraData/Unity3dTeam.txt", new[] { "alice" });
 		Assert.Equal("User Unauthorized", Ask("Validate$" + "pc\nmodel\nMallory".EncodeBase64String()));
 		Assert.Contains("Mallory", File.ReadAllText("ExtraData/RecentlyFailedAttempts.txt"));
+		File.WriteAllLines("ExtraData/Unity3dTeam.txt", new[] { "alice", "" });
+		Assert.Equal("User Unauthorized", Ask("Validate$" + "pc\nmodel\nMalice".EncodeBase64String()));
+	}
+
+	[Fact]
+	public void ACommandWhoseHeaderArrivesInTwoPartsIsAnswered()
+	{
+		if (!Dev)
+			return;
+		Serve();
+		File.WriteAllText("ExtraData/aisinit.unitypackage", "package");
+		using (NetworkStream s = Open())
+		{
+			s.Write(Encoding.ASCII.GetBytes("Size:0000000"));
+			Thread.Sleep(200);
+			s.Write(Encoding.ASCII.GetBytes("00000007AISINIT"));
+			Assert.Equal("package", Get(s));
+		}
+	}
+
+	[Fact]
+	public void AnEmptyUploadIsStoredWhileItsSenderStaysConnected()
+	{
+		if (!Dev)
+			return;
+		Serve();
+		using (NetworkStream s = Open())
+		{
+			Send(s, "SendFile" + "recipient0001" + "empty.txt");
+			Assert.Equal("Ok", Get(s));
+			Send(s, "");
+			Assert.True(WaitFor(() => File.Exists("ExtraData/Files/recipient0001.txt")));
+		}
+	}
+
+	[Fact]
+	public void AClientThatHangsUpMidMessageEndsItsHandler()
+	{
+		if (!Dev)
+			return;
+		Serve();
+		foreach (string part in new[] { "Size:00", "Size:000000000000010abc" })
+		{
+			File.Delete("ServerError.txt");
+			using (NetworkStream s = Open())
+				s.Write(Encoding.ASCII.GetBytes(part));
+			Assert.True(WaitFor(() => File.Exists("ServerError.txt")), part);
+		}
 	}
 
 	[Fact]

@@ -120,7 +120,7 @@ public class ToolsTests
 			Directory.SetCurrentDirectory(work);
 			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + page.Port);
 			Application.isEditor = true;
-			new GameObject("Tool").AddComponent<GoogleTranslaterDataMining>().sourceOfAllData = new TextAsset("Red\nGreen\n");
+			new GameObject("Tool").AddComponent<GoogleTranslaterDataMining>().sourceOfAllData = new TextAsset("Red\r\nGreen\r\n");
 			Engine.Step();
 			Application.systemLanguage = SystemLanguage.Japanese;
 			Assert.Equal("Green [ja]", "Green".TranslateIfAvailable());

@@ -20,8 +20,9 @@ public class GoogleTranslaterDataMining : MonoBehaviour {
         string[] strData = sourceOfAllData.text.Split(new char[] { '\n' });
         for (int i = 0; i < strData.Length; i++)
         {
-            dataSource = strData[i];
-            // Skips lines of length 0 or 1, such as a lone '\r' left by CRLF text.
+            // The '\r' that CRLF text leaves at each line's end is no part of the phrase.
+            dataSource = strData[i].TrimEnd('\r');
+            // Skips lines of length 0 or 1, such as an empty last line.
             if (dataSource.Length <= 1)
                 continue;
 
@@ -31,15 +32,16 @@ public class GoogleTranslaterDataMining : MonoBehaviour {
 
             for (int t = 0; t < countryCode.Length; t++)
             {
-                // Only spaces are encoded, as '+'.
+                // The phrase is percent-encoded, so characters such as '&', '#' and '+' stay part of it.
                 string URL = "http://translate.google.co.in/m?hl=en&sl=auto&tl=" + countryCode[t].ToString()
-                    + "&ie=UTF-8&prev=_m&q=" + dataSource.Replace(" ", "+");
+                    + "&ie=UTF-8&prev=_m&q=" + System.Uri.EscapeDataString(dataSource);
 
                 WWW www = new WWW(URL);
                 // Busy-waits, blocking the editor until each request finishes.
                 while (!www.isDone) { }
 
                 string extractedData = ExtractTranslatedData(www.text);
+                www.Dispose();
                 if (t == 8)
                 {
                     int counter = 0;
@@ -64,6 +66,7 @@ public class GoogleTranslaterDataMining : MonoBehaviour {
                 Directory.CreateDirectory("TranslationText");
 
             string saveAtPath = "Assets/Resources/PRIDALIN/PRIDALINLocalization/";
+            Directory.CreateDirectory(saveAtPath);
             saveAtPath += dataSource + ".txt";
 
             File.WriteAllLines(saveAtPath, dataToPrint);
@@ -86,6 +89,9 @@ public class GoogleTranslaterDataMining : MonoBehaviour {
         int startIndex = webData.IndexOf(start);
         if (startIndex == -1)
             startIndex = webData.IndexOf(start2); // it must be arabic! prepare for vampire-fied-letters :D
+        // A page with neither marker (an error page) holds no translation.
+        if (startIndex == -1)
+            return "";
 
         // start and start2 have the same length, so start.Length works for both.
         string res = webData.Substring(startIndex + start.Length);

@@ -89,8 +89,9 @@ public class PRIDALINQueryClient : MonoBehaviour {
 	{
 		Debug.LogWarning("SendScreenShot() connected");
 		
-		// Limits captures to one per second; presses within that window are dropped, not queued.
-		if(canTakeScreenShot)
+		// Limits captures to one per second; presses within that window are dropped, not queued,
+		// as are presses before Start has gathered the sender's details that the thread sends.
+		if(canTakeScreenShot && senderIp != null)
 		{
 			canTakeScreenShot = false;
 			Invoke("EnableTakeScreenShot",1);
@@ -153,8 +154,9 @@ public class PRIDALINQueryClient : MonoBehaviour {
 		
 		byte[] enveDataByteArray = env.Serialize();
 		
+		TcpClient client = null;
 		try{
-			TcpClient client = new TcpClient();
+			client = new TcpClient();
 			client.Connect(serverAddress, 61000);
 
 			NetworkStream stream = client.GetStream();
@@ -178,6 +180,12 @@ public class PRIDALINQueryClient : MonoBehaviour {
 		}
 		catch
 		{}
+		finally
+		{
+			// Also on a failed connect or send, the socket and its stream are released.
+			if(client != null)
+				client.Close();
+		}
 		
 		env = null;
 		enveDataByteArray = null;

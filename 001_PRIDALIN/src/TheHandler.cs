@@ -48,7 +48,8 @@ public class TheHandler : MonoBehaviour
 		try {
 			string file = PRIDALINFile.ReadAllText("crossdomain.xml");
 			stream.Write (Encoding.ASCII.GetBytes (file), 0, Encoding.ASCII.GetBytes (file).Length);
-		} catch {
+		} catch(Exception e) {
+			PRIDALINFile.WriteAllText("ServerError.txt", e.Message + "\n" + e.StackTrace);
 		}
 		stream.Close ();
 		client.Close ();
@@ -57,6 +58,8 @@ public class TheHandler : MonoBehaviour
 	{
 		connected = false;
 		print("Disabled");
+		if(server == null)
+			return;
 		server.Stop ();
 		crossDomainServer.Stop ();
 	}
@@ -122,7 +125,8 @@ public class TheHandler : MonoBehaviour
 				bool authorized = false;
 				for(int i = 0; i < nameList.Length; i++)
 				{
-					if(name.ToLower().Contains(nameList[i].ToLower()))
+					// A team entry must be a whole word or words of the name, and a blank line names no one.
+					if(nameList[i].Trim().Length > 0 && (" " + name.ToLower() + " ").Contains(" " + nameList[i].Trim().ToLower() + " "))
 						{
 						authorized = true;
 					}
@@ -258,7 +262,10 @@ public class TheHandler : MonoBehaviour
 		int checkRead = 0;
 		do
 		{
-			checkRead = stream.Read(headerBytes, 0, headerBytes.Length);
+			int hRead = stream.Read(headerBytes, checkRead, headerBytes.Length - checkRead);
+			if(hRead == 0)
+				throw new EndOfStreamException();
+			checkRead += hRead;
 		}while(checkRead != 20);
 		string headerString = Encoding.ASCII.GetString(headerBytes);
 		if(headerString.Split(':').Length == 1)
@@ -267,24 +274,25 @@ public class TheHandler : MonoBehaviour
 			{
 				string sendOKMsg = "HTTP/1.1 200 OK\n";
 				sendOKMsg += "Content-Type: text/xml\n";
-				sendOKMsg += "Content-Length: length\n\n";
+				sendOKMsg += "Content-Length: " + PRIDALINFile.ReadAllText("crossdomain.xml").Length + "\n\n";
 				sendOKMsg += PRIDALINFile.ReadAllText("crossdomain.xml");
 				stream.Write(Encoding.ASCII.GetBytes(sendOKMsg), 0, Encoding.ASCII.GetBytes(sendOKMsg).Length);
 			}
-			return Encoding.ASCII.GetBytes(headerString.Split(':')[1]);
+			return Encoding.ASCII.GetBytes(headerString.Split(':')[0]);
 		}
 		long sayHowmcuhToRead = long.Parse(headerString.Split(':')[1]);
 		long dataRead = 0;
 		MemoryStream memoryFromStream = new MemoryStream();
-		do
+		while(dataRead != sayHowmcuhToRead)
 		{
 			byte[] responce = new byte[65000];
 			int cRead = stream.Read(responce, 0, responce.Length);
-			if(cRead > 0)
-				memoryFromStream.Write(responce, 0, cRead);
+			if(cRead == 0)
+				throw new EndOfStreamException();
+			memoryFromStream.Write(responce, 0, cRead);
 			dataRead += cRead;
 			Thread.Sleep(10);
-		}while(dataRead != sayHowmcuhToRead);
+		}
 		byte[] decodedByyte = memoryFromStream.ToArray();
 		memoryFromStream.Close();
 		return decodedByyte;
@@ -296,7 +304,10 @@ public class TheHandler : MonoBehaviour
 		int checkRead = 0;
 		do
 		{
-			checkRead = stream.Read(headerBytes, 0, headerBytes.Length);
+			int hRead = stream.Read(headerBytes, checkRead, headerBytes.Length - checkRead);
+			if(hRead == 0)
+				throw new EndOfStreamException();
+			checkRead += hRead;
 		}while(checkRead != 20);
 		string headerString = Encoding.ASCII.GetString(headerBytes);
 		if(headerString.Split(':').Length == 1)
@@ -306,15 +317,16 @@ public class TheHandler : MonoBehaviour
 		long sayHowmcuhToRead = long.Parse(headerString.Split(':')[1]);
 		long dataRead = 0;
 		MemoryStream memoryFromStream = new MemoryStream();
-		do
+		while(dataRead != sayHowmcuhToRead)
 		{
 			byte[] responce = new byte[65000];
 			int cRead = stream.Read(responce, 0, responce.Length);
-			if(cRead > 0)
-				memoryFromStream.Write(responce, 0, cRead);
+			if(cRead == 0)
+				throw new EndOfStreamException();
+			memoryFromStream.Write(responce, 0, cRead);
 			dataRead += cRead;
 			Thread.Sleep(10);
-		}while(dataRead != sayHowmcuhToRead);
+		}
 		byte[] decodedByyte = memoryFromStream.ToArray();
 		memoryFromStream.Close();
 		return decodedByyte;
@@ -326,7 +338,10 @@ public class TheHandler : MonoBehaviour
 		int checkRead = 0;
 		do
 		{
-			checkRead = stream.Read(headerBytes, 0, headerBytes.Length);
+			int hRead = stream.Read(headerBytes, checkRead, headerBytes.Length - checkRead);
+			if(hRead == 0)
+				throw new EndOfStreamException();
+			checkRead += hRead;
 			progress = checkRead;
 		}while(checkRead != 20);
 		string headerString = Encoding.ASCII.GetString(headerBytes);
@@ -336,25 +351,26 @@ public class TheHandler : MonoBehaviour
 			{
 				string sendOKMsg = "HTTP/1.1 200 OK\n";
 				sendOKMsg += "Content-Type: text/xml\n";
-				sendOKMsg += "Content-Length: length\n\n";
+				sendOKMsg += "Content-Length: " + PRIDALINFile.ReadAllText("crossdomain.xml").Length + "\n\n";
 				sendOKMsg += PRIDALINFile.ReadAllText("crossdomain.xml");
 				stream.Write(Encoding.ASCII.GetBytes(sendOKMsg), 0, Encoding.ASCII.GetBytes(sendOKMsg).Length);
 			}
-			return Encoding.ASCII.GetBytes(headerString.Split(':')[1]);
+			return Encoding.ASCII.GetBytes(headerString.Split(':')[0]);
 		}
 		long sayHowmcuhToRead = long.Parse(headerString.Split(':')[1]);
 		long dataRead = 0;
 		MemoryStream memoryFromStream = new MemoryStream();
-		do
+		while(dataRead != sayHowmcuhToRead)
 		{
 			progress = (float)((double)dataRead / (double)sayHowmcuhToRead);
 			byte[] responce = new byte[65000];
 			int cRead = stream.Read(responce, 0, responce.Length);
-			if(cRead > 0)
-				memoryFromStream.Write(responce, 0, cRead);
+			if(cRead == 0)
+				throw new EndOfStreamException();
+			memoryFromStream.Write(responce, 0, cRead);
 			dataRead += (long)cRead;
 			Thread.Sleep(10);
-		}while(dataRead != sayHowmcuhToRead);
+		}
 		byte[] decodedByyte = memoryFromStream.ToArray();
 		memoryFromStream.Close();
 		return decodedByyte;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient s_client = new HttpClient();
 
@@ -20,6 +20,8 @@ namespace UnityEngine
 
 		public bool isDone { get { return m_task.IsCompleted; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(m_bytes) : ""; } }
+		// The response itself is released as soon as it is read; this drops the bytes kept from it.
+		public void Dispose() { m_bytes = new byte[0]; }
 
 		async Task Fetch(string url)
 		{

@@ -19,8 +19,7 @@ namespace PRIDALIN{
 			AnimationCurve x = curve.Curve_X;
 			AnimationCurve y = curve.Curve_Y;
 			AnimationCurve z = curve.Curve_Z;
-			// Axes that share one AnimationCurve (as the constructor from one curve makes them) still
-			// share it afterwards.
+			// Axes that share one AnimationCurve still share it afterwards.
 			curve.Curve_X = CorrectedCurve(x);
 			curve.Curve_Y = y == x ? curve.Curve_X : CorrectedCurve(y);
 			curve.Curve_Z = z == x ? curve.Curve_X : z == y ? curve.Curve_Y : CorrectedCurve(z);

@@ -33,11 +33,11 @@ namespace PRIDALIN {
         /// <param name="curve">曲线</param>
         public PRIDALINAnimationCurve(AnimationCurve curve) {
 
-            // All three fields hold the same AnimationCurve reference, so any later change through
-            // one axis shows on the other two.
+            // Each axis gets its own copy of the curve, so a later change to one axis leaves the
+            // other two as they are.
             Curve_X = curve;
-            Curve_Y = curve;
-            Curve_Z = curve;
+            Curve_Y = new AnimationCurve(curve.keys);
+            Curve_Z = new AnimationCurve(curve.keys);
 
             //防止配置文件里的关键帧状态不合格
             GeneralExtension.CorrectThePRIDALINCurve(this);
