@@ -57,6 +57,17 @@ public class Game11Tests
 	}
 
 	[Fact]
+	public void TapsBeforeTheReadyTapDoNothing()
+	{
+		host.Run("click Replay_TouchDown");
+		for (int i = 1; i <= 8; i++) host.Run("click Mouse_" + i + "_TouchDown");
+		host.Run("wait 1");
+		Assert.Equal(0, g.counter);
+		Assert.Contains("(Game 11)", host.Show());
+		Assert.DoesNotContain("lvl_failed=", host.Show());
+	}
+
+	[Fact]
 	public void TheClockStopsWhileTheHintBoardIsOpen()
 	{
 		host.Run("click Help_TouchDown");

@@ -66,4 +66,21 @@ public class Game12Tests
 		Assert.Contains("_Color_text=?", host.Show());
 		Assert.Equal(Color.black, g._Timer.color);
 	}
+
+	[Fact]
+	public void AMissOrAMatchWhileTheHintBoardMovesLeavesItsButtonsWorking()
+	{
+		host.Run("click Replay_TouchDown");
+		host.Run("click Help_TouchDown");
+		host.Run("click Mouse_color_TouchDown");   // a miss while the board opens
+		host.Run("wait 0.6");
+		Assert.False(g.InputDisable);
+		host.Run("click Close");
+		g.name_code = g.color_code;   // the word names the mouse's colour while the board closes
+		g.equal_checker = true;
+		host.Run("wait 0.6");
+		Assert.False(g.InputDisable);
+		host.Run("click Replay_TouchDown");
+		Assert.Contains("_Color_text=?", host.Show());
+	}
 }

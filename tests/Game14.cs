@@ -72,6 +72,15 @@ public class Game14Tests
 	}
 
 	[Fact]
+	public void TapsBeforeTheReadyTapDoNotSlowTheMouse()
+	{
+		host.Run("click Replay_TouchDown");
+		for (int i = 0; i < 60; i++) host.Run("click Mouse_TouchDown");
+		Assert.Equal(0f, g.shader_speed);
+		Assert.False(g.Landing_Pad.activeSelf);
+	}
+
+	[Fact]
 	public void TheFallSpeedsUpAgainBetweenTaps()
 	{
 		for (int i = 0; i < 10; i++) host.Run("click Mouse_TouchDown");

@@ -45,6 +45,16 @@ public class Game15Tests
 	}
 
 	[Fact]
+	public void TwoQuickTapsOnOnePieceCountOneBite()
+	{
+		host.Run("click rectOriginal");
+		host.Run("click Cheese3_TouchDown");
+		host.Run("click Cheese3_TouchDown");
+		host.Run("wait 0.2");
+		Assert.Equal(1, g.counter);
+	}
+
+	[Fact]
 	public void WithoutEightBitesTheRoundRunsOnUntilReplay()
 	{
 		host.Run("click rectOriginal");

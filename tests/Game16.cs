@@ -65,6 +65,21 @@ public class Game16Tests
 	}
 
 	[Fact]
+	public void HitsBeforeTheReadyTapDoNotCount()
+	{
+		host.Run("click Replay_TouchDown");
+		for (int i = 0; i < 7; i++)
+		{
+			// pops above the Ready strip, so the hit is no Ready tap
+			while (!g.Mouse_cuttt.activeSelf || !g.Mouse_cuttt.GetComponent<Collider>().enabled || g.Mouse_cuttt.transform.position.y < -0.5f) host.Run("wait 0.01");
+			host.Run("click Mouse_cutt_TouchDown");
+		}
+		host.Run("wait 1");
+		Assert.Equal(0, g.hit_counter);
+		Assert.Contains("(Game 16)", host.Show());
+	}
+
+	[Fact]
 	public void HelpPausesReplayResetsEscapeLeaves()
 	{
 		Games16to20.HelpReplayEscape(host, g._Timer, 2);

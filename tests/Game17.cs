@@ -55,6 +55,18 @@ public class Game17Tests
 	}
 
 	[Fact]
+	public void DrumHitsBeforeReadyOrUnderTheHintBoardDoNotCount()
+	{
+		host.Run("click Replay_TouchDown");
+		Drum(3);
+		host.Run("drag Mouse 480 0");
+		host.Run("click rectOriginal");
+		host.Run("click Help_TouchDown");
+		Drum(3);
+		Assert.Equal(0, g.counter);
+	}
+
+	[Fact]
 	public void HelpPausesReplayResetsEscapeLeaves()
 	{
 		Games16to20.HelpReplayEscape(host, g._Timer, 3);

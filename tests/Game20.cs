@@ -67,6 +67,16 @@ public class Game20Tests
 	}
 
 	[Fact]
+	public void TapsBeforeTheStartTapDoNothing()
+	{
+		host.Run("click Replay_TouchDown");
+		host.Run("click Blue");
+		host.Run("click Red");
+		Assert.True(g.colored_mouses[0].activeSelf && g.counter == 0);
+		Assert.DoesNotContain("lvl_failed=", host.Show());
+	}
+
+	[Fact]
 	public void HelpPausesReplayResetsEscapeLeaves()
 	{
 		Games16to20.HelpReplayEscape(host, g._Timer, 3);

@@ -50,6 +50,13 @@ public class Game9Tests
 	}
 
 	[Fact]
+	public void TapsBeforeTheReadyTapLeaveTheCarWhereItIs()
+	{
+		Run("click Replay_TouchDown", "click Car", "wait 1");
+		Assert.Equal(new Vector3(227f, -1f, -6f), g.Car.position);
+	}
+
+	[Fact]
 	public void HelpOpensAtTheCarAndPausesTheClockEscapeGoesBackToBoardTwo()
 	{
 		Run("click Help_TouchDown", "wait 3");

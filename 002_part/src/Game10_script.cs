@@ -90,6 +90,7 @@ public class Game10_script : MonoBehaviour {
 		// This shader value is reset to the fixed start x here and, on every jump, to the mouse's
 		// x before it moves.
 		mat.SetFloat("_initialX",264.367f);
+		StopCoroutine("Blinker");
 		StartCoroutine("Blinker");
 	}
 
@@ -267,6 +268,7 @@ public class Game10_script : MonoBehaviour {
 		Cheese_power.localPosition = intial_pos_cheese_power;
 		Animation2D.DoAnimate(Cheese_power,Target_cheese_power.localPosition,Animation2D.AnimationMode.LocalPosition,true,0,curve,0.35f,new Vector3(1,1,1));
 		
+		StopCoroutine("Blinker");
 		StartCoroutine("Blinker");
 
 	}
@@ -307,6 +309,7 @@ public class Game10_script : MonoBehaviour {
 		Animation2D.StopAndRemoveAllAnimations(Cheese_power);
 		Cheese_power.localPosition = intial_pos_cheese_power;
 		
+		StopCoroutine("Blinker");
 		StartCoroutine("Blinker");
 		// A local position of -100 on x puts the camera on the menu view, the same value the menu
 		// button uses.

@@ -187,6 +187,8 @@ public class Game11_script : MonoBehaviour {
 
     private void GlobalChecker(int recieved_number, GameObject hideMouses)
     {
+        // A tap before the numbers are drawn does nothing: the cleared zeros would match.
+        if (!onceReady) return;
         // A correct tap sets its entry to zero, so on a wrong tap the first nonzero entry is the
         // number that should have been tapped.
         if (array_stored[counter] == recieved_number)
@@ -294,6 +296,7 @@ public class Game11_script : MonoBehaviour {
 		counter = 0;
 		random_generator = 0;
 		Imp_index = 0;
+		StopCoroutine("Blinker");
 		StartCoroutine("Blinker");
 	}
 	void OnDisable () {

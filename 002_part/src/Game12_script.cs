@@ -168,8 +168,9 @@ public class Game12_script : MonoBehaviour
 		if (equal_checker && color_code == name_code ) 
 		{
 			// Stops both colour and word changes so the matching pair stays on screen while the
-			// second runs.
-			CancelInvoke();
+			// second runs; a pending stopboard still runs.
+			CancelInvoke("Change_in_color_of_mouse");
+			CancelInvoke("Change_in_text_above_the_head_of_mouse");
 			equal_checker = false;
 			started_the_timer = true; 
 			button_pressed_after_time=true;
@@ -206,7 +207,8 @@ public class Game12_script : MonoBehaviour
 	
 	void Change_in_text_above_the_head_of_mouse()
 	{
-		Random.seed = (int) System.DateTime.Now.Ticks;
+		// Adds the clock to the last seed, so a word drawn in the colour's clock tick still differs.
+		Random.seed += (int) System.DateTime.Now.Ticks;
 		name_code=Random.Range(0,6);
 
 		_Color_text.text = PRIDALINLocalizationExtended.TranslateIfAvailable (Color_names_string[name_code]);
@@ -237,7 +239,8 @@ public class Game12_script : MonoBehaviour
 				lvl_failed.GetComponent<Renderer>().enabled=true;
 				lvl_failed_shdw.GetComponent<Renderer>().enabled=true;
 				started_the_timer=false;
-				CancelInvoke();
+				CancelInvoke("Change_in_color_of_mouse");
+				CancelInvoke("Change_in_text_above_the_head_of_mouse");
 				equal_checker = false;
 				if(Home_script.SoundCount){GetComponent<AudioSource>().PlayOneShot(LevelFailedSound, 1f);}
 			}
@@ -282,6 +285,7 @@ public class Game12_script : MonoBehaviour
 		name_code = 0;
 		color_code = 0;
 		
+		StopCoroutine ("Blinker");
 		StartCoroutine ("Blinker");
 	}
 

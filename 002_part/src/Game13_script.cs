@@ -188,6 +188,7 @@ public class Game13_script : MonoBehaviour
 		Mouse.localEulerAngles = Vector3.zero;
 		Pump_handle.GetComponent<Collider>().enabled=true;
 		
+		StopCoroutine ("Blinker");
 		StartCoroutine ("Blinker");
 	}
 	

@@ -206,7 +206,8 @@ public class Game14_script : MonoBehaviour
 
 	public void Action_Mouse_TouchDown ()
 	{
-
+		// A tap before the Ready tap does nothing, as the timer is not running yet.
+		if (!onceReady) return;
 		if (Home_script.SoundCount) {
 			GetComponent<AudioSource>().PlayOneShot (RattyTap, 1);
 		}

@@ -142,8 +142,8 @@ public class Game15_script : MonoBehaviour
 
 
 	/// <summary>
-	/// Shows the bite for 0.1 s and then hides the piece. counter goes up once per finished
-	/// coroutine, so two fast taps on the same piece before it hides both count.
+	/// Shows the bite for 0.1 s and then hides the piece. counter goes up once per piece: a second
+	/// fast tap on the same piece ends here once the first bite has hidden it.
 	/// </summary>
 	IEnumerator Target_selection(GameObject Target)
 	{
@@ -155,6 +155,7 @@ public class Game15_script : MonoBehaviour
 		beam.SetPosition(0,mouth.position);
 		beam.SetPosition(1,Target.transform.position);
 		yield return new WaitForSeconds (0.1f);
+		if (!Target.activeSelf) yield break;
 		counter++;
 		Mouse.GetComponent<Renderer>().material.mainTexture =  Mouth_close;
 		beam.enabled = false;
@@ -249,6 +250,7 @@ public class Game15_script : MonoBehaviour
 			Cheese_Button[e].SetActive(true);
 		}
 		counter = 0;
+		StopCoroutine ("Blinker");
 		StartCoroutine ("Blinker");
 	}
 	/// <summary>

@@ -180,11 +180,11 @@ public class Game16_Script : MonoBehaviour
 	}
 	public IEnumerator Random_Position_generator()
 	{
-		// The seed is reset before each Range call. Both Range calls then run on the same seed, so
-		// the X and Y picks come from one seed value.
+		// The seed is reset before each Range call; the second adds the clock to the last seed, so
+		// the X and Y picks come from different seeds even within one clock tick.
 		Random.seed = (int) System.DateTime.Now.Ticks;
 		X_range = Random.Range(-5.5f, 5.5f);
-		Random.seed = (int) System.DateTime.Now.Ticks;
+		Random.seed += (int) System.DateTime.Now.Ticks;
 		// Unity's float Range accepts bounds in either order, so this gives Y between -3 and 1.4.
 		Y_range = Random.Range(1.4f, -3f);
 		parent_Mouse_hole.localPosition = new Vector3(X_range, Y_range, -1f);
@@ -213,6 +213,8 @@ public class Game16_Script : MonoBehaviour
 	}
 	public void Action_Mouse_cutt_TouchDown()
 	{
+		// A hit before the Ready tap does nothing, as the timer is not running yet.
+		if(!onceReady) return;
 		hit_counter ++;
 		button_clicked = true ;
 		// The collider is turned off at once so one pop counts as one hit.

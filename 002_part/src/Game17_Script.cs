@@ -88,8 +88,9 @@ public class Game17_Script : MonoBehaviour
 		Distance_2 = Vector3.Distance(Mouse.position, Drum_L.position) ;
 
 		// Left_side and right_side make the player alternate: resting on one drum counts once, and
-		// only reaching the other drum counts again. The 2.0 radius is in world units.
-		if(!right_side && Distance_1 < 2.0f)
+		// only reaching the other drum counts again. The 2.0 radius is in world units. Hits count
+		// only while the timer runs, not before the Ready tap or while the hint board is open.
+		if(started_the_timer && !boardopen && !right_side && Distance_1 < 2.0f)
 		{
 			counter ++;
 			right_side = true;
@@ -101,7 +102,7 @@ public class Game17_Script : MonoBehaviour
 			wave_r.SetActive(true);
 			wave_l.SetActive(false);
 		}
-		else if(!Left_side && Distance_2 < 2.0f)
+		else if(started_the_timer && !boardopen && !Left_side && Distance_2 < 2.0f)
 		{
 			counter ++;
 			Left_side = true;
@@ -185,6 +186,7 @@ public class Game17_Script : MonoBehaviour
 		right_side = false;
 		onceReady = false;
 		Mouse.position = Intial_mouse_pos ;
+		StopCoroutine("Blinker");
 		StartCoroutine("Blinker");
 	}
 	void OnDisable()

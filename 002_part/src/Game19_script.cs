@@ -379,6 +379,7 @@ public class Game19_script : MonoBehaviour
 		Cheese_bool3 = false;
 		Cheese_bool4 = false;
 		Mouse.position= Intial_mouse_pos;
+		StopCoroutine ("Blinker");
 		StartCoroutine ("Blinker");
 	}
 	public void Action_Menu_TouchDown()

@@ -259,10 +259,11 @@ public class Game20_script : MonoBehaviour
 
     /// <summary>
     /// color_itself is the index of the tapped mouse, and Random_generated is the colour currently
-    /// named.
+    /// named. A tap before the start tap does nothing, as no colour is named yet.
     /// </summary>
     void Color_checker_process(int color_itself, int Random_generated)
     {
+        if (onceReady == false) return;
 
         if (color_itself == Random_generated)
         {
@@ -369,6 +370,7 @@ public class Game20_script : MonoBehaviour
 
         Color_name_Textmesh.text = "?";
         Color_name_Textmesh_shdw.text = "?";
+        StopCoroutine("Blinker");
         StartCoroutine("Blinker");
     }
 

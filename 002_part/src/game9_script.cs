@@ -146,6 +146,8 @@ public class Game9_script : MonoBehaviour {
 	}
 	//button
 	public void Action_Car(){
+		// A tap before the Ready tap does nothing, as the timer is not running yet.
+		if(!onceReady) return;
 		if(Home_script.SoundCount == true)
 			GetComponent<AudioSource>().PlayOneShot(RattyTap,1);
 		CurrentTime = Time.time;
@@ -215,6 +217,7 @@ public class Game9_script : MonoBehaviour {
 
 		Car.transform.position = new Vector3(227f,-1,-6);
 		MainCamera.transform.position = new Vector3(227f,1,-10);
+		StopCoroutine ("Blinker");
 		StartCoroutine ("Blinker");
 	}
 	//button to menu
