@@ -57,6 +57,16 @@ public class Game13Tests
 	}
 
 	[Fact]
+	public void StrokesBeforeTheReadyTapDoNotCount()
+	{
+		host.Run("click Replay_TouchDown");
+		Pump(15);
+		Assert.Equal(0, g.Counter_pump);
+		host.Run("wait 6");
+		Assert.Contains("(Game 13)", host.Show());
+	}
+
+	[Fact]
 	public void WithoutFifteenStrokesTheRoundNeverEnds()
 	{
 		Pump(14);

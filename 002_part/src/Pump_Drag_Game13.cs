@@ -27,8 +27,9 @@ public class Pump_Drag_Game13 : MonoBehaviour
         {
             toggle = false;
         }
-        // A push to 1.4 or lower grows Mouse by 0.3 per axis, at most 15 times.
-        if (temp_pick.y <= 1.4f && temp.Counter_pump < 15 && !toggle)
+        // A push to 1.4 or lower grows Mouse by 0.3 per axis, at most 15 times, once the Ready tap
+        // has started the round.
+        if (temp_pick.y <= 1.4f && temp.Counter_pump < 15 && !toggle && temp.onceReady)
         {
             temp.Mouse.localScale += new Vector3(0.3f, 0.3f, 0.3f);
             temp.Counter_pump++;
