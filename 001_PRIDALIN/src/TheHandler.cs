@@ -272,10 +272,11 @@ public class TheHandler : MonoBehaviour
 		{
 			if(headerString.Contains("crossdomain.xml"))
 			{
+				string policy = PRIDALINFile.ReadAllText("crossdomain.xml");
 				string sendOKMsg = "HTTP/1.1 200 OK\n";
 				sendOKMsg += "Content-Type: text/xml\n";
-				sendOKMsg += "Content-Length: " + PRIDALINFile.ReadAllText("crossdomain.xml").Length + "\n\n";
-				sendOKMsg += PRIDALINFile.ReadAllText("crossdomain.xml");
+				sendOKMsg += "Content-Length: " + policy.Length + "\n\n";
+				sendOKMsg += policy;
 				stream.Write(Encoding.ASCII.GetBytes(sendOKMsg), 0, Encoding.ASCII.GetBytes(sendOKMsg).Length);
 			}
 			return Encoding.ASCII.GetBytes(headerString.Split(':')[0]);
@@ -349,10 +350,11 @@ public class TheHandler : MonoBehaviour
 		{
 			if(headerString.Contains("crossdomain.xml"))
 			{
+				string policy = PRIDALINFile.ReadAllText("crossdomain.xml");
 				string sendOKMsg = "HTTP/1.1 200 OK\n";
 				sendOKMsg += "Content-Type: text/xml\n";
-				sendOKMsg += "Content-Length: " + PRIDALINFile.ReadAllText("crossdomain.xml").Length + "\n\n";
-				sendOKMsg += PRIDALINFile.ReadAllText("crossdomain.xml");
+				sendOKMsg += "Content-Length: " + policy.Length + "\n\n";
+				sendOKMsg += policy;
 				stream.Write(Encoding.ASCII.GetBytes(sendOKMsg), 0, Encoding.ASCII.GetBytes(sendOKMsg).Length);
 			}
 			return Encoding.ASCII.GetBytes(headerString.Split(':')[0]);
