@@ -57,8 +57,7 @@ public class ObjectPool2 : MonoBehaviour
 		// containerObject sits near (10000, 10000, 10000), well away from the rest of the scene.
 		// Hearts move in that region.
 		counter = 0;
-        string containerName = "ObjectPool";
-        containerObject = new GameObject(containerName);
+        containerObject = new GameObject("ObjectPool");
 		containerObject.transform.position = new Vector3(10000,10007,10000);
         pooledObjects = new List<GameObject>[objectPrefabs.Length];
 		
