@@ -187,11 +187,11 @@ public class ScoreMain : MonoBehaviour {
 	/// </summary>
 	public void Star ( float timer, int from_where_it_came, string star_string_from_game, string score_string_from_game) {		
 		
-		int  a;
+		int  storedCoins;
 		// Reloads the saved total so the display starts from stored coins, not from a value left
 		// over from the previous run.
-		PRIDALIN.PlayerPrefsX.GetInt( "TotalCoinPrefx", out a);
-		TotalCoin = a;					
+		PRIDALIN.PlayerPrefsX.GetInt( "TotalCoinPrefx", out storedCoins);
+		TotalCoin = storedCoins;					
 		total_Coin_displayer.text = TotalCoin.ToString();
 
 		// Reset must come before StarSystem2 starts, or the coins would animate from old
@@ -247,9 +247,9 @@ public class ScoreMain : MonoBehaviour {
 	/// </summary>
 	public void Star2 ( float timer, int  from_where_it_came, string star_string_from_game, string score_string_from_game) {		
 		
-		int a;
-		PRIDALIN.PlayerPrefsX.GetInt( "TotalCoinPrefx", out a);
-		TotalCoin = a;
+		int storedCoins;
+		PRIDALIN.PlayerPrefsX.GetInt( "TotalCoinPrefx", out storedCoins);
+		TotalCoin = storedCoins;
 				
 		total_Coin_displayer.text = TotalCoin.ToString();
 
@@ -304,23 +304,23 @@ public class ScoreMain : MonoBehaviour {
 	public void Star_prefs ( string star_prefs_string, int no_of_star) {
 		
 		if(PlayerPrefs.HasKey(star_prefs_string) ){			
-			int  bestTime2;
-			PRIDALIN.PlayerPrefsX.GetInt( star_prefs_string, out bestTime2);
+			int  bestStars;
+			PRIDALIN.PlayerPrefsX.GetInt( star_prefs_string, out bestStars);
 			
 			// On a tie StarToAdd becomes 0, so nothing is added to the star total.
-			if(no_of_star >= bestTime2){
+			if(no_of_star >= bestStars){
 				
 				PRIDALIN.PlayerPrefsX.SetInt( star_prefs_string, no_of_star);
 				PRIDALIN.PlayerPrefsX.Save();
 				
-				StarToAdd = no_of_star-bestTime2;
+				StarToAdd = no_of_star-bestStars;
 				SmallStarToDisplay = no_of_star;
 				StarSystem1();
 				displayStarTex();					
 			}
 			else{
 				StarToAdd = 0;
-				SmallStarToDisplay = bestTime2;
+				SmallStarToDisplay = bestStars;
 				StarSystem1();
 				displayStarTex();				
 			}			
