@@ -364,13 +364,13 @@ public class TheHandler : MonoBehaviour
 		MemoryStream memoryFromStream = new MemoryStream();
 		while(dataRead != sayHowmcuhToRead)
 		{
-			progress = (float)((double)dataRead / (double)sayHowmcuhToRead);
+			progress = (float)((double)dataRead / sayHowmcuhToRead);
 			byte[] responce = new byte[65000];
 			int cRead = stream.Read(responce, 0, responce.Length);
 			if(cRead == 0)
 				throw new EndOfStreamException();
 			memoryFromStream.Write(responce, 0, cRead);
-			dataRead += (long)cRead;
+			dataRead += cRead;
 			Thread.Sleep(10);
 		}
 		byte[] decodedByyte = memoryFromStream.ToArray();
