@@ -379,8 +379,7 @@ public class TheHandler : MonoBehaviour
 	}
     public static void SendDataWithHeader(byte[] data, NetworkStream stream)
     {
-	   string gGaHead = "Size:";
-       string headerString = gGaHead + data.Length.ToString("D15");
+       string headerString = "Size:" + data.Length.ToString("D15");
        byte[] headerBytes = Encoding.ASCII.GetBytes(headerString);
        byte[] theFullMessage = Merge(headerBytes, data);
        stream.Write(theFullMessage, 0, theFullMessage.Length);
