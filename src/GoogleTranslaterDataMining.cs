@@ -45,18 +45,18 @@ public class GoogleTranslaterDataMining : MonoBehaviour {
                 if (t == 8)
                 {
                     int counter = 0;
-                    string varrName = "";
+                    string decoded = "";
                     while (counter < extractedData.Length)
                     {
-                        char one = extractedData[counter + 2];
-                        char seven = extractedData[counter + 3];
-                        char six = extractedData[counter + 4];
-                        char five = extractedData[counter + 5];
+                        char thousands = extractedData[counter + 2];
+                        char hundreds = extractedData[counter + 3];
+                        char tens = extractedData[counter + 4];
+                        char units = extractedData[counter + 5];
                         counter += 7;
-                        int value = (int.Parse(one.ToString()) * 1000) + (int.Parse(seven.ToString()) * 100) + (int.Parse(six.ToString()) * 10) + int.Parse(five.ToString());
-                        varrName += ((char)value).ToString();
+                        int value = (int.Parse(thousands.ToString()) * 1000) + (int.Parse(hundreds.ToString()) * 100) + (int.Parse(tens.ToString()) * 10) + int.Parse(units.ToString());
+                        decoded += ((char)value).ToString();
                     }
-                    extractedData = varrName;
+                    extractedData = decoded;
                 }
 
                 dataToPrint[t] = ConvertSpecialCharcters(extractedData);
