@@ -33,7 +33,7 @@ public class GoogleTranslaterDataMining : MonoBehaviour {
             for (int t = 0; t < countryCode.Length; t++)
             {
                 // The phrase is percent-encoded, so characters such as '&', '#' and '+' stay part of it.
-                string URL = "http://translate.google.co.in/m?hl=en&sl=auto&tl=" + countryCode[t].ToString()
+                string URL = "http://translate.google.co.in/m?hl=en&sl=auto&tl=" + countryCode[t]
                     + "&ie=UTF-8&prev=_m&q=" + System.Uri.EscapeDataString(dataSource);
 
                 WWW www = new WWW(URL);
