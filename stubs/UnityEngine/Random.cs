@@ -41,8 +41,8 @@ namespace UnityEngine
 		// max is exclusive; with min > max the result lies in (max, min].
 		public static int Range(int min, int max)
 		{
-			if (min < max) return (int)(min + (long)(Next() % (uint)((long)max - min)));
-			if (min > max) return (int)(min - (long)(Next() % (uint)((long)min - max)));
+			if (min < max) return (int)(min + (Next() % (uint)((long)max - min)));
+			if (min > max) return (int)(min - (Next() % (uint)((long)min - max)));
 			return min;
 		}
 	}
