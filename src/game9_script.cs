@@ -246,7 +246,7 @@ public class Game9_script : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot(BtnSound,1);
 			
 			boardopen = true;
-			PRIDALIN.Animation2D.DoAnimate(HintBoard.transform,new Vector3((float)Car.transform.localPosition.x,HintBoard.transform.localPosition.y,-3.5f),PRIDALIN.Animation2D.AnimationMode.LocalPosition,false,0,bc,0.5f,new Vector3(1,1,1));
+			PRIDALIN.Animation2D.DoAnimate(HintBoard.transform,new Vector3(Car.transform.localPosition.x,HintBoard.transform.localPosition.y,-3.5f),PRIDALIN.Animation2D.AnimationMode.LocalPosition,false,0,bc,0.5f,new Vector3(1,1,1));
 			PRIDALIN.Animation2D.DoAnimate(HintBoard.transform,new Vector3(1f,1f,1f),PRIDALIN.Animation2D.AnimationMode.LocalScale,false,0,bc,0.5f,new Vector3(1,1,1));
 			// 0.55 s is just past the 0.5 s tweens, so the board has finished moving.
 			Invoke("stopboard",0.55f);
@@ -264,7 +264,7 @@ public class Game9_script : MonoBehaviour {
 			InputDisable = true;
 			if (Home_script.SoundCount == true)
 				GetComponent<AudioSource> ().PlayOneShot (BtnSound, 1);
-			PRIDALIN.Animation2D.DoAnimate (HintBoard.transform, new Vector3 ((float)Car.transform.localPosition.x, HintBoard.transform.localPosition.y, 3.5f), PRIDALIN.Animation2D.AnimationMode.LocalPosition, false, 0, bc, 0.5f, new Vector3 (1, 1, 1));
+			PRIDALIN.Animation2D.DoAnimate (HintBoard.transform, new Vector3 (Car.transform.localPosition.x, HintBoard.transform.localPosition.y, 3.5f), PRIDALIN.Animation2D.AnimationMode.LocalPosition, false, 0, bc, 0.5f, new Vector3 (1, 1, 1));
 			PRIDALIN.Animation2D.DoAnimate (HintBoard.transform, new Vector3 (0f, 0f, 0f), PRIDALIN.Animation2D.AnimationMode.LocalScale, false, 0, bc, 0.5f, new Vector3 (1, 1, 1));
 			Invoke ("stopboard", 0.55f);
 			// This is cleared at once, so the timer resumes while the board is still closing.
