@@ -398,10 +398,9 @@ public class Game10_script : MonoBehaviour {
 		if(Home_script.SoundCount) GetComponent<AudioSource>().PlayOneShot(LevelCompletedSound,1.0f);
 		MainCamera.transform.localPosition = new Vector3(-300,1,-10);
 		
-		float sscore =  display_distance ;
 		// Rounds to one decimal to match the shown text; for example, 8.46 becomes 8.5 before it
 		// is passed to Star2.
-		float actual_sscore = Mathf.Round(sscore * 10) / 10;
+		float actual_sscore = Mathf.Round(display_distance * 10) / 10;
 		RefScript.ScriptOfScore.Star2(actual_sscore,9,"star_prefs_game10","score_prefs_game10");
 
 	}

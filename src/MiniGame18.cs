@@ -426,10 +426,9 @@ public class MiniGame18 : MonoBehaviour {
         MainCamera.transform.localPosition = new Vector3(-300, 1, -10);
         //** Set three star conditions **
 
-        float aa = CorrectAnswerCounter;
         // The final count is passed as a float with 17 and the prefs keys for this game; how stars
         // are worked out from these is left to Star2.
-        RefScript.ScriptOfScore.Star2(aa, 17, "star_prefs_game18", "score_prefs_game18");
+        RefScript.ScriptOfScore.Star2(CorrectAnswerCounter, 17, "star_prefs_game18", "score_prefs_game18");
     }
 
     //Main Popup Menu Back to Menu Button 
