@@ -89,10 +89,10 @@ public class MiniGame22 : MonoBehaviour
 		onceReady = false;
 		level_failed = false;
 		started_the_timer = false;
-		((Component)Lvl_failed_textmesh).GetComponent<Renderer>().enabled = false;
-		((Component)Lvl_failed_textmesh_shdw).GetComponent<Renderer>().enabled = false;
+		Lvl_failed_textmesh.GetComponent<Renderer>().enabled = false;
+		Lvl_failed_textmesh_shdw.GetComponent<Renderer>().enabled = false;
 		boardopen = false;
-		R1 = ScreenX.FindRectFromQuad(((Component)rectOriginal).transform, MainCamera);
+		R1 = ScreenX.FindRectFromQuad(rectOriginal.transform, MainCamera);
 		GameFinisih = false;
 		OneTimeCall = false;
 		// Called on every enable as well as in Start with a different size.
@@ -122,11 +122,11 @@ public class MiniGame22 : MonoBehaviour
 	{
 		do
 		{
-			((Component)Ready).GetComponent<Renderer>().enabled = true;
-			((Component)Ready_shdw).GetComponent<Renderer>().enabled = true;
+			Ready.GetComponent<Renderer>().enabled = true;
+			Ready_shdw.GetComponent<Renderer>().enabled = true;
 			yield return new WaitForSeconds(0.1f);
-			((Component)Ready).GetComponent<Renderer>().enabled = false;
-			((Component)Ready_shdw).GetComponent<Renderer>().enabled = false;
+			Ready.GetComponent<Renderer>().enabled = false;
+			Ready_shdw.GetComponent<Renderer>().enabled = false;
 			yield return new WaitForSeconds(0.2f);
 		}
 		while (!onceReady);
@@ -136,10 +136,10 @@ public class MiniGame22 : MonoBehaviour
 		if (InputX.GetMouseButtonDown(0))
 		{
 			RaycastHit val = default(RaycastHit);
-			if (Physics.Raycast(Camera.main.ScreenPointToRay((Vector3)InputX.mousePosition), out val))
+			if (Physics.Raycast(Camera.main.ScreenPointToRay(InputX.mousePosition), out val))
 			{
 				s1 = "Button_";
-				s2 = ((Object)((Component)val.collider).gameObject).name;
+				s2 = val.collider.gameObject.name;
 				s = s1 + s2;
 				// Dispatches by reflection: a hit collider named "Cheese3" calls Button_Cheese3.
 				// Renaming a collider object or one of the Button_ methods silently breaks the
@@ -191,8 +191,8 @@ public class MiniGame22 : MonoBehaviour
 			started_the_timer = false;
 			_Timer.text = "50.000";
 			_Timer_shdw.text = "50.000";
-			((Component)Lvl_failed_textmesh).GetComponent<Renderer>().enabled = true;
-			((Component)Lvl_failed_textmesh_shdw).GetComponent<Renderer>().enabled = true;
+			Lvl_failed_textmesh.GetComponent<Renderer>().enabled = true;
+			Lvl_failed_textmesh_shdw.GetComponent<Renderer>().enabled = true;
 			GameFinisih = true;
 			OneTimeCall = true;
 		}
@@ -211,7 +211,7 @@ public class MiniGame22 : MonoBehaviour
 			if (InputX.GetMouseButtonUp(0))
 			{
 				Cheese1Drag = false;
-				((Component)Cheese[0]).GetComponent<Collider>().enabled = false;
+				Cheese[0].GetComponent<Collider>().enabled = false;
 				// A release beyond 3 units either side counts as removal. Anything inside that
 				// range returns the block to its rest position.
 				if (Cheese[0].localPosition.x > 3f || Cheese[0].localPosition.x < -3f)
@@ -235,7 +235,7 @@ public class MiniGame22 : MonoBehaviour
 					// failed drag snaps back to the lowered spot rather than the original one.
 					TempPos();
 					DragNo = 0;
-					((Component)Cheese[0]).GetComponent<Collider>().enabled = true;
+					Cheese[0].GetComponent<Collider>().enabled = true;
 				}
 				else
 				{
@@ -248,7 +248,7 @@ public class MiniGame22 : MonoBehaviour
 					Cheese[0].localPosition = NewPosCheese[0];
 					TempPos();
 					DragNo = 0;
-					((Component)Cheese[0]).GetComponent<Collider>().enabled = true;
+					Cheese[0].GetComponent<Collider>().enabled = true;
 				}
 			}
 			break;
@@ -256,7 +256,7 @@ public class MiniGame22 : MonoBehaviour
 			if (InputX.GetMouseButtonUp(0))
 			{
 				Cheese2Drag = false;
-				((Component)Cheese[1]).GetComponent<Collider>().enabled = false;
+				Cheese[1].GetComponent<Collider>().enabled = false;
 				if (Cheese[1].localPosition.x > 3f || Cheese[1].localPosition.x < -3f)
 				{
 					Cheese2Exit = true;
@@ -282,7 +282,7 @@ public class MiniGame22 : MonoBehaviour
 					}
 					Rat.localPosition -= new Vector3(0f, 0.689156f, 0f);
 					TempPos();
-					((Component)Cheese[1]).GetComponent<Collider>().enabled = true;
+					Cheese[1].GetComponent<Collider>().enabled = true;
 				}
 				else
 				{
@@ -292,7 +292,7 @@ public class MiniGame22 : MonoBehaviour
 					Animation2D.StopAndRemoveAllAnimations(Cheese[1]);
 					Cheese[1].localPosition = NewPosCheese[1];
 					TempPos();
-					((Component)Cheese[1]).GetComponent<Collider>().enabled = true;
+					Cheese[1].GetComponent<Collider>().enabled = true;
 				}
 			}
 			break;
@@ -300,7 +300,7 @@ public class MiniGame22 : MonoBehaviour
 			if (InputX.GetMouseButtonUp(0))
 			{
 				Cheese3Drag = false;
-				((Component)Cheese[2]).GetComponent<Collider>().enabled = false;
+				Cheese[2].GetComponent<Collider>().enabled = false;
 				if (Cheese[2].localPosition.x > 3f || Cheese[2].localPosition.x < -3f)
 				{
 					Cheese3Exit = true;
@@ -325,7 +325,7 @@ public class MiniGame22 : MonoBehaviour
 					}
 					Rat.localPosition -= new Vector3(0f, 0.689156f, 0f);
 					TempPos();
-					((Component)Cheese[2]).GetComponent<Collider>().enabled = true;
+					Cheese[2].GetComponent<Collider>().enabled = true;
 				}
 				else
 				{
@@ -335,7 +335,7 @@ public class MiniGame22 : MonoBehaviour
 					Animation2D.StopAndRemoveAllAnimations(Cheese[2]);
 					Cheese[2].localPosition = NewPosCheese[2];
 					TempPos();
-					((Component)Cheese[2]).GetComponent<Collider>().enabled = true;
+					Cheese[2].GetComponent<Collider>().enabled = true;
 				}
 			}
 			break;
@@ -343,7 +343,7 @@ public class MiniGame22 : MonoBehaviour
 			if (InputX.GetMouseButtonUp(0))
 			{
 				Cheese4Drag = false;
-				((Component)Cheese[3]).GetComponent<Collider>().enabled = false;
+				Cheese[3].GetComponent<Collider>().enabled = false;
 				if (Cheese[3].localPosition.x > 3f || Cheese[3].localPosition.x < -3f)
 				{
 					Cheese4Exit = true;
@@ -372,7 +372,7 @@ public class MiniGame22 : MonoBehaviour
 					}
 					Rat.localPosition -= new Vector3(0f, 0.689156f, 0f);
 					TempPos();
-					((Component)Cheese[3]).GetComponent<Collider>().enabled = true;
+					Cheese[3].GetComponent<Collider>().enabled = true;
 				}
 				else
 				{
@@ -382,7 +382,7 @@ public class MiniGame22 : MonoBehaviour
 					Animation2D.StopAndRemoveAllAnimations(Cheese[3]);
 					Cheese[3].localPosition = NewPosCheese[3];
 					TempPos();
-					((Component)Cheese[3]).GetComponent<Collider>().enabled = true;
+					Cheese[3].GetComponent<Collider>().enabled = true;
 				}
 			}
 			break;
@@ -390,7 +390,7 @@ public class MiniGame22 : MonoBehaviour
 			if (InputX.GetMouseButtonUp(0))
 			{
 				Cheese5Drag = false;
-				((Component)Cheese[4]).GetComponent<Collider>().enabled = false;
+				Cheese[4].GetComponent<Collider>().enabled = false;
 				if (Cheese[4].localPosition.x > 3f || Cheese[4].localPosition.x < -3f)
 				{
 					Cheese5Exit = true;
@@ -423,7 +423,7 @@ public class MiniGame22 : MonoBehaviour
 					}
 					Rat.localPosition -= new Vector3(0f, 0.689156f, 0f);
 					TempPos();
-					((Component)Cheese[4]).GetComponent<Collider>().enabled = true;
+					Cheese[4].GetComponent<Collider>().enabled = true;
 				}
 				else
 				{
@@ -433,7 +433,7 @@ public class MiniGame22 : MonoBehaviour
 					Animation2D.StopAndRemoveAllAnimations(Cheese[4]);
 					Cheese[4].localPosition = NewPosCheese[4];
 					TempPos();
-					((Component)Cheese[4]).GetComponent<Collider>().enabled = true;
+					Cheese[4].GetComponent<Collider>().enabled = true;
 				}
 			}
 			break;
@@ -470,7 +470,7 @@ public class MiniGame22 : MonoBehaviour
 			DragNo = 1;
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
+				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
 			}
 		}
 	}
@@ -482,7 +482,7 @@ public class MiniGame22 : MonoBehaviour
 			DragNo = 2;
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
+				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
 			}
 		}
 	}
@@ -494,7 +494,7 @@ public class MiniGame22 : MonoBehaviour
 			DragNo = 3;
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
+				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
 			}
 		}
 	}
@@ -506,7 +506,7 @@ public class MiniGame22 : MonoBehaviour
 			DragNo = 4;
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
+				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
 			}
 		}
 	}
@@ -518,7 +518,7 @@ public class MiniGame22 : MonoBehaviour
 			DragNo = 5;
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
+				GetComponent<AudioSource>().PlayOneShot(RattyTap, 1f);
 			}
 		}
 	}
@@ -529,7 +529,7 @@ public class MiniGame22 : MonoBehaviour
 			Back_no = 0;
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
+				GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
 			}
 			started_the_timer = false;
 			StartCoroutine(Waitjust());
@@ -553,7 +553,7 @@ public class MiniGame22 : MonoBehaviour
 	{
 		for (int i = 0; i < 5; i++)
 		{
-			Animation2D.StopAndRemoveAllAnimations(((Component)Cheese[i]).transform);
+			Animation2D.StopAndRemoveAllAnimations(Cheese[i].transform);
 			Cheese[i].localPosition = oldposCheese[i];
 		}
 		Rat.localPosition = RatOldPos;
@@ -564,13 +564,13 @@ public class MiniGame22 : MonoBehaviour
 		{
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
+				GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
 			}
-			((Component)MainCamera).transform.localPosition = new Vector3(-100f, 1f, -10f);
+			MainCamera.transform.localPosition = new Vector3(-100f, 1f, -10f);
 			RefScript.MiniGame_22_Child.SetActive(false);
 			RefScript.MenuChild.SetActive(true);
-			((Behaviour)this).enabled = false;
-			((Behaviour)RefScript.ScriptOfMenu).enabled = true;
+			enabled = false;
+			RefScript.ScriptOfMenu.enabled = true;
 			MenuScript.levelBoardNum = 3;
 		}
 	}
@@ -582,7 +582,7 @@ public class MiniGame22 : MonoBehaviour
 			InputDisable = true;
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
+				GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
 			}
 			// boardopen is set right away, but InputDisable stays set until stopboard runs 0.55 s
 			// later. This makes Close ignore taps during the opening animation.
@@ -607,7 +607,7 @@ public class MiniGame22 : MonoBehaviour
 			InputDisable = true;
 			if (Home_script.SoundCount)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
+				GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
 			}
 			Animation2D.DoAnimate(HintBoard.transform, new Vector3(HintBoard.transform.localPosition.x, HintBoard.transform.localPosition.y, 3.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, bc, 0.5f);
 			Animation2D.DoAnimate(HintBoard.transform, new Vector3(0f, 0f, 0f), Animation2D.AnimationMode.LocalScale, false, 0f, bc, 0.5f);
@@ -631,9 +631,9 @@ public class MiniGame22 : MonoBehaviour
 		Back_no = 1;
 		if (Home_script.SoundCount)
 		{
-			((Component)this).GetComponent<AudioSource>().PlayOneShot(LevelCompletedSound, 1f);
+			GetComponent<AudioSource>().PlayOneShot(LevelCompletedSound, 1f);
 		}
-		((Component)MainCamera).transform.localPosition = new Vector3(-300f, 1f, -10f);
+		MainCamera.transform.localPosition = new Vector3(-300f, 1f, -10f);
 		// Truncates to whole milliseconds before scoring, so 12.3456 seconds becomes 12345. The
 		// score script receives milliseconds, not seconds.
 		float num = (int)(Timer_value * 1000f);
@@ -643,21 +643,21 @@ public class MiniGame22 : MonoBehaviour
 	{
 		if (Home_script.SoundCount)
 		{
-			((Component)this).GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
+			GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
 		}
 		InputDisable = false;
-		((Component)MainCamera).transform.localPosition = new Vector3(-100f, 1f, -10f);
+		MainCamera.transform.localPosition = new Vector3(-100f, 1f, -10f);
 		RefScript.MiniGame_22_Child.SetActive(false);
 		RefScript.ScoreChild.SetActive(false);
 		RefScript.MenuChild.SetActive(true);
-		((Behaviour)RefScript.ScriptOfGame22).enabled = false;
-		((Behaviour)RefScript.ScriptOfMenu).enabled = true;
+		RefScript.ScriptOfGame22.enabled = false;
+		RefScript.ScriptOfMenu.enabled = true;
 		MenuScript.levelBoardNum = 3;
 	}
 	public void Action_ResetMainBtn()
 	{
 		InputDisable = false;
-		((Component)MainCamera).transform.localPosition = new Vector3(630f, 1f, -10f);
+		MainCamera.transform.localPosition = new Vector3(630f, 1f, -10f);
 		RefScript.ScoreChild.SetActive(false);
 		// Reuses replay, which needs InputDisable cleared first because Action_Replay_TouchDown
 		// ignores input while it is set.
