@@ -364,7 +364,7 @@ public class MiniGame31 : MonoBehaviour
 		// 23.4567 s gives 23456.
 		float st = Timer_value*1000;
 		st = (int)st;
-		RefScript.ScriptOfScore.Star((int)st, 30 , "star_prefs_game31", "score_prefs_game31");
+		RefScript.ScriptOfScore.Star(st, 30 , "star_prefs_game31", "score_prefs_game31");
 	}
 	
 	public void Action_MenuMainBtn(){

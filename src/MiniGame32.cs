@@ -419,7 +419,7 @@ public class MiniGame32 : MonoBehaviour {
 		// Same scoring as MiniGame31: elapsed time in whole milliseconds.
 		float st = Timer_value*1000;
 		st = (int)st;
-		RefScript.ScriptOfScore.Star((int)st, 31 , "star_prefs_game32", "score_prefs_game32");
+		RefScript.ScriptOfScore.Star(st, 31 , "star_prefs_game32", "score_prefs_game32");
 	}
 	
 	public void Action_MenuMainBtn(){
