@@ -473,20 +473,20 @@ public class MiniGame21 : MonoBehaviour
 		
 	}
 	
-	bool ChekMousePosBlue(Transform tt)
+	bool ChekMousePosBlue(Transform piece)
 	{
 		// A blue piece counts as crossed when its local x is left of -0.5.
-		if(tt.localPosition.x < -0.50f)
+		if(piece.localPosition.x < -0.50f)
 			return true;
 		
 		return false;
 	}
 	
-	bool ChekMousePosPink(Transform tt)
+	bool ChekMousePosPink(Transform piece)
 	{
 		// A pink piece counts as crossed when its local x is right of 0.5, the mirror of the blue
 		// test.
-		if(tt.localPosition.x > 0.50f)
+		if(piece.localPosition.x > 0.50f)
 			return true;
 		
 		return false;
@@ -717,7 +717,7 @@ public class MiniGame21 : MonoBehaviour
 	/// Free the slot the picked piece was sitting in, found by matching its last snapped position.
 	/// The pick flag limits this to once per grab until release.
 	/// </summary>
-	void generalCheck(int tm)
+	void generalCheck(int pieceIndex)
 	{
 		if(pick == false)
 		{
@@ -726,7 +726,7 @@ public class MiniGame21 : MonoBehaviour
 			pick = true;
 			for(int i=0; i<18; i++)
 			{
-				if(MouseTempPos[tm]==quadcoliderpos[i])
+				if(MouseTempPos[pieceIndex]==quadcoliderpos[i])
 				{
 					PosEmpty[i]=true;
 				}
@@ -1048,11 +1048,11 @@ public class MiniGame21 : MonoBehaviour
 		MainCamera.transform.localPosition = new Vector3(-300.0f, 1.0f, -10.0f);
 		// Convert the finishing time to whole milliseconds, dropping the fraction. For example,
 		// 42.5678 s becomes 42567.
-		float hun = Timer_value*1000;
-		hun = (int)hun;
+		float milliseconds = Timer_value*1000;
+		milliseconds = (int)milliseconds;
 		
 		// The two keys store this game's star and score results, separate from other mini-games.
-		RefScript.ScriptOfScore.Star(hun,20,"star_prefs_game21","score_prefs_game21");
+		RefScript.ScriptOfScore.Star(milliseconds,20,"star_prefs_game21","score_prefs_game21");
 
 	}
 	

@@ -135,11 +135,11 @@ public class MiniGame22 : MonoBehaviour
 	{
 		if (InputX.GetMouseButtonDown(0))
 		{
-			RaycastHit val = default(RaycastHit);
-			if (Physics.Raycast(Camera.main.ScreenPointToRay(InputX.mousePosition), out val))
+			RaycastHit hit = default(RaycastHit);
+			if (Physics.Raycast(Camera.main.ScreenPointToRay(InputX.mousePosition), out hit))
 			{
 				s1 = "Button_";
-				s2 = val.collider.gameObject.name;
+				s2 = hit.collider.gameObject.name;
 				s = s1 + s2;
 				// Dispatches by reflection: a hit collider named "Cheese3" calls Button_Cheese3.
 				// Renaming a collider object or one of the Button_ methods silently breaks the
