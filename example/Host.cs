@@ -74,8 +74,7 @@ public class Host
 	/// <summary>What a player sees: the view, the enabled screen, the visible texts, stars, coins, sound.</summary>
 	public string Show()
 	{
-		Camera cam = Camera.main;
-		Vector3 c = cam.transform.position;
+		Vector3 c = Camera.main.transform.position;
 		var sb = new StringBuilder();
 		sb.Append("camera: ").Append(F(c.x)).Append(' ').Append(F(c.y)).Append(" (").Append(SceneTable.ViewName(c.x)).Append(")\n");
 		sb.Append("screen: ").Append(string.Join(" ", Scene.Screens.Where(s => s && s.enabled).Select(s => s.GetType().Name))).Append('\n');

@@ -34,8 +34,7 @@ public class FrameworkTests
 		cam.transform.position = new Vector3(0f, 0f, -10f);
 		var quad = GameObject.CreatePrimitive(PrimitiveType.Quad).transform;
 		quad.localScale = new Vector3(2f, 2f, 1f);
-		Rect rect = ScreenX.FindRectFromQuad(quad, cam);
-		Assert.Equal(new Rect(416f, 256f, 128f, 128f), rect);
+		Assert.Equal(new Rect(416f, 256f, 128f, 128f), ScreenX.FindRectFromQuad(quad, cam));
 	}
 
 	[Fact]
