@@ -39,7 +39,7 @@ public class Game8Tests
 		Assert.Contains("(Score)", score);
 		Assert.Contains("stars won: 5", score);
 		Assert.Equal(5, PlayerPrefs.GetInt("star_prefs_game8"));
-		Assert.Equal((float)n, PlayerPrefs.GetFloat("score_prefs_game8"));
+		Assert.Equal(n, PlayerPrefs.GetFloat("score_prefs_game8"));
 		host.Run("click MenuMainBtn");
 		Assert.Contains(" 8:5 ", host.Show());
 	}
