@@ -18,7 +18,7 @@ public class HomeTests
 	public void PlayOpensTheMenu()
 	{
 		host.Run("click Play");
-		Assert.Equal(-100f, Camera.main.transform.position.x);
+		Assert.Equal(SceneTable.Menu, Camera.main.transform.position.x);
 		Assert.True(r.ScriptOfMenu.enabled && r.MenuChild.activeSelf);
 		Assert.False(r.ScriptOfHome.enabled || r.HomeChild.activeSelf);
 	}
