@@ -184,7 +184,7 @@ public static partial class SceneTable
 		return f == null ? null : (TextMesh)f.GetValue(g);
 	}
 
-	// ---- Per-game values: one method per game, filled in SceneTable.Games01-10.cs, 11-20.cs, 21-32.cs ----
+	// ---- Per-game values: one method per game, filled in the SceneTable.Games*.cs files ----
 	static partial void Game1(AllRefrence r);
 	static partial void Game2(AllRefrence r);
 	static partial void Game3(AllRefrence r);
