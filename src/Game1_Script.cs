@@ -370,7 +370,7 @@ public class Game1_Script : MonoBehaviour
 		// Seconds are turned into whole milliseconds with truncation: 0.2874 s becomes 287.
 		float the_time = Timer_value*1000;
 		the_time = (int)the_time;
-		RefScript.ScriptOfScore.Star((int)System.Convert.ToDouble(the_time),0,"star_prefs_game1","score_prefs_game1");
+		RefScript.ScriptOfScore.Star(the_time,0,"star_prefs_game1","score_prefs_game1");
 	}
 	public void Action_MenuMainBtn()
 	{
