@@ -414,8 +414,7 @@ public class Game3_Script : MonoBehaviour
 
         // Time goes to the score script in milliseconds, truncated; for example 4.5678 s gives
         // 4567.
-        float f2 = (Timer_value * 1000);
-        int i2 = (int)f2;
+        int i2 = (int)(Timer_value * 1000);
         RefScript.ScriptOfScore.Star(i2, 2, "star_prefs_game3", "score_prefs_game3");
     }
 

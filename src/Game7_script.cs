@@ -772,9 +772,8 @@ public class Game7_script : MonoBehaviour {
 		}
 		MainCamera.transform.localPosition = new Vector3(-300,1,-10);
 		// The pop count is passed to Star2 as a float together with 6; for example, 4 pops gives
-		// 4f. This local hides the _Timer field for the rest of the method.
-		float _Timer = poped;
-		RefScript.ScriptOfScore.Star2(_Timer,6,"star_prefs_game7","score_prefs_game7");
+		// 4f.
+		RefScript.ScriptOfScore.Star2(poped,6,"star_prefs_game7","score_prefs_game7");
 	}
 	public void Action_MenuMainBtn()
 	{

@@ -518,8 +518,7 @@ public class Game8_script : MonoBehaviour
             MainCamera.transform.localPosition= new Vector3(-300,1,-10);
             // The final score is passed as the star value. Star2 receives 7 along with the pref
             // keys used to store this game's stars and score.
-            float level_pass_status = (float)(correct_ans_counter_inc_dec);
-            RefScript.ScriptOfScore.Star2(level_pass_status, 7, "star_prefs_game8", "score_prefs_game8");
+            RefScript.ScriptOfScore.Star2(correct_ans_counter_inc_dec, 7, "star_prefs_game8", "score_prefs_game8");
 	}
     
 
