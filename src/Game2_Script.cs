@@ -476,9 +476,9 @@ public class Game2_Script : MonoBehaviour
 
 
         // The score is whole milliseconds, truncated. For example, 12.3456 s gives 12345.
-        float tempValue = Timer_value * 1000;
-        tempValue = (int)tempValue;
-        RefScript.ScriptOfScore.Star(tempValue, 1, "star_prefs_game2", "score_prefs_game2");
+        float milliseconds = Timer_value * 1000;
+        milliseconds = (int)milliseconds;
+        RefScript.ScriptOfScore.Star(milliseconds, 1, "star_prefs_game2", "score_prefs_game2");
 
     }
 

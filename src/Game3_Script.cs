@@ -414,8 +414,8 @@ public class Game3_Script : MonoBehaviour
 
         // Time goes to the score script in milliseconds, truncated; for example 4.5678 s gives
         // 4567.
-        int i2 = (int)(Timer_value * 1000);
-        RefScript.ScriptOfScore.Star(i2, 2, "star_prefs_game3", "score_prefs_game3");
+        int milliseconds = (int)(Timer_value * 1000);
+        RefScript.ScriptOfScore.Star(milliseconds, 2, "star_prefs_game3", "score_prefs_game3");
     }
 
 

@@ -436,10 +436,10 @@ public class Game4_Script : MonoBehaviour
 
         // Score counts only time past the 5 s mark, in milliseconds; a tap at 5.321 s gives 321,
         // and a tap just before 7 s gives just under 2000.
-        float f2 = Timer_value;
-        f2 = (f2 - 5) * 1000;
-        int i2 = (int)f2;
-        RefScript.ScriptOfScore.Star(i2, 3, "star_prefs_game4", "score_prefs_game4");
+        float time_after_5s = Timer_value;
+        time_after_5s = (time_after_5s - 5) * 1000;
+        int milliseconds = (int)time_after_5s;
+        RefScript.ScriptOfScore.Star(milliseconds, 3, "star_prefs_game4", "score_prefs_game4");
     }
 
 

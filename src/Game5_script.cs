@@ -403,9 +403,9 @@ public class Game5_script : MonoBehaviour {
 		
 		MainCamera.transform.localPosition = new Vector3(-300f,1f,-10f);
 		// Elapsed time is passed as whole milliseconds, for example 6.4327 seconds becomes 6432.
-		float get_count = Timer_value*1000;
-		get_count = (int)get_count;
-		RefScript.ScriptOfScore.Star(get_count,4,"star_prefs_game5","score_prefs_game5");
+		float milliseconds = Timer_value*1000;
+		milliseconds = (int)milliseconds;
+		RefScript.ScriptOfScore.Star(milliseconds,4,"star_prefs_game5","score_prefs_game5");
 		
 		
 	}

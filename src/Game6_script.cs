@@ -686,9 +686,9 @@ public class Game6_script : MonoBehaviour {
 		}
 		MainCamera.transform.localPosition = new Vector3 (-300f, 1f, -10f);
 		//calculate stars
-		float coin = Timer_value*1000;
-		coin = (int)coin;
-		RefScript.ScriptOfScore.Star (coin, 5,"star_prefs_game6","score_prefs_game6");
+		float milliseconds = Timer_value*1000;
+		milliseconds = (int)milliseconds;
+		RefScript.ScriptOfScore.Star (milliseconds, 5,"star_prefs_game6","score_prefs_game6");
 	}
 
 
