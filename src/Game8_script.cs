@@ -208,16 +208,16 @@ public class Game8_script : MonoBehaviour
 	{
 		
 		to_add_or_to_sub = UnityEngine.Random.Range(0, Int32.MaxValue);	
-		int var = UnityEngine.Random.Range(1, 4);
+		int shift = UnityEngine.Random.Range(1, 4);
 		
 		correct_ans_generated=false;
 		if (to_add_or_to_sub % 2 == 0)
 		{
-			random_ans_int = random_number_1_int + random_number_2_int + var;
+			random_ans_int = random_number_1_int + random_number_2_int + shift;
 		}
 		else
 		{
-			random_ans_int = random_number_1_int + random_number_2_int - var;
+			random_ans_int = random_number_1_int + random_number_2_int - shift;
 		}
 		
 		ans_string = random_ans_int.ToString();
