@@ -4,7 +4,7 @@ public class DragPumpOne : MonoBehaviour {
 	
 	
 	public MiniGame28 Script28;
-	private bool counter1;
+	private bool stroke_counted;
 	public float min;
 	public float max;
 	
@@ -20,7 +20,7 @@ public class DragPumpOne : MonoBehaviour {
 
 	/// <summary>
 	/// One pump stroke counts only when the handle goes below 1.40 after first rising to 2.45 or
-	/// higher; counter1 blocks repeats at the bottom.
+	/// higher; stroke_counted blocks repeats at the bottom.
 	/// </summary>
 	void OnMouseDrag () {
 		if (Script28.GameFinish == false)
@@ -33,18 +33,18 @@ public class DragPumpOne : MonoBehaviour {
 			position.y = Mathf.Clamp( position.y, min, max);
 			
 			if (position.y >= 2.45f) {
-				counter1 = false;
+				stroke_counted = false;
 			}
 			
 			// Each stroke grows the heart by 0.06, at most 30 strokes shared with the other pump,
 			// so 1.8 in total.
-			if (position.y <= 1.40f  && Script28.HeartCounter < 30 && counter1 == false) {
+			if (position.y <= 1.40f  && Script28.HeartCounter < 30 && stroke_counted == false) {
 				Script28.Heart.localScale += new Vector3 (0.06f, 0.06f, 0.06f);
 				
 				Script28.HeartShadow.transform.localScale += new Vector3 (0.06f, 0f, 0f);
 				
 				Script28.HeartCounter ++;
-				counter1 = true;
+				stroke_counted = true;
 				
 				if (Home_script.SoundCount == true)
 				{

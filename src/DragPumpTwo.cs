@@ -3,7 +3,7 @@ using UnityEngine;
 public class DragPumpTwo : MonoBehaviour {
 		
 	public MiniGame28 Script28;
-	private bool  counter2;
+	private bool  stroke_counted;
 	public float min;
 	public float max;
 	
@@ -33,17 +33,17 @@ public class DragPumpTwo : MonoBehaviour {
 
 
 		if(position.y > 2.45f) {
-			counter2 = false;
+			stroke_counted = false;
 		}
 		
 		// HeartCounter is shared, so both handles together fill the heart to at most 30 strokes.
-		if (position.y < 1.40f && Script28.HeartCounter < 30 && counter2 == false) {
+		if (position.y < 1.40f && Script28.HeartCounter < 30 && stroke_counted == false) {
 			Script28.Heart.localScale += new Vector3 (0.06f, 0.06f, 0.06f);
 			
 			Script28.HeartShadow.transform.localScale += new Vector3 (0.06f, 0f, 0f);			
 			
 			Script28.HeartCounter ++;
-			counter2 = true;
+			stroke_counted = true;
 			
 			if (Home_script.SoundCount == true)
 			{
