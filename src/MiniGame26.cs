@@ -37,7 +37,7 @@ public class MiniGame26 : MonoBehaviour
     public GameObject Rat1;
     public GameObject Rat2;
     private int colorNumber;
-    private int Gamecounter;
+    private int PaintedRats;
     public GameObject HintBoard;
     public Transform rectOriginal;
     private Rect R1;//TouchArea
@@ -64,7 +64,7 @@ public class MiniGame26 : MonoBehaviour
         started_the_timer = false;
 
         OnceGameStart = false;
-        Gamecounter = 0;
+        PaintedRats = 0;
         // temp is the next free Stack slot for GetRandomColor; it must be reset along with Stack.
         temp = 0;
         ClearArray();
@@ -265,7 +265,7 @@ public class MiniGame26 : MonoBehaviour
                 // .material makes a per-renderer copy, so painting one rat leaves the other and
                 // the shared original alone.
                 Rat1.GetComponent<Renderer>().material.mainTexture = RatImg[colorNumber];
-                Gamecounter |= 1;
+                PaintedRats |= 1;
                 // This runs before the sound, so on the second rat the level is completed before
                 // the tap sound plays.
                 CheckGameStatus();
@@ -295,7 +295,7 @@ public class MiniGame26 : MonoBehaviour
             if (colorNumber == Stack[1])
             {
                 Rat2.GetComponent<Renderer>().material.mainTexture = RatImg[colorNumber];
-                Gamecounter |= 2;
+                PaintedRats |= 2;
 
                 CheckGameStatus();
 
@@ -343,7 +343,7 @@ public class MiniGame26 : MonoBehaviour
     void CheckGameStatus()
     {
         // Rat1 sets the 1 bit and Rat2 the 2 bit, so a rat tapped again counts only once.
-        if (Gamecounter == 3)
+        if (PaintedRats == 3)
         {
             started_the_timer = false;
             GameFinish = true;
