@@ -217,7 +217,7 @@ public class Game10_script : MonoBehaviour {
 	public void Action_Replay_TouchDown() {
 		if (!InputDisable) {
 			Back_no = 0;
-			delay();
+			ResetRound();
 
 		}
 	}
@@ -225,7 +225,7 @@ public class Game10_script : MonoBehaviour {
 	/// Resets the round. Each object is unparented from the camera before being parented back under
 	/// minigame, so the saved world positions are applied under the right parent.
 	/// </summary>
-	void delay(){
+	void ResetRound(){
 		InputDisable = false;
 		if(Home_script.SoundCount) GetComponent<AudioSource>().PlayOneShot(BtnSound,1.0f);
 		scoreboardcheck();

@@ -263,10 +263,10 @@ public class Game11_script : MonoBehaviour {
 		if (!InputDisable) {
 			Back_no = 0;
 			started_the_timer = false;
-			delay();
+			ResetRound();
 		}
 	}
-	void delay(){
+	void ResetRound(){
 		InputDisable = false;
 		firework.Stop();
 		scoreboardcheck();

@@ -76,7 +76,7 @@ public class Game12_script : MonoBehaviour
 		InputDisable=false;
 		TouchDragManager.Instance.SetCamera (MainCamera);
 	
-			// Shows whatever time is left in Timer_value, which is only zeroed by delay(), so the
+			// Shows whatever time is left in Timer_value, which is only zeroed by ResetRound(), so the
 			// display is stale until a replay runs.
 			timer_string = Timer_value.ToString("f3");
 			boardopen=false;
@@ -218,7 +218,7 @@ public class Game12_script : MonoBehaviour
 	
 	public void Action_Mouse_color_TouchDown()
 	{
-		// Only the first tap of a round counts; later taps are ignored until delay() clears the
+		// Only the first tap of a round counts; later taps are ignored until ResetRound() clears the
 		// flag.
 		if (!OneTimeCalled) 
 		{
@@ -256,11 +256,11 @@ public class Game12_script : MonoBehaviour
 			started_the_timer = false;
 			// Resets the round in place without leaving the scene; this also runs from OnDisable,
 			// which plays the button sound.
-			delay();
+			ResetRound();
 		}
 	}
 	
-	void delay()
+	void ResetRound()
 	{
 		InputDisable=false;
 		// Clears the repeating colour and word changes so a new round starts only after the player

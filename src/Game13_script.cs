@@ -52,7 +52,7 @@ public class Game13_script : MonoBehaviour
 	void Start () 
 	{
 	
-		// Captures the rest pose once so delay() can restore it after a flight.
+		// Captures the rest pose once so ResetRound() can restore it after a flight.
 		Intial_pos_mouse = Mouse.position;
 		Intial_mouse_scale = Mouse.localScale;
 		Mouse.localEulerAngles = Vector3.zero;
@@ -163,11 +163,11 @@ public class Game13_script : MonoBehaviour
 		{
 			Back_no = 0;
 			started_the_timer=false;
-			delay();
+			ResetRound();
 		}
 	}
 	
-	void delay()
+	void ResetRound()
 	{
 		InputDisable=false;
 		scoreboardcheck();

@@ -157,7 +157,7 @@ public class Game14_script : MonoBehaviour
 			StartCoroutine ("Landing_Mouse");
 		}
 		// At 18 seconds the landing is forced; dragg makes it fire once and is cleared only in
-		// delay().
+		// ResetRound().
 		if (!dragg && Timer_value >= 18) 
 		{
 			dragg = true; 
@@ -222,7 +222,7 @@ public class Game14_script : MonoBehaviour
 		if (!InputDisable) {
 			Back_no=0;
 			started_the_timer =false;
-			delay ();
+			ResetRound ();
 		}
 	}
 
@@ -230,7 +230,7 @@ public class Game14_script : MonoBehaviour
 	/// Puts the round back to its start state. The mouse must be moved and rotated back only after
 	/// its animations are removed, or they would carry on over it.
 	/// </summary>
-	void delay()
+	void ResetRound()
 	{
 		InputDisable = false;
 		scoreboardcheck ();

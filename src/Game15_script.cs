@@ -223,7 +223,7 @@ public class Game15_script : MonoBehaviour
 		if (!InputDisable) {
 			Back_no=0;
 			started_the_timer =false;
-			delay ();
+			ResetRound ();
 		}
 	}
 	
@@ -231,7 +231,7 @@ public class Game15_script : MonoBehaviour
 	/// Puts every piece back and sets counter to zero; a bite coroutine still running can add one
 	/// more to the count after this.
 	/// </summary>
-	void delay()
+	void ResetRound()
 	{
 		InputDisable = false;
 		if (Home_script.SoundCount) {

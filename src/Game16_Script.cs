@@ -243,10 +243,10 @@ public class Game16_Script : MonoBehaviour
 		{
 			Back_no = 0;
 			started_the_timer = false;
-			delay();
+			ResetRound();
 		}
 	}
-	void delay()
+	void ResetRound()
 	{
 		InputDisable = false;
 		scoreboardcheck ();

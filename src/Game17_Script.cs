@@ -163,10 +163,10 @@ public class Game17_Script : MonoBehaviour
 		{
 			Back_no = 0;
 			started_the_timer= false;
-			delay();
+			ResetRound();
 		}
 	}
-	void delay()
+	void ResetRound()
 	{
 		InputDisable = false;
 		scoreboardcheck ();

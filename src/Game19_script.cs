@@ -4,7 +4,7 @@ using PRIDALIN;
 
 /// <summary>
 /// Drag minigame: the player drags the mouse past three magnetic stones to eat five cheeses while a
-/// timer runs; input state, timer and cheese flags are all reset in delay().
+/// timer runs; input state, timer and cheese flags are all reset in ResetRound().
 /// </summary>
 public class Game19_script : MonoBehaviour 
 {
@@ -349,10 +349,10 @@ public class Game19_script : MonoBehaviour
 		{
 			Back_no = 0;
 			started_the_timer = false;
-			delay ();
+			ResetRound ();
 		}
 	}
-	void delay()
+	void ResetRound()
 	{
 		InputDisable = false;
 		scoreboardcheck ();

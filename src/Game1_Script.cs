@@ -243,7 +243,7 @@ public class Game1_Script : MonoBehaviour
 			{
 				GetComponent<AudioSource> ().PlayOneShot (BtnSound, 1f);
 			}
-			delay ();
+			ResetRound ();
 		}
 
 	}
@@ -251,7 +251,7 @@ public class Game1_Script : MonoBehaviour
 	/// Restores every flag, texture and collider changed during a round, so replay and re-enable
 	/// start from the same state.
 	/// </summary>
-	void delay()
+	void ResetRound()
 	{
 		//For Mouth Animation
 		Lips_mat.mainTexture = this.Lips_Text [1];

@@ -43,7 +43,7 @@ public class Game20_script : MonoBehaviour
     /// </summary>
     public int[] array_compare;
     /// <summary>
-    /// Next free slot in array_compare. It rises by one per correct tap and is reset to 0 in delay.
+    /// Next free slot in array_compare. It rises by one per correct tap and is reset to 0 in ResetRound.
     /// </summary>
     public int temporary_number_for_stack;
     public int counter;
@@ -305,7 +305,7 @@ public class Game20_script : MonoBehaviour
 
             }
 
-            // A wrong tap ends the round by disabling every mouse collider. Only delay turns them
+            // A wrong tap ends the round by disabling every mouse collider. Only ResetRound turns them
             // back on.
             for (int t = 0; t < colored_mouses.Length; t++)
             {
@@ -322,16 +322,15 @@ public class Game20_script : MonoBehaviour
             Back_no = 0;
             started_the_timer = false;
 
-            delay();
+            ResetRound();
         }
 
     }
 
     /// <summary>
-    /// Resets the whole round to its pre-start state. The reset is immediate, despite the method's
-    /// name.
+    /// Resets the whole round to its pre-start state.
     /// </summary>
-    void delay()
+    void ResetRound()
     {
         InputDisable = false;
 

@@ -280,7 +280,7 @@ public class Game2_Script : MonoBehaviour
 
 
     /// <summary>
-    /// The counters, timer and mice are reset after delay, which has already cleared the texts and
+    /// The counters, timer and mice are reset after ResetRound, which has already cleared the texts and
     /// completion flags.
     /// </summary>
     public void Action_Replay_TouchDown()
@@ -293,7 +293,7 @@ public class Game2_Script : MonoBehaviour
                 GetComponent<AudioSource>().PlayOneShot(BtnSound, 1.0f);
 
             }
-            delay();
+            ResetRound();
             count_mice1 = 0;
             count_mice2 = 0;
             count_mice3 = 0;
@@ -309,7 +309,7 @@ public class Game2_Script : MonoBehaviour
     /// <summary>
     /// Resets the displays, flags and the blinker, and lets the next tap start a new round.
     /// </summary>
-    void delay()
+    void ResetRound()
     {
         InputDisable = false;
 

@@ -268,7 +268,7 @@ public class Game3_Script : MonoBehaviour
             }
             // Resets the flags and text first, then the counters and clock, so the next round
             // starts from zero taps and 0.000 s.
-            delay();
+            ResetRound();
             count_mice1 = 0;
             count_mice2 = 0;
             Timer_value = 0;
@@ -280,7 +280,7 @@ public class Game3_Script : MonoBehaviour
             // ENDS HERE
         }
     }
-    void delay()
+    void ResetRound()
     {
         InputDisable = false;
         scoreboardcheck();

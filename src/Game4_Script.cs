@@ -288,7 +288,7 @@ public class Game4_Script : MonoBehaviour
 
             Animation2D.StopAndRemoveAllAnimations(mice_jumping);
             mice_jumping.position = Intial_pos_mice2;
-            // Scale is reset to match scale_change_direction = true, which delay sets, so the next
+            // Scale is reset to match scale_change_direction = true, which ResetRound sets, so the next
             // flip is at the left end.
             mice_jumping.localScale = new Vector3(-2.5f, 2.5f, 2.5f);
             Animation2D.DoAnimate(mice_jumping, new Vector3(85f, 0.5f, -6f), Animation2D.AnimationMode.Position, true, 0f, jumping_curve, 2f, Vector3.one);
@@ -307,12 +307,12 @@ public class Game4_Script : MonoBehaviour
                 GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);
             }
 
-            // delay ends by calling OnEnable, which resets the animations and positions a second
+            // ResetRound ends by calling OnEnable, which resets the animations and positions a second
             // time and restarts the blinker.
-            delay();
+            ResetRound();
         }
     }
-    void delay()
+    void ResetRound()
     {
         InputDisable = false;
         scoreboardcheck();

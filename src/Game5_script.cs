@@ -145,7 +145,7 @@ public class Game5_script : MonoBehaviour {
 		}
 
 		// Failure and success share OneTimeCalled, so whichever end condition is reached first in
-		// a frame wins and the other is ignored until delay() clears the flag.
+		// a frame wins and the other is ignored until ResetRound() clears the flag.
 		if(Timer_value>=10.0f && !OneTimeCalled){
 			OneTimeCalled = true;
 			started_the_timer = false;
@@ -289,7 +289,7 @@ public class Game5_script : MonoBehaviour {
 			if(Home_script.SoundCount){
 				GetComponent<AudioSource>().PlayOneShot(BtnSound, 1f);	
 			}
-			delay();
+			ResetRound();
 		}
 	}
 	
@@ -297,7 +297,7 @@ public class Game5_script : MonoBehaviour {
 	/// Restores the pre-start state: timer at zero, digits shown as red "?", failure text hidden,
 	/// and the blinking prompt restarted.
 	/// </summary>
-	void delay(){
+	void ResetRound(){
 		InputDisable=false;
 		scoreboardcheck();
 		OneTimeCalled = false;

@@ -502,7 +502,7 @@ public class Game6_script : MonoBehaviour {
 
 	/// <summary>
 	/// Cancelling invokes drops any pending launches, and stopping the coroutines ends the old
-	/// Blinker before delay starts a new one.
+	/// Blinker before ResetRound starts a new one.
 	/// </summary>
 	public  void Action_Replay_TouchDown ()
 	{
@@ -515,7 +515,7 @@ public class Game6_script : MonoBehaviour {
 			mouse1.StopAndRemoveAllAnimations ();
 			mouse2.StopAndRemoveAllAnimations ();
 			mouse3.StopAndRemoveAllAnimations ();
-			delay ();
+			ResetRound ();
 		}
 	}
 
@@ -524,7 +524,7 @@ public class Game6_script : MonoBehaviour {
 	/// Resets the round state, puts the mice back at their saved positions, draws a new schedule
 	/// and shows the ready prompt again.
 	/// </summary>
-	void delay()
+	void ResetRound()
 	{
 		InputDisable = false;
 		if (Home_script.SoundCount) {

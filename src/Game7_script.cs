@@ -167,7 +167,7 @@ public class Game7_script : MonoBehaviour {
 
 		// Timer_value keeps counting past 5 until the next frame checks it, so the text is pinned
 		// to "5.000". OneTimeCalled keeps Level_Completed from firing every frame after that;
-		// delay() clears it for a replay.
+		// ResetRound() clears it for a replay.
 		if(Timer_value >= 5 && !OneTimeCalled)
 		{
 			OneTimeCalled = true;
@@ -598,15 +598,15 @@ public class Game7_script : MonoBehaviour {
 		{
 			Back_no = 0;
 			started_the_timer =false;
-			delay();
+			ResetRound();
 		}
 	}
 	
 	/// <summary>
-	/// Runs at once, not after a delay. It restores every piece of round state: timer, colour, pop
-	/// count, ready flag, fresh random colours, and all mice active with colliders on.
+	/// Restores every piece of round state: timer, colour, pop count, ready flag, fresh random
+	/// colours, and all mice active with colliders on.
 	/// </summary>
-	void delay()
+	void ResetRound()
 	{
 		InputDisable = false;
 		firework.Stop();

@@ -85,7 +85,7 @@ public class Game8_script : MonoBehaviour
 	
 	/// <summary>
 	/// Flashes the Ready label on for 0.1 s and off for 0.2 s until the first tap sets onceReady.
-	/// Once started, the loop exits on the next check, which is what lets delay() start it again
+	/// Once started, the loop exits on the next check, which is what lets ResetRound() start it again
 	/// for a new round.
 	/// </summary>
 	IEnumerator Blinker()
@@ -107,7 +107,7 @@ public class Game8_script : MonoBehaviour
 		this.ProcessInput(MainCamera);
 		circle_animate.Rotate(0f, 0f, 0.1f);
 		// A round starts only on the first tap inside the start quad's screen rect, and only while
-		// the hint board is closed. After that, onceReady blocks this branch until delay() resets
+		// the hint board is closed. After that, onceReady blocks this branch until ResetRound() resets
 		// it.
 		if(onceReady==false&&(InputX.GetMouseButtonDown(0) ) && boardopen==false && R1.Contains(InputX.mousePosition))
 		{
@@ -357,7 +357,7 @@ public class Game8_script : MonoBehaviour
 		{
 		Back_no=0;
 		started_the_timer=false;
-		delay();
+		ResetRound();
 		}
 		
 	}
@@ -367,7 +367,7 @@ public class Game8_script : MonoBehaviour
 	/// score, and the buttons that were disabled at time-out. Blinker is restarted because it ended
 	/// when onceReady became true.
 	/// </summary>
-	void delay()
+	void ResetRound()
 	{
 		InputDisable = false;
 		scoreboardcheck();

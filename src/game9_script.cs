@@ -3,7 +3,7 @@ using PRIDALIN;
 using System.Collections;
 
 /// <summary>
-/// Runs the tap-to-drive level. OnEnable resets the per-activation state, and delay() resets a run
+/// Runs the tap-to-drive level. OnEnable resets the per-activation state, and ResetRound() resets a run
 /// for replay.
 /// </summary>
 public class Game9_script : MonoBehaviour {
@@ -186,11 +186,11 @@ public class Game9_script : MonoBehaviour {
 		if (!InputDisable) {
 			Back_no = 0;
 			started_the_timer = false;
-			delay();
+			ResetRound();
 		}
 	}
 	//to replay back
-	private void delay(){
+	private void ResetRound(){
 		InputDisable = false;
 		scoreboardcheck ();
 		if(Home_script.SoundCount == true)
