@@ -69,11 +69,11 @@ public class MenuScript : MonoBehaviour
         //Game 2
         if (PlayerPrefs.HasKey("Transparent2"))
         {
-            int levelReached;
-            PlayerPrefsX.GetInt("Transparent2", out levelReached);
+            int unlockCode;
+            PlayerPrefsX.GetInt("Transparent2", out unlockCode);
             // 222 is the value Action_Unlock2 stores for board 2; any other stored value shows the
             // cover again.
-            if (levelReached == 222)
+            if (unlockCode == 222)
             {
                 Transparent2.SetActive(false);
             }
@@ -86,9 +86,9 @@ public class MenuScript : MonoBehaviour
         //Game 3
         if (PlayerPrefs.HasKey("Transparent3"))
         {
-            int levelReached;
-            PlayerPrefsX.GetInt("Transparent3", out levelReached);
-            if (levelReached == 333)
+            int unlockCode;
+            PlayerPrefsX.GetInt("Transparent3", out unlockCode);
+            if (unlockCode == 333)
             {
                 Transparent3.SetActive(false);
             }
@@ -101,9 +101,9 @@ public class MenuScript : MonoBehaviour
         //Game 4
         if (PlayerPrefs.HasKey("Transparent4"))
         {
-            int levelReached;
-            PlayerPrefsX.GetInt("Transparent4", out levelReached);
-            if (levelReached == 444)
+            int unlockCode;
+            PlayerPrefsX.GetInt("Transparent4", out unlockCode);
+            if (unlockCode == 444)
             {
                 Transparent4.SetActive(false);
             }
