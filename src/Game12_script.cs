@@ -367,9 +367,9 @@ public class Game12_script : MonoBehaviour
 		if(Home_script.SoundCount){GetComponent<AudioSource>().PlayOneShot(LevelCompletedSound, 1f);}
 		MainCamera.transform.localPosition = new Vector3 (-300f, 1f, -10f);
 		// Converts the reaction time to whole milliseconds, so 0.4567 s gives 456.
-		float score = Timer_value * 1000;
-		score = (int)score;
-		RefScript.ScriptOfScore.Star(score, 11, "star_prefs_game12", "score_prefs_game12");	
+		float milliseconds = Timer_value * 1000;
+		milliseconds = (int)milliseconds;
+		RefScript.ScriptOfScore.Star(milliseconds, 11, "star_prefs_game12", "score_prefs_game12");	
 	}
 	
 	public void Action_MenuMainBtn()

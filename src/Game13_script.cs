@@ -265,9 +265,9 @@ public class Game13_script : MonoBehaviour
 		if(Home_script.SoundCount){GetComponent<AudioSource>().PlayOneShot(LevelCompletedSound, 1f);}
 		MainCamera.transform.localPosition = new Vector3 (-300f, 1f, -10f);
 		// Seconds become whole milliseconds, so 3.2109 s gives 3210.
-		float score=Timer_value*1000;
-		score=(int)score;
-		RefScript.ScriptOfScore.Star(score,12,"star_prefs_game13","score_prefs_game13");	
+		float milliseconds=Timer_value*1000;
+		milliseconds=(int)milliseconds;
+		RefScript.ScriptOfScore.Star(milliseconds,12,"star_prefs_game13","score_prefs_game13");	
 	}
 	
 	public void Action_MenuMainBtn()

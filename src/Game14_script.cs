@@ -334,9 +334,9 @@ public class Game14_script : MonoBehaviour
 		MainCamera.transform.localPosition = new Vector3 (-300, 1, -10);
 		// Time is given in whole milliseconds, cut short rather than rounded: 12.3456 s gives
 		// 12345.
-		float score = (int)(Timer_value * 1000);
+		float milliseconds = (int)(Timer_value * 1000);
 		// Index 13 and these pref keys pick this game's star and best-score slots.
-		RefScript.ScriptOfScore.Star (score, 13, "star_prefs_game14", "score_prefs_game14");
+		RefScript.ScriptOfScore.Star (milliseconds, 13, "star_prefs_game14", "score_prefs_game14");
 
 
 	}

@@ -329,9 +329,9 @@ public class Game15_script : MonoBehaviour
 		}
 		MainCamera.transform.localPosition = new Vector3 (-300, 1, -10);
 		// Score in whole milliseconds, cut short: 9.8765 s gives 9876.
-		float score = (int)(Timer_value * 1000);
+		float milliseconds = (int)(Timer_value * 1000);
 		// Index 14 and these keys pick this game's star and score slots.
-		RefScript.ScriptOfScore.Star (score, 14, "star_prefs_game15", "score_prefs_game15");
+		RefScript.ScriptOfScore.Star (milliseconds, 14, "star_prefs_game15", "score_prefs_game15");
 		
 		
 	}

@@ -358,10 +358,10 @@ public class Game16_Script : MonoBehaviour
 		}	
 		MainCamera.transform.localPosition= new Vector3(-300f, 1.0f, -10f);
 		// Time is scored in whole milliseconds, rounded down. For example, 4.5678 s becomes 4567.
-		float score = Timer_value*1000f;
-		score = (int)score;	 
+		float milliseconds = Timer_value*1000f;
+		milliseconds = (int)milliseconds;	 
 	
-		RefScript.ScriptOfScore.Star(score , 15 , "star_prefs_game16"	 ,"score_prefs_game16");
+		RefScript.ScriptOfScore.Star(milliseconds , 15 , "star_prefs_game16"	 ,"score_prefs_game16");
 	}
 	public void Action_MenuMainBtn()
 	{

@@ -263,10 +263,10 @@ public class Game17_Script : MonoBehaviour
 		}	
 		MainCamera.transform.localPosition= new Vector3(-300f, 1.0f, -10f);
 		// Milliseconds, rounded down. For example, 12.3456 s becomes 12345.
-		float score = Timer_value*1000f;
-		score = (int)score;	 
+		float milliseconds = Timer_value*1000f;
+		milliseconds = (int)milliseconds;	 
 	
-		RefScript.ScriptOfScore.Star(score , 16 , "star_prefs_game17"	 ,"score_prefs_game17");
+		RefScript.ScriptOfScore.Star(milliseconds , 16 , "star_prefs_game17"	 ,"score_prefs_game17");
 	}
 	public void Action_MenuMainBtn()
 	{
